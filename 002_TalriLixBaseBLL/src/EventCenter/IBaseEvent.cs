@@ -1,0 +1,10 @@
+namespace TalriLix.BaseBLL.EventCenter
+{
+    /// <summary>
+    /// Implementers respond to an event raised through the event center.
+    /// </summary>
+    public interface IBaseEvent
+    {
+        void Notisfy();
+    }
+}

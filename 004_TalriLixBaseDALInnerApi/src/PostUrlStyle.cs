@@ -1,0 +1,11 @@
+namespace TalriLix.BaseDAL.InnerApi
+{
+    /// <summary>
+    /// Chooses whether the API method name goes among the parameters or into the URL.
+    /// </summary>
+    public enum PostUrlStyle
+    {
+        MethodInParameter,
+        MethodInUrl
+    }
+}

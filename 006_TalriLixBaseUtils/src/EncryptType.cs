@@ -1,0 +1,17 @@
+namespace TalriLix.BaseUtils
+{
+    /// <summary>
+    /// 加密算法
+    /// </summary>
+    public enum EncryptType
+    {
+        /// <summary>
+        /// MD5
+        /// </summary>
+        MD5,
+        /// <summary>
+        /// 采用PBE口令加密
+        /// </summary>
+        PBE
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Talrilix.braderio.Model.Bilu.Enum
+{
+    public enum BiluStateEnum
+    {
+        New = 0,
+        Starting, 
+        Modify,
+        View,
+        Finish,
+        Delete
+    }
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Drawing;
+using System.ComponentModel;
+
+namespace Talrilix.DefControl
+{
+    /// <summary>
+    /// 自定义下拉菜单
+    /// </summary> 
+    public class ComboBoxEx : ComboBox
+    {
+        /// <summary>
+        /// 获取的下拉菜单的上下文环境（GDI+设备关联句柄）
+        /// </summary>
+        /// <param name="hWnd">指定控件的句柄</param>
+        /// <returns>返回指定句柄的上下文环境句柄</returns>
+        [DllImport("user32.dll ")]
+        static extern IntPtr GetWindowDC(IntPtr hWnd);
+
+        /// <summary>
+        /// 释放 Gdi 的句柄
+        /// </summary>
+        /// <param name="hWnd">要释放的句柄的值</param>
+        /// <param name="hDC">要释放句柄的值</param>
+        /// <returns></returns>
+        [DllImport("user32.dll ")]
+        static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        #region Variables
+
+        /// <summary>
+        /// 开关 是否是只读
+        /// </summary>
+        private bool _readOnly;
+
+        private IContainer components = null;
+
+        #endregion
+
+        #region Initialize
+
+        /// <summary>
+        /// 声明自定义下拉菜单
+        /// </summary>
+        public ComboBoxEx()
+        {
+            this.InitializeComponent();
+            this.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.FlatStyle = FlatStyle.Popup;
+        }
+
+        /// <summary>
+        /// 声明自定义下拉菜单
+        /// </summary>
+        /// <param name="container">自定义下拉菜单的容器</param>
+        public ComboBoxEx(IContainer container)
+        {
+            container.Add(this);
+
+            this.InitializeComponent();
+            this.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.FlatStyle = FlatStyle.Popup;
+        }
+
+        #endregion
+
+        #region override
+
+        /// <summary>
+        /// 重写<see cref="ComboBox.WndProc"/> 方法
+        /// <para>绘制浅灰色边框</para>
+        /// </summary>
+        /// <param name="m">指定消息的消息类型</param>
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+
+            // 0x0F is WM_PAINT and 0x0133 is WM_CTLCOLOREDIT. The border is drawn after the base
+            // painting so it stays on top.
+            if (m.Msg == 0x0F || m.Msg == 0x0133) //WM_PAINT
+            {
+                IntPtr dc = ComboBoxEx.GetWindowDC(m.HWnd);
+                if (dc.ToInt32() == 0)
+                {
+                    return;
+                }
+
+                // A window DC includes the non-client area, which is why the border can cover the
+                // whole control from 0,0.
+                using (Graphics g = Graphics.FromHdc(dc))
+                {
+                    ControlPaint.DrawBorder(g, new Rectangle(0, 0, this.Width, this.Height), Color.LightGray, ButtonBorderStyle.Solid);
+                }
+
+                ComboBoxEx.ReleaseDC(m.HWnd, dc);
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 获得或设置控件的只读属性
+        /// </summary>
+        [Description("获得或设置控件的只读属性")]
+        [Category("行为")]
+        public new bool ReadOnly
+        {
+            get
+            {
+                return _readOnly;
+            }
+            set
+            {
+                this._readOnly = value;
+
+                if (this._readOnly)
+                {
+                    // In read-only mode a read-only TextBox covers the combo box and shows the
+                    // current text.
+                    TextBox t = new TextBox
+                    {
+                        Size = new Size(this.Width, this.Height),
+                        Text = this.Text,
+                        ReadOnly = true,
+                        Font = this.Font,
+                    };
+
+                    // The tooltip shows the text as it is at this moment; later changes to the
+                    // selection do not update it.
+                    ToolTip tt = new ToolTip();
+                    tt.SetToolTip(t, t.Text);
+
+                    this.Controls.Add(t);
+
+                    t.BringToFront();
+                }
+                else
+                {
+                    // This removes every child control, not only the covering TextBox. Setting
+                    // ReadOnly to true twice adds a second TextBox.
+                    this.Controls.Clear();
+                }
+            }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+
+            if (ReadOnly)
+            {
+                ((System.Windows.Forms.TextBox)Controls[0]).Text = this.Text;
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (ReadOnly)
+            {
+                // Key input is marked handled so it does not change the selection while read-only.
+                e.Handled = true;
+            }
+
+            base.OnKeyDown(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+        }
+    }
+}
