@@ -12,6 +12,14 @@ namespace TalriLix.BaseUtils
         /// <summary>
         /// 采用PBE口令加密
         /// </summary>
-        PBE
+        PBE,
+        /// <summary>
+        /// DES
+        /// </summary>
+        DES,
+        /// <summary>
+        /// 云端上传的密码, 本地不能校验
+        /// </summary>
+        UploadCloud
     }
 }

@@ -4,45 +4,6 @@ using System.Drawing.Drawing2D;
 namespace TalriLix.BaseUtils
 {
 	/// <summary>
-	/// 圆角矩形的样式
-	/// </summary>
-	public enum RoundStyle
-	{
-		/// <summary>
-		/// 不使用圆角
-		/// </summary>
-		None,
-		/// <summary>
-		/// 左上角和左下角为弧形。
-		/// </summary>
-		Left,
-		/// <summary>
-		/// 右上角和右下角为弧形。
-		/// </summary>
-		Right,
-		/// <summary>
-		/// 左上角和右上角为弧形。
-		/// </summary>
-		Top,
-		/// <summary>
-		/// 左下角和右下角为弧形
-		/// </summary>
-		Bottom,
-		/// <summary>
-		/// 左下角为弧形
-		/// </summary>
-		BottomLeft,
-		/// <summary>
-		/// 右下角为弧形
-		/// </summary>
-		BottomRight,
-		/// <summary>
-		/// 全部为弧形
-		/// </summary>
-		All,
-	}
-
-	/// <summary>
 	/// GraphicsPathHelper 的摘要说明。
 	/// </summary>
 	public static class GraphicsPathHelper
