@@ -71,6 +71,13 @@ namespace TalriLix.BaseControl
                         MouseLeaveColor = Color.Transparent
                     }
                 }, {
+                    ArcButtonBackColor.Cyan,
+                    new ColorInfo()
+                    {
+                        MouseEnterColor = Color.FromArgb(142, 230, 229),
+                        MouseLeaveColor = Color.FromArgb(87, 213, 212)
+                    }
+                }, {
                     ArcButtonBackColor.UserColor,
                     new ColorInfo()
                     {

@@ -8,6 +8,8 @@ namespace TalriLix.BaseDAL.InnerApi
         None,
         RequestEncrypt,
         ResponseEncrypt,
-        Both
+        Both,
+        加密明文 = None,
+        EncAndSign = Both
     }
 }

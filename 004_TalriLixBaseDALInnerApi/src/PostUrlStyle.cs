@@ -6,6 +6,8 @@ namespace TalriLix.BaseDAL.InnerApi
     public enum PostUrlStyle
     {
         MethodInParameter,
-        MethodInUrl
+        MethodInUrl,
+        IP端口方式 = MethodInParameter,
+        NameValueCollection = MethodInUrl
     }
 }

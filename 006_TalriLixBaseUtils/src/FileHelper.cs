@@ -33,14 +33,17 @@ namespace TalriLix.BaseUtils
 
             // Opening read/write with share-deny-none fails only when another process holds the
             // file with a conflicting share mode.
-            var vHandle = _lopen(filepath, OF_READWRITE | OF_SHARE_DENY_NONE);
-
-            // Any open failure counts as "opened", including access denied, and also a missing
-            // file when existCheck is false.
-            if (vHandle == HFILE_ERROR)
+            // (managed probe in place of kernel32 _lopen, which Mono lacks)
+            try
+            {
+                using (new FileStream(filepath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite)) { }
+            }
+            catch (Exception)
+            {
+                // Any open failure counts as "opened", including access denied, and also a missing
+                // file when existCheck is false.
                 return 1;
-            // The probe handle must be closed, or the probe itself would keep the file locked.
-            CloseHandle(vHandle);
+            }
             return 0;
         }
      

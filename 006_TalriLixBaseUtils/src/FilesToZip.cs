@@ -173,8 +173,8 @@ namespace TalriLix.BaseUtils
             //解压文件夹为空时默认与压缩文件同一级目录下，跟压缩文件同名的文件夹
             if (unZipDir == string.Empty)
                 unZipDir = zipFilePath.Replace(Path.GetFileName(zipFilePath), Path.GetFileNameWithoutExtension(zipFilePath));
-            if (!unZipDir.EndsWith("\\"))
-                unZipDir += "\\";
+            if (!unZipDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                unZipDir += Path.DirectorySeparatorChar.ToString();
 
 
             if (!Directory.Exists(unZipDir))
@@ -260,8 +260,8 @@ namespace TalriLix.BaseUtils
             //解压文件夹为空时默认与压缩文件同一级目录下，跟压缩文件同名的文件夹
             if (unZipDir == string.Empty)
                 unZipDir = zipFilePath.Replace(Path.GetFileName(zipFilePath), Path.GetFileNameWithoutExtension(zipFilePath));
-            if (!unZipDir.EndsWith("\\"))
-                unZipDir += "\\";
+            if (!unZipDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                unZipDir += Path.DirectorySeparatorChar.ToString();
 
 
             if (!Directory.Exists(unZipDir))

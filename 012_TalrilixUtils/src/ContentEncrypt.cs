@@ -20,7 +20,7 @@ namespace Talrilix.Utils
         /// <returns></returns>
         public static string EncryptPath(string strPath, string reportSecret)
         {
-            string fileName = strPath.Substring(strPath.LastIndexOf("\\") + 1);
+            string fileName = strPath.Substring(strPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             string filePath = strPath.Substring(strPath.LastIndexOf(".") + 1);
             string strNewPath = strPath.Replace(fileName, "");
             string encryptFileName = Encrypt(fileName.Replace("." + filePath, ""), reportSecret);
@@ -63,7 +63,7 @@ namespace Talrilix.Utils
             {
                 File.Delete(savepath);
             }
-            string fileName = savepath.Substring(savepath.LastIndexOf("\\") + 1);
+            string fileName = savepath.Substring(savepath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             string strNewPath = savepath.Replace(fileName, "");
             if (!Directory.Exists(strNewPath))
             {
@@ -237,7 +237,7 @@ namespace Talrilix.Utils
             {
                 File.Delete(oldPath);
             }
-            string fileName = savepath.Substring(savepath.LastIndexOf("\\") + 1);
+            string fileName = savepath.Substring(savepath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             string strNewPath = savepath.Replace(fileName, "");
             if (!Directory.Exists(strNewPath))
             {

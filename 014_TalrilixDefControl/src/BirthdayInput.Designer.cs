@@ -41,7 +41,7 @@ namespace Talrilix.DefControl
             this._maskedTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this._maskedTextBox.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this._maskedTextBox.Location = new System.Drawing.Point(0, 0);
-            this._maskedTextBox.Mask = "0000  -  00  - 00";
+            this._maskedTextBox.Mask = "0000-00-00";
             this._maskedTextBox.Name = "_maskedTextBox";
             this._maskedTextBox.PromptChar = ' ';
             this._maskedTextBox.Size = new System.Drawing.Size(96, 23);

@@ -143,8 +143,7 @@ namespace Talrilix.DefControl
                 return;
             }
 
-            // The mask literals split on '-' give three parts, year, month and day, each still
-            // padded with prompt spaces.
+            // The mask literals split on '-' give three parts, year, month and day.
             string[] arr = _maskedTextBox.Text.Split(_maskedTextBoxPlaceholder);
 
             ValidationMonthAndDay(arr);

@@ -45,15 +45,14 @@ namespace TalriLix.BaseBLL.Common
         /// </summary>
         public static string SoftType;
         /// <summary>
-        /// The base directory without its trailing backslash, so PathMain is its parent folder. For
+        /// The base directory without its trailing separator, so PathMain is its parent folder. For
         /// example, "C:\App\bin\" becomes Start "C:\App\bin" and PathMain "C:\App".
         /// </summary>
-        public static readonly string Start = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
+        public static readonly string Start = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
         /// <summary>
-        /// Throws when the type first loads if the base directory has no backslash left after
-        /// trimming.
+        /// Cut at the last separator, "\\" on Windows or "/" on Linux.
         /// </summary>
-        public static string PathMain { get; } = Start.Substring(0, Start.LastIndexOf("\\"));
+        public static string PathMain { get; } = Start.Substring(0, Start.LastIndexOfAny(new[] { '\\', '/' }));
         public static string PathCfg { get; } = PathMain + "\\cfg";
         public static string PathTempSave { get; } = PathMain + "\\output\\临时保存";
 

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using TalriLix.BaseBLL.Model.Entity;
 using TalriLix.BaseBLL.ServRequest.UpgeadeQuery;
-using TalriLix.BaseDAL.DataAccess.BLL.Common;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseBLL.Common;
 using TalriLix.BaseUtils;
-using TalriLix.BaseBLL.Api.InnerAPI;
 
 namespace TalriLix.BaseBLL.Update
 {

@@ -21,8 +21,8 @@ namespace TalriLix.BaseBLL.UserConfig
 
         public UserLocalConfigBsn()
         {
-            var softWarePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
-            softWarePath = softWarePath.Substring(0, softWarePath.LastIndexOf("\\")) + "\\cfg";
+            var softWarePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            softWarePath = softWarePath.Substring(0, softWarePath.LastIndexOfAny(new[] { '\\', '/' })) + "\\cfg";
             var iniPath =Path.Combine(softWarePath, "localsetting.ini");
 
             var dir = Path.GetDirectoryName(iniPath);

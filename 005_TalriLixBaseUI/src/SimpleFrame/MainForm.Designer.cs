@@ -166,6 +166,7 @@ namespace TalriLix.BaseUI.SimpleFrame
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "主界面";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.panTop.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picLogoText)).EndInit();
             this.ResumeLayout(false);

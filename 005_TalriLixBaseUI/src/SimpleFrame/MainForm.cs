@@ -137,8 +137,10 @@ namespace TalriLix.BaseUI.SimpleFrame
                         }
                     };
                 // Background thread, so an open lock screen does not keep the process alive at
-                // exit.
-                new Thread(ts) { IsBackground = true }.Start();
+                // exit. STA, as a thread that shows forms needs.
+                var saverThread = new Thread(ts) { IsBackground = true };
+                saverThread.SetApartmentState(ApartmentState.STA);
+                saverThread.Start();
             }
         }
         #endregion
@@ -152,10 +154,13 @@ namespace TalriLix.BaseUI.SimpleFrame
             {
                 if (Math.Abs(MousePosition.X - startX) > 5 || Math.Abs(MousePosition.Y - startY) > 5)
                 {
-                    ReleaseCapture();
-                    // 0xF012 is SC_MOVE plus HTCAPTION, which starts a native drag. The call
-                    // returns only after the drop, so the clamps below act on the final position.
-                    SendMessage(this.Handle, WM_SYSCOMMAND, 0xF012, 0);
+                    // Managed move (user32 ReleaseCapture/SendMessage throw under Mono): the form
+                    // follows the pointer from its last position, and the clamps below act on
+                    // each new position.
+                    this.Left += MousePosition.X - startX;
+                    this.Top += MousePosition.Y - startY;
+                    startX = MousePosition.X;
+                    startY = MousePosition.Y;
                     if (this.Left + this.Width < 500)
                     {
                         // With width 1024, the right edge lands at 524.
@@ -174,7 +179,11 @@ namespace TalriLix.BaseUI.SimpleFrame
 
                 }
             }
-           
+            else
+            {
+                startX = MousePosition.X;
+                startY = MousePosition.Y;
+            }
         }
 
         protected override void WndProc(ref Message msg)

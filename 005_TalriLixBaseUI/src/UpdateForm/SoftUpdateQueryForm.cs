@@ -88,14 +88,14 @@ namespace TalriLix.BaseUI.UpdateForm
                 string strUpdateFile;
                 if (string.IsNullOrEmpty(GlobalParam.TalrilixCenterUrl))
                 {
-                    strUpdateFile = svM.queryNewVersion(GlobalParam.SoftType, out isueExists,
-                        out upgradeCompare, out upgradeContent);
+                    strUpdateFile = svM.queryNewVersion(GlobalParam.SoftType, ref isueExists,
+                        ref upgradeCompare, ref upgradeContent);
                 }
                 else
                 {
                     List<SystemMessage> msgList = new List<SystemMessage>();
-                    strUpdateFile = svM.queryNewVersionFromManageServer(GlobalParam.SoftType, out isueExists,
-                    out upgradeCompare, out upgradeContent, out msgList);
+                    strUpdateFile = svM.queryNewVersionFromManageServer(GlobalParam.SoftType, ref isueExists,
+                    ref upgradeCompare, ref upgradeContent, ref msgList);
                 }
                 
                 if (!string.IsNullOrEmpty(strUpdateFile))

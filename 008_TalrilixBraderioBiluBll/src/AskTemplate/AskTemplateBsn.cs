@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using TalriLix.BaseBLL.Common;
+using TalriLix.BaseBLL.Model.Enum;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
 using Talrilix.braderio.Model.Bilu.DbTable;
 using Talrilix.Braderio.Bilu.Bll.ServRequest.AskTemplate;
 using Talrilix.Model.AskTemplate;
+using Talrilix.Model.Enum;
 
 
 namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
@@ -49,9 +51,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int) ActionLogOperType.GET).ToString(),
+                    OperType = ((int) ActionLogType.query).ToString(),
                     OperDesc = "获取笔录模板列表数据",
-                    ModuleType = ((int) LogModuleType.ASKTEMPLATEMODULE).ToString(),
+                    ModuleType = ((int) ModuleType.Template).ToString(),
                     softVersion = GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 },
@@ -90,9 +92,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.GET).ToString(),
+                        OperType = ((int) ActionLogType.query).ToString(),
                         OperDesc = $"读取指定模板数据，笔录模板ID：{id}",
-                        ModuleType = ((int) LogModuleType.ASKMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Bilu).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },
@@ -125,9 +127,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.GET).ToString(),
+                        OperType = ((int) ActionLogType.query).ToString(),
                         OperDesc = $"读取指定模板数据，笔录模板ID：{id}",
-                        ModuleType = ((int) LogModuleType.ASKMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Bilu).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },
@@ -145,60 +147,7 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
         {
             if (GlobalParam.IsLocalNet)
             {
-                try
-                {
-                    var dal = new AskTemplateDal();
-                    if (string.IsNullOrEmpty(template.mbbh))
-                    {
-                        // A new number is a GUID with the hyphens removed, giving 32 hexadecimal
-                        // characters.
-                        var mbbh = Guid.NewGuid().ToString().Replace("-","");
-                        var isSuccess = dal.InsertTemplate(mbbh, template.Mbmc, template.Nr,
-                            BaseDataCache.Userinfo.UserID,
-                            TalriLix.BaseUtils.DataConvert.DateToFourt(DateTime.Now));
-                        var StringList = SpitNr(template.Nr);
-                        var SaveQuestionList = BuildQuestionList(StringList,mbbh);
-                        // When the text holds no question lines, the result of the template write
-                        // alone decides the return value.
-                        if (SaveQuestionList.Count < 1)
-                        {
-                            return isSuccess;
-                        }
-                        else
-                        {
-                            // When questions exist, only the question insert result is returned,
-                            // so a failed template insert is not reported here.
-                            return dal.InsertAnswerAndQuestion(SaveQuestionList);
-                        }
-                    }
-                    else
-                    {
-                        //修改模板时候删除原表里的相关问答
-                        var isSuccess = dal.UpdateTemplate(template.Mbmc, template.Nr,
-                            TalriLix.BaseUtils.DataConvert.DateToFourt(DateTime.Now),template.mbbh);
-                        // Old questions and answers are removed before the new ones are inserted
-                        // so that an edit does not leave duplicates; this happens even if
-                        // UpdateTemplate failed.
-                        dal.DeleteAnswerAndQuestion(template.mbbh);
-                        var StringList = SpitNr(template.Nr);
-                        List<T_BLMB_QUESTION> SaveQuestionList = BuildQuestionList(StringList, template.mbbh);
-                        if (SaveQuestionList.Count < 1)
-                        {
-                            return isSuccess;
-                        }
-                        else
-                        {
-                            return dal.InsertAnswerAndQuestion(SaveQuestionList);
-                        }
-                    }
-                }
-                catch (Exception e)
-                {
-                    // Any exception on the local path is logged and turned into false rather than
-                    // thrown.
-                    Logger.Error("保持笔录到本地库失败：" + e.ToString());
-                    return false;
-                }
+                return SaveOrUpdateLocal(template);
             }
             else
             {
@@ -210,9 +159,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.PUT).ToString(),
+                        OperType = ((int) ActionLogType.insert).ToString(),
                         OperDesc = "新增问答模板数据",
-                        ModuleType = ((int) LogModuleType.ASKTEMPLATEMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Template).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },
@@ -225,6 +174,67 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                     return false;
                 }
                 return true;
+            }
+        }
+
+        /// <summary>
+        /// The local branch of SaveOrUpdateAskTemplate, also used by LocalAskTemplateBsn.
+        /// </summary>
+        internal bool SaveOrUpdateLocal(TemplateItem template)
+        {
+            try
+            {
+                var dal = new AskTemplateDal();
+                if (string.IsNullOrEmpty(template.mbbh))
+                {
+                    // A new number is a GUID with the hyphens removed, giving 32 hexadecimal
+                    // characters.
+                    var mbbh = Guid.NewGuid().ToString().Replace("-","");
+                    var isSuccess = dal.InsertTemplate(mbbh, template.Mbmc, template.Nr,
+                        BaseDataCache.Userinfo.UserID,
+                        TalriLix.BaseUtils.DataConvert.DateToFourt(DateTime.Now), template.Bllx, template.Whdx, template.Jgdw, template.Ay);
+                    var StringList = SpitNr(template.Nr);
+                    var SaveQuestionList = BuildQuestionList(StringList,mbbh);
+                    // When the text holds no question lines, the result of the template write
+                    // alone decides the return value.
+                    if (SaveQuestionList.Count < 1)
+                    {
+                        return isSuccess;
+                    }
+                    else
+                    {
+                        // When questions exist, only the question insert result is returned,
+                        // so a failed template insert is not reported here.
+                        return dal.InsertAnswerAndQuestion(SaveQuestionList);
+                    }
+                }
+                else
+                {
+                    //修改模板时候删除原表里的相关问答
+                    var isSuccess = dal.UpdateTemplate(template.Mbmc, template.Nr,
+                        TalriLix.BaseUtils.DataConvert.DateToFourt(DateTime.Now),template.mbbh, template.Bllx, template.Whdx, template.Jgdw, template.Ay);
+                    // Old questions and answers are removed before the new ones are inserted
+                    // so that an edit does not leave duplicates; this happens even if
+                    // UpdateTemplate failed.
+                    dal.DeleteAnswerAndQuestion(template.mbbh);
+                    var StringList = SpitNr(template.Nr);
+                    List<T_BLMB_QUESTION> SaveQuestionList = BuildQuestionList(StringList, template.mbbh);
+                    if (SaveQuestionList.Count < 1)
+                    {
+                        return isSuccess;
+                    }
+                    else
+                    {
+                        return dal.InsertAnswerAndQuestion(SaveQuestionList);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Any exception on the local path is logged and turned into false rather than
+                // thrown.
+                Logger.Error("保持笔录到本地库失败：" + e.ToString());
+                return false;
             }
         }
 
@@ -316,9 +326,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.UPDATE).ToString(),
+                        OperType = ((int) ActionLogType.update).ToString(),
                         OperDesc = "更新模板收藏状态",
-                        ModuleType = ((int) LogModuleType.ASKTEMPLATEMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Template).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },
@@ -355,9 +365,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.UPDATE).ToString(),
+                        OperType = ((int) ActionLogType.update).ToString(),
                         OperDesc = "更新模板分享状态",
-                        ModuleType = ((int) LogModuleType.ASKTEMPLATEMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Template).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },
@@ -390,9 +400,9 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int) ActionLogOperType.DELETE).ToString(),
+                        OperType = ((int) ActionLogType.delete).ToString(),
                         OperDesc = "删除模板",
-                        ModuleType = ((int) LogModuleType.ASKTEMPLATEMODULE).ToString(),
+                        ModuleType = ((int) ModuleType.Template).ToString(),
                         softVersion = GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     },

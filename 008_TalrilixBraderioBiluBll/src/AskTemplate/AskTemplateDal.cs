@@ -189,12 +189,12 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
             }
             return false;
         }
-        public bool InsertTemplate(string mbbh, string mbmc, string mbnr, string userId, string xgsj)
+        public bool InsertTemplate(string mbbh, string mbmc, string mbnr, string userId, string xgsj, string bllx, string whdx, string jgdw, string ay)
         {
             StringBuilder sbBuilder = new StringBuilder();
             // ly is always set to 1 here, which makes the template match the Mblx "1" filter for
             // the user in tgz.
-            sbBuilder.AppendFormat("insert into T_BLMB_TEMPLATE(mbbh, mbmc,nr,ly,tgz, zhgxsj) values('{0}','{1}','{2}','{3}','{4}','{5}')",  SqlQuote(mbbh),  SqlQuote(mbmc),  SqlQuote(mbnr), 1, SqlQuote(userId), SqlQuote(xgsj));
+            sbBuilder.AppendFormat("insert into T_BLMB_TEMPLATE(mbbh, mbmc,nr,ly,tgz, zhgxsj,bllx,whdx,jgdw,ay) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}')",  SqlQuote(mbbh),  SqlQuote(mbmc),  SqlQuote(mbnr), 1, SqlQuote(userId), SqlQuote(xgsj), SqlQuote(bllx), SqlQuote(whdx), SqlQuote(jgdw), SqlQuote(ay));
             if (DbSqlite.ExecuteNonQuery(sbBuilder.ToString(),true) > 0)
             {
                 return true;
@@ -262,11 +262,11 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
         /// <summary>
         /// id is matched against mbbh, the template number.
         /// </summary>
-        public bool UpdateTemplate(string mbmc, string mbnr, string xgsj, string id)
+        public bool UpdateTemplate(string mbmc, string mbnr, string xgsj, string id, string bllx, string whdx, string jgdw, string ay)
         {
             StringBuilder sbBuilder = new StringBuilder();
-            sbBuilder.AppendFormat(@"update T_BLMB_TEMPLATE set  mbmc='{0}',nr='{1}',zhgxsj='{2}' where mbbh='{3}' ",
-                                     SqlQuote(mbmc), SqlQuote(mbnr), SqlQuote(xgsj), SqlQuote(id));
+            sbBuilder.AppendFormat(@"update T_BLMB_TEMPLATE set  mbmc='{0}',nr='{1}',zhgxsj='{2}',bllx='{4}',whdx='{5}',jgdw='{6}',ay='{7}' where mbbh='{3}' ",
+                                     SqlQuote(mbmc), SqlQuote(mbnr), SqlQuote(xgsj), SqlQuote(id), SqlQuote(bllx), SqlQuote(whdx), SqlQuote(jgdw), SqlQuote(ay));
             if (DbSqlite.ExecuteNonQuery(sbBuilder.ToString(),true) > 0)
             {
                 return true;

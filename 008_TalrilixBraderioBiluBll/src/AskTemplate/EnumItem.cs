@@ -23,12 +23,12 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                 Type type = typeof (T);
                 // GetField finds nothing for a value with no named member, such as a combined
                 // flags value, and then DisplayName is null.
-                FieldInfo field = type.GetField(EnumType.ToString());
-                if (field == null)
+                FieldInfo @field = type.GetField(EnumType.ToString());
+                if (@field == null)
                     _description = null;
-                if (field ==null)
+                if (@field ==null)
                     return _description;
-                object[] objs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                object[] objs = @field.GetCustomAttributes(typeof(DescriptionAttribute), false);
                 // Only the first DescriptionAttribute is used; with none, the value cached by an
                 // earlier read is returned.
                 foreach (DescriptionAttribute attribute in objs)

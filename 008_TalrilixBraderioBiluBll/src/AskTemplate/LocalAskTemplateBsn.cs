@@ -83,6 +83,27 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
         }
 
         /// <summary>
+        /// Saves a new template with its questions and answers (the local branch of
+        /// AskTemplateBsn.SaveOrUpdateAskTemplate).
+        /// </summary>
+        public BllResponse SaveTemplate(TemplateItem template)
+        {
+            return new AskTemplateBsn().SaveOrUpdateLocal(template)
+                ? new BllResponse()
+                : new BllResponse() { ErrorCode = "997", ErrorMsg = "模板保存出错:997" };
+        }
+
+        /// <summary>
+        /// Updates the template with the given mbbh and replaces its questions and answers.
+        /// </summary>
+        public BllResponse UpdateTemplate(TemplateItem template)
+        {
+            return new AskTemplateBsn().SaveOrUpdateLocal(template)
+                ? new BllResponse()
+                : new BllResponse() { ErrorCode = "997", ErrorMsg = "模板更新出错:997" };
+        }
+
+        /// <summary>
         /// Returns the template's questions, turning "W~" into "问：" and attaching each question's
         /// answers; an empty or null keyWord returns all questions.
         /// </summary>

@@ -1,15 +1,10 @@
 using Talrilix.braderio.Model.Common.Core;
 using Talrilix.Braderio.Bilu.Bll.Common;
-using Talrilix.Braderio.Bilu.Bll.Common.Cache;
 using Talrilix.Braderio.Bilu.Bll.ServRequest.AJModule;
-using Talrilix.Braderio.Bilu.Bll.ServRequest.BLModule;
 using Talrilix.braderio.Model.Bilu.Entity;
-using Talrilix.braderio.Model.Bilu.Entity.Search;
 using Talrilix.Model.Bilu.Attribute;
 using Talrilix.Report;
 using TalriLix.BaseBLL.Common;
-using TalriLix.BaseBLL.Common.Cache;
-using TalriLix.BaseBLL.Common.Data;
 using TalriLix.BaseDAL;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;

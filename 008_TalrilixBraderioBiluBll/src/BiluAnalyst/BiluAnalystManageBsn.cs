@@ -3,10 +3,10 @@ using Talrilix.Braderio.Bilu.Bll.ServRequest.AJModule;
 using Talrilix.Braderio.Bilu.Bll.ServRequest.BiluAnalyst;
 using Talrilix.Model.Bilu.Attribute;
 using Talrilix.Model.BiluAnalyst;
+using Talrilix.Model.Enum;
 using Talrilix.Report;
 using TalriLix.BaseBLL.Common;
-using TalriLix.BaseBLL.Common.Cache;
-using TalriLix.BaseBLL.Common.Data;
+using TalriLix.BaseBLL.Model.Enum;
 using TalriLix.BaseDAL;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
@@ -119,7 +119,7 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluAnalyst
                 {
                     new ActionLogInfo
                     {
-                        OperType = OperateType.Select.ToString(),
+                        OperType = ActionLogType.query.ToString(),
                         OperDesc = "笔录日志分析查询",
                         ModuleType = ModuleType.Bilu.ToString(),
                         softVersion = GlobalParam.SoftVersion,
@@ -163,7 +163,7 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluAnalyst
                 {
                     new ActionLogInfo
                     {
-                        OperType = OperateType.Select.ToString(),
+                        OperType = ActionLogType.query.ToString(),
                         OperDesc = "笔录日志分析查询",
                         ModuleType = ModuleType.Bilu.ToString(),
                         softVersion = GlobalParam.SoftVersion,

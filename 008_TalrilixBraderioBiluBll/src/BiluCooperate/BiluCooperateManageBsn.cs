@@ -1,11 +1,13 @@
 using Talrilix.Braderio.Bilu.Bll.ServRequest.BiluCooperate;
 using TalriLix.BaseBLL.Common;
+using TalriLix.BaseBLL.Model.Enum;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
 using System;
 using System.Collections.Generic;
 using Talrilix.Model;
 using Talrilix.Model.BiluCooperate;
+using Talrilix.Model.Enum;
 
 namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
 {
@@ -43,9 +45,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
                 {
                     // This write is logged under the GetPageData operation type, not an update
                     // type.
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "专案笔录协同发布公告",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -83,9 +85,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "查询协同公告数据",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -128,9 +130,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.Add).ToString(),
+                    OperType = ((int)ActionLogType.insert).ToString(),
                     OperDesc = "新增专案笔录协同信息",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -175,9 +177,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.UpdateCooperate).ToString(),
+                    OperType = ((int)ActionLogType.update).ToString(),
                     OperDesc = "修改专案笔录协同信息",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -214,9 +216,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.Delete).ToString(),
+                    OperType = ((int)ActionLogType.delete).ToString(),
                     OperDesc = "删除专案笔录协同信息",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -269,9 +271,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "获取专案协同列表数据",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -321,9 +323,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "获取专案协同文件列表数据",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -363,9 +365,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "获取协同邀请列表数据",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -402,9 +404,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "查询协同民警在线状态",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -442,9 +444,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
                 {
                     // This check is logged under the Delete operation type, which keeps it grouped
                     // with the delete flow in the action log.
-                    OperType = ((int)EM_ActionDbType.Delete).ToString(),
+                    OperType = ((int)ActionLogType.delete).ToString(),
                     OperDesc = "检查协同是否存在笔录或附件",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -479,9 +481,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "上传文件",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -519,9 +521,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
             {
                 new ActionLogInfo()
                 {
-                    OperType = ((int)EM_ActionDbType.Delete).ToString(),
+                    OperType = ((int)ActionLogType.delete).ToString(),
                     OperDesc = "删除文件",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }
@@ -558,9 +560,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                        OperType = ((int)ActionLogType.query).ToString(),
                         OperDesc = "查询协同权限",
-                        ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                        ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                         softVersion =  GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     }
@@ -606,9 +608,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
                 {
                     new ActionLogInfo()
                     {
-                        OperType = ((int)EM_ActionDbType.UpdateCooperate).ToString(),
+                        OperType = ((int)ActionLogType.update).ToString(),
                         OperDesc = "更新协同邀请状态",
-                        ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                        ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                         softVersion =  GlobalParam.SoftVersion,
                         terminalId = EnvironmentInfo.GetMacAddress()
                     }
@@ -656,9 +658,9 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCooperate
                 {
                     // The log description here says the query failed, even though the entry is
                     // written for every call, including successful ones.
-                    OperType = ((int)EM_ActionDbType.GetPageData).ToString(),
+                    OperType = ((int)ActionLogType.query).ToString(),
                     OperDesc = "查询笔录内容出错",
-                    ModuleType = ((int)EM_ActionModeType.BiluCooperate).ToString(),
+                    ModuleType = ((int)ModuleType.BLCooperate).ToString(),
                     softVersion =  GlobalParam.SoftVersion,
                     terminalId = EnvironmentInfo.GetMacAddress()
                 }

@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Talrilix.Braderio.BLL.Common;
 using Talrilix.braderio.Model.Bilu.DbTable;
 using Talrilix.braderio.Model.Bilu.Enum;
 using Talrilix.braderio.Model.Common.Core;
-using Talrilix.braderio.Model.Common.dict;
-using Talrilix.braderio.xiafa.dict;
-using Talrilix.Braderio.BraderioUtils;
 using TalriLix.BaseUtils;
 using Talrilix.Braderio.Bilu.Bll.Common;
-using Talrilix.braderio.Model.Bilu.Data;
-using Talrilix.braderio.Model.Bilu.Define;
-using TalriLix.BaseDAL.Interface;
 
 namespace Talrilix.Braderio.Bilu.Bll.BiluCore
 {

@@ -1,8 +1,5 @@
 using TalriLix.BaseBLL.Common;
 using Talrilix.braderio.Model.Bilu.DbTable;
-using Talrilix.braderio.Model.Common.Enum;
-using Talrilix.braderio.Model.Common.SysManage;
-using Talrilix.Braderio.Bilu.Bll.Word.Handler.Html.Back;
 using Talrilix.Utils;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseDAL.InnerApi.Request;
 using TalriLix.BaseUtils;
 using log4net;
-using Talrilix.Braderio.Bilu.Bll.GlobalParamChildren;
+using static Talrilix.Braderio.Bilu.Bll.Common.GlobalParamChildren;
 using Talrilix.Braderio.Bilu.Bll.UserEvent;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,6 +1,8 @@
 using Talrilix.Braderio.Bilu.Bll.ServRequest.SystemModule;
+using Talrilix.Model.Enum;
 using Talrilix.Model.MessageCenter;
 using TalriLix.BaseBLL.Common;
+using TalriLix.BaseBLL.Model.Enum;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
 using System;
@@ -62,7 +64,7 @@ namespace Talrilix.Braderio.Bilu.Bll.MessageCenter
             {
                 QueryAnnounceRequest request = new QueryAnnounceRequest() { curPage = pageIndex, pageSize = pageSize };
                 List<ActionLogInfo> actionLogInfos = (new List<ActionLogInfo>() {
-                        new ActionLogInfo() { OperType = ((int)EnumOperateType.SEARCH).ToString(), OperDesc = "分页查询公告消息:GetNoticePage：", ModuleType = ((int)EnumCommType.NOTE).ToString(), softVersion = GlobalParam.SoftVersion,terminalId = EnvironmentInfo.GetMacAddress()},
+                        new ActionLogInfo() { OperType = ((int)ActionLogType.query).ToString(), OperDesc = "分页查询公告消息:GetNoticePage：", ModuleType = ((int)ModuleType.Notice).ToString(), softVersion = GlobalParam.SoftVersion,terminalId = EnvironmentInfo.GetMacAddress()},
                     });
                 // Each call also sends an action-log entry carrying the software version and
                 // terminal MAC address.
@@ -89,7 +91,7 @@ namespace Talrilix.Braderio.Bilu.Bll.MessageCenter
             {
                 DetailAnnounceRequest request = new DetailAnnounceRequest() { id = id };
                 List<ActionLogInfo> actionLogInfos = (new List<ActionLogInfo>() {
-                        new ActionLogInfo() { OperType = ((int)EnumOperateType.SEARCH).ToString(), OperDesc = "获取公告消息详情:GetNoticeDetail："+ id, ModuleType = ((int)EnumCommType.NOTE).ToString(), softVersion = GlobalParam.SoftVersion,terminalId = EnvironmentInfo.GetMacAddress()},
+                        new ActionLogInfo() { OperType = ((int)ActionLogType.query).ToString(), OperDesc = "获取公告消息详情:GetNoticeDetail："+ id, ModuleType = ((int)ModuleType.Notice).ToString(), softVersion = GlobalParam.SoftVersion,terminalId = EnvironmentInfo.GetMacAddress()},
                     });
                 NoticeDetailResponse response = DbServer.ApiClient.Execute<NoticeDetailResponse>(request, actionLogInfos, 30);
                 return response;

@@ -2,7 +2,7 @@ using TalriLix.BaseDAL.InnerApi;
 using Talrilix.braderio.Model.Common.Core;
 using Talrilix.Braderio.Bilu.Bll.ServRequest.Common;
 using Talrilix.Model.AskTemplate;
-using TalriLix.BaseBLL.Common.DbServer;
+using static TalriLix.BaseBLL.Common.DbServer;
 using Talrilix.Model.Bilu.Entity;
 
 namespace Talrilix.Braderio.Bilu.Bll.Ranking

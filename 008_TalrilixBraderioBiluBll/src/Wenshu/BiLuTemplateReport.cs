@@ -6,7 +6,6 @@ using TalriLix.BaseUtils;
 using TalriLix.BaseDAL;
 using TalriLix.BaseBLL.Common;
 using TalriLix.BaseBLL;
-using TalriLix.BaseBLL.Common.SystemManage;
 using Newtonsoft.Json;
 using System.Drawing;
 using Newtonsoft.Json.Linq;
@@ -69,13 +68,13 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
         /// 创建报表对象
         /// </summary>
         /// <returns></returns>
-        public ResultBllResponse<Report> CreateReport()
+        public ResultBllResponse<FastReport.Report> CreateReport()
         {
-            ResultBllResponse<Report> res = new ResultBllResponse<Report>();
+            ResultBllResponse<FastReport.Report> res = new ResultBllResponse<FastReport.Report>();
 
             try
             {
-                Report report = new Report();
+                FastReport.Report report = new FastReport.Report();
                 report = ReportSet();
                 res.Result = report;
                 return res;
@@ -98,7 +97,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
         /// </summary>
         /// <param name="frxPath">报表模板路径</param>
         /// <returns></returns>
-        public Report CreateReport(string frxPath)
+        public FastReport.Report CreateReport(string frxPath)
         {
             if (!File.Exists(frxPath))
             {
@@ -107,7 +106,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
 
             try
             {
-                Report report = new Report();
+                FastReport.Report report = new FastReport.Report();
 
                 report = ReportSet();
                 return report;
@@ -120,9 +119,9 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
             }
         }
 
-        private Report ReportSet()
+        private FastReport.Report ReportSet()
         {
-            Report report = new Report();
+            FastReport.Report report = new FastReport.Report();
             try
             {
                 byte[] bs = Talrilix.Utils.ContentEncrypt.ReadEncryptFile(templateFilePath, ENCRYPT_KEY);
@@ -185,7 +184,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
             }
             try
             {
-                Report report = CreateReport(this.templateFilePath);
+                FastReport.Report report = CreateReport(this.templateFilePath);
                 report.Prepare();
                 FastReport.Export.Pdf.PDFExport pdfExport = new FastReport.Export.Pdf.PDFExport();
                 report.Export(pdfExport, saveFilePath);

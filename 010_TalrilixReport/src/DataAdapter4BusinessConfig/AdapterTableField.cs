@@ -88,9 +88,7 @@ namespace Talrilix.Report.DataAdapter4BusinessConfig
                 }
                 System.Xml.XmlElement ele = doc.CreateElement("Column");
                 ele.SetAttribute("Name", item.Name);
-                // The attribute is written as "Alisa", not "Alias"; readers of the file must look
-                // for that exact spelling.
-                ele.SetAttribute("Alisa", item.Alias);
+                ele.SetAttribute("Alias", item.Alias);
                 ele.SetAttribute("DataType", item.DataType);
                 // When no data source carries the given name, the column is silently not added,
                 // yet the file is still saved and the response reports no error.

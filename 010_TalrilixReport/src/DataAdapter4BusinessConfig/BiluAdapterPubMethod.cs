@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Aspose.Words.Tables;
 using TalriLix.BaseDAL;
 using Talrilix.braderio.Model.Bilu.DbTable;
-using Talrilix.Model.Bilu.P01;
 using Talrilix.Model.Wenshu;
 
 namespace Talrilix.Report.DataAdapter4BusinessConfig

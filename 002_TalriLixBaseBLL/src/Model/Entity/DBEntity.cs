@@ -1,8 +1,5 @@
 using System;
-using Dapper.Contrib.Extensions;
 using TalriLix.BaseBLL.Model.Constant;
-using TalriLix.BaseDAL.DataAccess.BLL.Common;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 
 namespace TalriLix.BaseBLL.Model.Entity
 {

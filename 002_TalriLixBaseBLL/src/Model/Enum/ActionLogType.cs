@@ -15,6 +15,7 @@ namespace TalriLix.BaseBLL.Model.Enum
         loginToken = 10002,
         loginPwd = 10003,
         loginOut = 1003,
+        logout = loginOut,
         query = 2000,
         insert = 2001,
         update = 2002,

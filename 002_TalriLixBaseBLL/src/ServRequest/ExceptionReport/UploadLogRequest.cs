@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dapper;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 using System.Data.SQLite;
 using TalriLix.BaseDAL.InnerApi;
-using TalriLix.BaseDAL.InnerApi.Model.Response;
 
 namespace TalriLix.BaseBLL.ServRequest.ExceptionReport
 {

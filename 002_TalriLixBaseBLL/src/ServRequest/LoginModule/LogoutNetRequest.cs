@@ -1,11 +1,6 @@
 using Dapper;
 using TalriLix.BaseBLL.Model.Entity;
-using TalriLix.BaseDAL.DataAccess;
-using TalriLix.BaseDAL.DataAccess.BLL.File;
-using TalriLix.BaseDAL.DataAccess.BLL.Query;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 using TalriLix.BaseDAL.InnerApi;
-using TalriLix.BaseDAL.InnerApi.Model.Response;
 
 namespace TalriLix.BaseBLL.ServRequest.LoginModule
 {

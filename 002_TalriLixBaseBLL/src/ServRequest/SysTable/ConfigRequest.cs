@@ -1,11 +1,7 @@
 using Dapper;
 using TalriLix.BaseBLL.Model.Entity;
 using TalriLix.BaseBLL.Model.Entity.SysTable;
-using TalriLix.BaseDAL.DataAccess;
-using TalriLix.BaseDAL.DataAccess.BLL.Query;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 using TalriLix.BaseDAL.InnerApi;
-using TalriLix.BaseDAL.InnerApi.Model.Response;
 using System.Collections.Generic;
 using System.Data.SQLite;
 

@@ -1,9 +1,5 @@
 using Dapper;
-using TalriLix.BaseDAL.DataAccess;
-using TalriLix.BaseDAL.DataAccess.BLL;
-using TalriLix.BaseDAL.DataAccess.DbConnect;
 using TalriLix.BaseDAL.InnerApi;
-using TalriLix.BaseDAL.InnerApi.Model.Response;
 using System.Collections.Generic;
 
 namespace TalriLix.BaseBLL.ServRequest.UpgeadeQuery

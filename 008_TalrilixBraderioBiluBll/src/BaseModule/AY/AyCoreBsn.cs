@@ -86,6 +86,16 @@ namespace Talrilix.Braderio.Bilu.Bll.BaseModule.AY
         }
 
         /// <summary>
+        /// 根据以分号隔开的案由编码（案由树的dm）获取案由记录
+        /// </summary>
+        /// <param name="ayText"></param>
+        /// <returns></returns>
+        public DataTable GetSelectedAyRecord(string ayText)
+        {
+            return GetSelectedAyRecord(ayText?.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList(), "dm");
+        }
+
+        /// <summary>
         /// 获取案由选择记录
         /// </summary>
         /// <param name="ayIdList"></param>

@@ -1,5 +1,4 @@
 using Talrilix.braderio.Model.Bilu.DbTable;
-using TalriLix.BaseDAL.DataAccessLayer.Core;
 using TalriLix.BaseDAL.InnerApi;
 using Newtonsoft.Json;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
 using Talrilix.braderio.Model.Common.Core;
 using Talrilix.braderio.Model.Common.Parameter;
-using Talrilix.braderio.Model.Common.Query;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

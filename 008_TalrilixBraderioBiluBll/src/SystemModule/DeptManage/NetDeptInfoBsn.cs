@@ -1,7 +1,7 @@
 using Talrilix.Braderio.Bilu.Bll.ServRequest.SystemModule;
 using System;
 using Talrilix.braderio.Model.Bilu.DbTable;
-using TalriLix.BaseBLL.Common.DbServer;
+using static TalriLix.BaseBLL.Common.DbServer;
 using TalriLix.BaseUtils;
 
 namespace Talrilix.Braderio.Bilu.Bll.SystemModule.DeptManage

@@ -11,5 +11,6 @@ namespace Talrilix.Model.Enum
         BLCooperate = 10007, //笔录协作
         BLAlliance = 10008, //笔录联动
         Template =10009,   //问话词库
+        Notice = 10010, //公告
     }
 }

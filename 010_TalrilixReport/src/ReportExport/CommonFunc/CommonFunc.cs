@@ -86,8 +86,11 @@ namespace Talrilix.Report.ReportExport.CommonFunc
                 Logger.Info(string.Format(" 加密文件解密成一个临时文件 CopyEncryptFile ([{0}] [{1}])", oldPath, tmpPath));
 
                 string strDateTime = DateTime.Now.ToString("yyyyMMddHHmmss");
-                string path = tmpPath + "\\" + strDateTime + (oldPath.Substring(oldPath.LastIndexOf("\\") + 1));
-                ContentEncrypt.Bytes2File(ContentEncrypt.ReadEncryptFile(ContentEncrypt.EncryptPath(oldPath, "ZNBL"), "ZNBL"), path, "");
+                string path = tmpPath + "\\" + strDateTime + (oldPath.Substring(oldPath.LastIndexOfAny(new[] { '\\', '/' }) + 1));
+                string encryptPath = ContentEncrypt.EncryptPath(oldPath, "ZNBL");
+                // A missing template gets no copy, so the caller's existence check reports it.
+                if (!File.Exists(encryptPath)) return path;
+                ContentEncrypt.Bytes2File(ContentEncrypt.ReadEncryptFile(encryptPath, "ZNBL"), path, "");
                 return path;
             }
             catch (Exception ex)

@@ -10,12 +10,12 @@ namespace Talrilix.Report.ReportExport.CommonFunc
         /// <summary>
         /// 程序启动目录
         /// </summary>
-        public static readonly string Start = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
+        public static readonly string Start = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
 
         /// <summary>
         /// 主目录（启动目录的上级目录）
         /// </summary>
-        public static string PathMain { get; } = Start.Substring(0, Start.LastIndexOf("\\"));
+        public static string PathMain { get; } = Start.Substring(0, Start.LastIndexOfAny(new[] { '\\', '/' }));
 
         /// <summary>
         /// Data and output folders under PathMain sit beside the start directory. The Bilu template

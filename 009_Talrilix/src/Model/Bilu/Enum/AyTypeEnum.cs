@@ -12,5 +12,7 @@ namespace Talrilix.Model.Bilu.Enum
         Zwfz = 132000,
         [Description("职务违法")]
         Zwwf = 133000,
+        [Description("搜索")]
+        搜索 = -1,
     }
 }

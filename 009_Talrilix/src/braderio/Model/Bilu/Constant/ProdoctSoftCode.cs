@@ -34,5 +34,6 @@ namespace Talrilix.braderio.Model.Bilu.Constant
     {
         BRADERIOBilu = 1,
         BRADERIOBiluHigh = 2,
+        烟台 = 3,
     }
 }

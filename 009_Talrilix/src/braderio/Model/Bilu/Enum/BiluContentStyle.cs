@@ -6,6 +6,8 @@ namespace Talrilix.braderio.Model.Bilu.Enum
     {
         Dialog = 1,
         Clob = 2,
+        Normal = Dialog,
+        常规问答式 = Dialog,
     }
 
    

@@ -9,6 +9,9 @@ namespace Talrilix.braderio.Model.Bilu.Enum
         Modify,
         View,
         Finish,
-        Delete
+        Delete,
+        NewRepeat,
+        ReadOnly = View,
+        复用 = NewRepeat
     }
 }

@@ -111,7 +111,7 @@ namespace Talrilix.Report.ReportExport.Bilu.Word.Translate
                 throw new Exception("Word数据处理模块输入参数为空：" + nameof(paramInfo));
             }
             // Later steps read Ry[0], so at least one person entry is required.
-            if (paramInfo.FrxDataSource.Ry.Count < 1)
+            if (paramInfo.FrxDataSource.Ry == null || paramInfo.FrxDataSource.Ry.Count < 1)
             {
                 throw new Exception("Word数据处理模块输入参数为空：人员信息为空");
             }
@@ -174,7 +174,7 @@ namespace Talrilix.Report.ReportExport.Bilu.Word.Translate
             paramInfo.FrxDataSource.Ry[0].Whcd = DmDataTrans.GetWHCDName(paramInfo.FrxDataSource.Ry[0].Whcd);//文化程度
             // Only a 14-character value is taken as a full date-time string and reformatted as
             // yyyy年MM月dd日. Any other length gives an empty birth date.
-            if (paramInfo.FrxDataSource.Ry[0].Csrq.Length == 14)
+            if (paramInfo.FrxDataSource.Ry[0].Csrq?.Length == 14)
             {
                 paramInfo.FrxDataSource.Ry[0].Csrq = TalriLix.BaseUtils.DataConvert.TryToDateTime(TalriLix.BaseUtils.DataConvert.FourtToDate(paramInfo.FrxDataSource.Ry[0].Csrq)).ToString("yyyy年MM月dd日");
             }
