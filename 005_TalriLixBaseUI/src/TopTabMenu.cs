@@ -44,7 +44,7 @@ namespace TalriLix.BaseUI
             this.Margin = new Padding(0, 0, 2, 0);
             this.Size = new Size(110, 33);
             this.Name = "TopTabMenu";
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
             MenuSelected(false);
         }
 

@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using Talrilix.Utils;
+
+namespace Talrilix.Report.TemplatePack
+{
+    /// <summary>
+    /// TemplatePack &lt;Templates folder&gt; &lt;run folder&gt;: writes each template encrypted with the key the
+    /// report code reads it with ("ZNBL"), under its encrypted name, where the code looks:
+    /// BiluWord and BiluFrx under run/bin/data (GlobalParamReportServers.Start), WsWord under run/data.
+    /// </summary>
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            string source = args[0];
+            string run = args[1];
+            Pack(Path.Combine(source, "BiluWord"), Path.Combine(run, "bin", "data", "BiluWord"));
+            Pack(Path.Combine(source, "BiluFrx"), Path.Combine(run, "bin", "data", "BiluFrx"));
+            Pack(Path.Combine(source, "WsWord"), Path.Combine(run, "data", "WsWord"));
+            return 0;
+        }
+
+        private static void Pack(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (var file in Directory.GetFiles(from))
+            {
+                string name = ContentEncrypt.Encrypt(Path.GetFileNameWithoutExtension(file), "ZNBL") + Path.GetExtension(file);
+                File.WriteAllBytes(Path.Combine(to, name), ContentEncrypt.EncryptBytes(File.ReadAllBytes(file), "ZNBL"));
+                Console.WriteLine("{0} -> {1}", file, Path.Combine(to, name));
+            }
+        }
+    }
+}

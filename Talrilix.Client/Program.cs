@@ -1,0 +1,75 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Talrilix.braderio.Model.Bilu.Constant;
+using TalriLix.BaseBLL.Common;
+using TalriLix.BaseUI;
+using TalriLix.BaseUI.LoginModule;
+using TalriLix.BaseUI.SimpleFrame;
+using TalriLix.BaseUI.UpdateForm;
+using TalriLix.BaseUtils;
+
+namespace Talrilix.Client
+{
+    /// <summary>
+    /// 程序入口：启动前处理 → 升级查询 → 登录 → 登录后处理 → 主窗体
+    /// </summary>
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            GlobalParam.MainThreadId = Thread.CurrentThread.ManagedThreadId;
+            GlobalParam.SoftName = ProductSoftName.BRADERIOBilu;
+            // The seeded T_USER_INFO.MM is Encrypt.MD5(password, true).
+            GlobalParam.LoginEncryptType = EncryptType.MD5;
+
+            LoginProcess.LoginBeforeProcess();
+            using (var updateForm = new SoftUpdateQueryForm())
+            {
+                updateForm.ShowDialog();
+            }
+            var login = new SystemLogin();
+            if (login.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            SetLoginUser(login.Response.Result);
+            login.Dispose();
+            LoginProcess.LoginAfterProcess();
+            Application.Run(CreateMainForm());
+        }
+
+        /// <summary>
+        /// 登录用户：会话超时重新登录用的账户，导航栏底部的用户与单位
+        /// </summary>
+        public static void SetLoginUser(TalriLix.BaseBLL.Model.Entity.Userinfo user)
+        {
+            GlobalParam.LoginAccount = user.UserName;
+            FrameHelper.UserMsg = string.IsNullOrEmpty(user.Name) ? user.UserName : user.Name;
+            FrameHelper.DwMsg = string.IsNullOrEmpty(user.DeptName) ? user.DeptCode : user.DeptName;
+        }
+
+        /// <summary>
+        /// 主窗体：左侧导航与顶部页签驱动内容区，先打开首页
+        /// </summary>
+        public static MainForm CreateMainForm()
+        {
+            var main = new MainForm();
+            var content = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
+            var nav = new LeftNavPan(FrameHelper.GetMenuInfos()) { Dock = DockStyle.Left, Width = 180, BackColor = Color.FromArgb(36, 58, 85) };
+            var tabs = new TopTabPan(content) { Dock = DockStyle.Bottom, Height = 33 };
+            nav.NavigationClickEvent += (key, data) => tabs.ShowForm(key);
+            tabs.tabMenuOnClick += (key, data) => nav.NavBtnClick(key);
+            main.panSearch.Padding = new Padding(nav.Width, 0, 0, 0);
+            main.panSearch.Controls.Add(tabs);
+            main.panBody.Controls.Add(content);
+            main.panBody.Controls.Add(nav);
+            tabs.ShowForm(1);
+            return main;
+        }
+    }
+}
