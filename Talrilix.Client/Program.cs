@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Talrilix.braderio.Model.Bilu.Constant;
+using Talrilix.Braderio.Bilu.Bll.Common;
 using TalriLix.BaseBLL.Common;
 using TalriLix.BaseUI;
 using TalriLix.BaseUI.LoginModule;
@@ -40,6 +41,11 @@ namespace Talrilix.Client
             SetLoginUser(login.Response.Result);
             login.Dispose();
             LoginProcess.LoginAfterProcess();
+            DataCache.InitCache();
+            if (!GlobalParam.IsLocalNet)
+            {
+                CheckConnectBsn.BeginCheckConnect(DbServer.ApiClient, GlobalParam.ConnectStatus);
+            }
             Application.Run(CreateMainForm());
         }
 

@@ -35,7 +35,7 @@ namespace Talrilix.Tests
             Place("BiluWord", GlobalParamReportServers.PathBiluWord);
             Place("BiluFrx", GlobalParamReportServers.PathBiluFrx);
             Place("WsWord", GlobalParamReportServers.PathWsWord);
-            Directory.CreateDirectory(GlobalParamReportServers.PathOutPutTmp);
+            Directory.CreateDirectory(Native(GlobalParamReportServers.PathOutPutTmp));
             var xb = new DataTable("XB");
             xb.Columns.Add("BH");
             xb.Columns.Add("MC");
@@ -50,8 +50,12 @@ namespace Talrilix.Tests
             return dir.FullName;
         }
 
+        // The run folder's real folders, which the code's "\\" paths reach through MONO_IOMAP.
+        private static string Native(string path) => path.Replace('\\', Path.DirectorySeparatorChar);
+
         private static void Place(string folder, string target)
         {
+            target = Native(target);
             Directory.CreateDirectory(target);
             foreach (var file in Directory.GetFiles(Path.Combine(Templates, folder)))
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 using System.Drawing;
 using System.ComponentModel;
 
@@ -11,23 +10,6 @@ namespace Talrilix.DefControl
     /// </summary> 
     public class ComboBoxEx : ComboBox
     {
-        /// <summary>
-        /// 获取的下拉菜单的上下文环境（GDI+设备关联句柄）
-        /// </summary>
-        /// <param name="hWnd">指定控件的句柄</param>
-        /// <returns>返回指定句柄的上下文环境句柄</returns>
-        [DllImport("user32.dll ")]
-        static extern IntPtr GetWindowDC(IntPtr hWnd);
-
-        /// <summary>
-        /// 释放 Gdi 的句柄
-        /// </summary>
-        /// <param name="hWnd">要释放的句柄的值</param>
-        /// <param name="hDC">要释放句柄的值</param>
-        /// <returns></returns>
-        [DllImport("user32.dll ")]
-        static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
         #region Variables
 
         /// <summary>
@@ -81,20 +63,12 @@ namespace Talrilix.DefControl
             // painting so it stays on top.
             if (m.Msg == 0x0F || m.Msg == 0x0133) //WM_PAINT
             {
-                IntPtr dc = ComboBoxEx.GetWindowDC(m.HWnd);
-                if (dc.ToInt32() == 0)
-                {
-                    return;
-                }
-
-                // A window DC includes the non-client area, which is why the border can cover the
-                // whole control from 0,0.
-                using (Graphics g = Graphics.FromHdc(dc))
+                // The combo box has no non-client area, so its own window covers the whole control
+                // from 0,0.
+                using (Graphics g = Graphics.FromHwnd(m.HWnd))
                 {
                     ControlPaint.DrawBorder(g, new Rectangle(0, 0, this.Width, this.Height), Color.LightGray, ButtonBorderStyle.Solid);
                 }
-
-                ComboBoxEx.ReleaseDC(m.HWnd, dc);
             }
         }
 

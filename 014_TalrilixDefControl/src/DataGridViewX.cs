@@ -350,7 +350,7 @@ namespace Talrilix.DefControl
         {
             if (showAutoNumber)
             {
-                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, new SolidBrush(Color.FromArgb(46, 93, 161)), (float)(e.RowBounds.Location.X + 15), (float)(e.RowBounds.Location.Y + 5));
+                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? this.Font, new SolidBrush(Color.FromArgb(46, 93, 161)), (float)(e.RowBounds.Location.X + 15), (float)(e.RowBounds.Location.Y + 5));
             }
 
             base.OnRowPostPaint(e);

@@ -41,9 +41,9 @@ namespace Talrilix.DefControl
             get
             {
                 CreateParams createParams = base.CreateParams;
-                // The RICHEDIT50W class is used only when msftedit.dll loads; otherwise the base
-                // class's window class stays.
-                if (LoadLibrary("msftedit.dll") != IntPtr.Zero)
+                // The RICHEDIT50W class is used only when msftedit.dll loads (Windows only); otherwise
+                // the base class's window class stays.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && LoadLibrary("msftedit.dll") != IntPtr.Zero)
                 {
                     createParams.ExStyle |= 0x20;
                     createParams.ClassName = "RICHEDIT50W";
@@ -82,8 +82,13 @@ namespace Talrilix.DefControl
                     break;
                 case WM_MOUSEWHEEL:
                     // Wheel messages never reach base.WndProc, so the built-in wheel scrolling is
-                    // replaced entirely.
-                    handled = true;
+                    // replaced entirely; off Windows the scroll bar calls below do not exist and the
+                    // built-in wheel scrolling stays.
+                    handled = Environment.OSVersion.Platform == PlatformID.Win32NT;
+                    if (!handled)
+                    {
+                        break;
+                    }
                     // The wheel delta sits in the high word of WParam, so a negative value means
                     // the wheel turned toward the user (scroll down).
                     if ((int)m.WParam < 0)

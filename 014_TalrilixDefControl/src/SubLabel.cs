@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Reflection;
 
 namespace Talrilix.DefControl
@@ -12,18 +11,6 @@ namespace Talrilix.DefControl
         private List<Range> m_ranges;
         private RangeEvents m_textRangeEvents;
         private Range depressRange;
-
-        [DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-        public static extern int SetROP2(IntPtr hdc, int rop2);
-
-        [DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-        public static extern int DeleteObject(IntPtr ho);
-
-        [DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-        public static extern IntPtr CreateSolidBrush(int color);
-
-        [DllImport("gdi32.dll ", CharSet = CharSet.Auto)]
-        public static extern int FillRgn(IntPtr hdc, IntPtr hrgn, IntPtr hbr);
 
         public SubLabel(List<Range> ranges, RangeEvents textRangeEvents)
         {
@@ -151,57 +138,15 @@ namespace Talrilix.DefControl
                 return;
             }
 
+            // Each range area shows the text in the range color; the overlay's region already
+            // limits it to the ranges, so the rest of the label is left as it is.
             Graphics grp = e.Graphics;
-            int rCount = m_ranges.Count;
-            IntPtr[] rs = new IntPtr[rCount];
-            long[] cs = new long[rCount];
-            for (int i = 0; i < rCount; i++)
+            for (int i = 0; i < m_ranges.Count; i++)
             {
-                // The brush holds the XOR difference between the range color and the label color,
-                // so an XOR fill over text in the label color leaves the range color.
-                cs[i] = m_ranges[i].ForeColor.ToArgb() ^ this.ForeColor.ToArgb();
-                rs[i] = m_ranges[i].Region.GetHrgn(grp);
+                grp.Clip = m_ranges[i].Region;
+                grp.DrawString(this.Text, this.Font, new SolidBrush(m_ranges[i].ForeColor), this.ClientRectangle);
             }
-
-            // The first XOR pass tints the range areas, the text is drawn, and the second pass
-            // XORs the same areas again. The background returns to its original state while the
-            // glyphs take the range color.
-            drawXORRegions(grp, rs, cs);
-
-            grp.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), this.ClientRectangle);
-            drawXORRegions(grp, rs, cs);
-
-            for (int i = 0; i < rCount; i++)
-            {
-                m_ranges[i].Region.ReleaseHrgn(rs[i]);
-            }//end of for to release rs[i]
-        }
-
-        private void drawXORRegions(Graphics grp, IntPtr[] region, long[] color)
-        {
-            IntPtr dc = grp.GetHdc();
-
-            // 7 selects XOR mixing for the fills that follow.
-            SetROP2(dc, 7);//R2_XORPEN=7
-
-            Int32 c = region.Length;
-            IntPtr[] b = new IntPtr[region.Length];
-            for (int i = 0; i < c; i++)
-            {
-                b[i] = CreateSolidBrush((int)color[i]);
-            }
-
-            for (int i = 0; i < c; i++)
-            {
-                FillRgn(dc, region[i], b[i]);
-            }
-
-            for (int i = 0; i < c; i++)
-            {
-                DeleteObject(b[i]);
-            }
-
-            grp.ReleaseHdc(dc);
+            grp.ResetClip();
         }
 
         private bool tryHitRange(Point p, out Range range)

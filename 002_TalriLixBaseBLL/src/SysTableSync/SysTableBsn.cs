@@ -49,6 +49,7 @@ namespace TalriLix.BaseBLL.SysTableSync
             foreach (var localVer in localVers.Result)
             {
                 if (localVer.Ver == "-1") continue;//表示不需要更新
+                if (tableName != null && !tableName.Contains(localVer.TableName)) continue;
                 reqs.Add(new ConfigRequestItem
                 {
                     ConfigId = localVer.TableName,

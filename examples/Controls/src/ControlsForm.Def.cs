@@ -24,14 +24,14 @@ namespace Talrilix.Examples.Controls
             combo.Items.AddRange(new object[] { "询问笔录", "讯问笔录", "辨认笔录" });
             combo.SelectedIndex = 0;
             Controls.Add(combo);
-            var closeX = new CloseX { Location = new Point(left + 400, 62), SetIconColor = Color.Red };
+            var closeX = new CloseX { Location = new Point(left + 400, 62), SetIconColor = Color.Red, BackColor = Color.Gainsboro };
             Controls.Add(closeX);
             Controls.Add(new Label { Text = "CloseX", Location = new Point(left + 430, 66), AutoSize = true });
 
             // QuestionLabel, LawSearchItem, ColorLabel
             Controls.Add(new QuestionLabel { Location = new Point(left, 96), Size = new Size(590, 30), QuestionText = "你的姓名、出生日期和住址？" });
-            Controls.Add(new LawSearchItem { Location = new Point(left, 132), SearchKey = "中华人民共和国刑事诉讼法", MaxChar = 6 });
-            Controls.Add(new LawSearchItem { Location = new Point(left + 170, 132), SearchKey = "治安管理处罚法", MaxChar = 10 });
+            Controls.Add(new LawSearchItem { Location = new Point(left, 132), AutoScaleMode = AutoScaleMode.None, SearchKey = "中华人民共和国刑事诉讼法", MaxChar = 6 });
+            Controls.Add(new LawSearchItem { Location = new Point(left + 170, 132), AutoScaleMode = AutoScaleMode.None, SearchKey = "治安管理处罚法", MaxChar = 10 });
             var colorLabel = new ColorLabel { Location = new Point(left, 170), Size = new Size(590, 22), Text = "案件编号：A2024-0017（红色部分为彩色区间）" };
             Controls.Add(colorLabel);
             colorLabel.ColorEx.Add(5, 11).ForeColor = Color.Red;
@@ -42,9 +42,9 @@ namespace Talrilix.Examples.Controls
             gridX.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "姓名", DataPropertyName = "姓名" });
             gridX.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "案件", DataPropertyName = "案件" });
             gridX.AutoGenerateColumns = false;
-            // Under Mono a row's inherited style has no font unless the template sets one, and the
-            // auto number is drawn with that font.
-            gridX.RowTemplate.DefaultCellStyle.Font = Font;
+            // The grid sets 30 px rows only when its handle is made; rows bound before that keep the
+            // template height, too low for its 14 px font under Mono (the text is then not drawn).
+            gridX.RowTemplate.Height = 30;
             gridX.DataSource = _rows.Take(10).ToList();
             Controls.Add(gridX);
             var gridEx = new DataGridViewEx { Location = new Point(left, 396), Size = new Size(590, 150), RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };

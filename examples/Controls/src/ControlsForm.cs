@@ -101,8 +101,8 @@ namespace Talrilix.Examples.Controls
             pageBrief.PageManager.Start();
 
             // TabButtonManager with two tabs
-            var tab1 = new TabButtonImage { Location = new Point(10, 498), TextLabel = "笔录列表", Size = new Size(90, 24) };
-            var tab2 = new TabButtonImage { Location = new Point(104, 498), TextLabel = "案件列表", Size = new Size(90, 24) };
+            var tab1 = new TabButtonImage { Location = new Point(10, 498), TextLabel = "笔录列表", Size = new Size(90, 24), AutoScaleMode = AutoScaleMode.None };
+            var tab2 = new TabButtonImage { Location = new Point(104, 498), TextLabel = "案件列表", Size = new Size(90, 24), AutoScaleMode = AutoScaleMode.None };
             var tabPanel = new PanelEx { Location = new Point(10, 524), Size = new Size(590, 120), BorderColor = Color.LightSteelBlue, BorderMargin = "1,1,1,1" };
             Controls.Add(tab1);
             Controls.Add(tab2);
@@ -115,7 +115,7 @@ namespace Talrilix.Examples.Controls
 
             // ChromControl: the browser stand-in cannot render, so a missing local page shows the
             // control's error picture and message.
-            var chrom = new ChromControl { Location = new Point(10, 652), Size = new Size(590, 218), ErrorMessage = "页面无法打开：" + "missing.html" };
+            var chrom = new ChromControl { Location = new Point(10, 652), Size = new Size(590, 218), AutoScaleMode = AutoScaleMode.None, ErrorMessage = "页面无法打开：" + "missing.html" };
             Controls.Add(chrom);
             chrom.Open("file:///" + Path.Combine(Application.StartupPath, "Html", "missing.html").TrimStart('/'));
         }
