@@ -100,7 +100,7 @@ namespace TalriLix.BaseBLL.Common
 
                 dm_bz_zzmm = ds.Tables["dm_bz_zzmm"];
 
-                dm_xzqh_sf = ds.Tables["dm_xzqh_sf"];
+                dm_xzqh_sf = ds.Tables["dm_bz_xzqh_sf"];
 
                 // Two separate copies of the region table are made, so filters on one do not
                 // affect the other. Unlike the name lookups above, this throws if DM_BZ_XZQH is
