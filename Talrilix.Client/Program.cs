@@ -1,10 +1,13 @@
 using System;
+using System.IO;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Talrilix.braderio.Model.Bilu.Constant;
 using Talrilix.Braderio.Bilu.Bll.Common;
 using TalriLix.BaseBLL.Common;
+using TalriLix.BaseDAL;
+using Talrilix.IM.Realization;
 using TalriLix.BaseUI;
 using TalriLix.BaseUI.LoginModule;
 using TalriLix.BaseUI.SimpleFrame;
@@ -39,6 +42,7 @@ namespace Talrilix.Client
                 return;
             }
             SetLoginUser(login.Response.Result);
+            var imPassword = login.txtDidsPasspwd.Text;
             login.Dispose();
             LoginProcess.LoginAfterProcess();
             DataCache.InitCache();
@@ -46,6 +50,7 @@ namespace Talrilix.Client
             {
                 CheckConnectBsn.BeginCheckConnect(DbServer.ApiClient, GlobalParam.ConnectStatus);
             }
+            StartIM(login.Response.Result, imPassword);
             Application.Run(CreateMainForm());
         }
 
@@ -57,6 +62,22 @@ namespace Talrilix.Client
             GlobalParam.LoginAccount = user.UserName;
             FrameHelper.UserMsg = string.IsNullOrEmpty(user.Name) ? user.UserName : user.Name;
             FrameHelper.DwMsg = string.IsNullOrEmpty(user.DeptName) ? user.DeptCode : user.DeptName;
+        }
+
+        /// <summary>
+        /// 即时通讯：system.ini [IMServer] 配置了地址时，以登录用户登录IM（托盘图标与消息助手）
+        /// </summary>
+        public static void StartIM(TalriLix.BaseBLL.Model.Entity.Userinfo user, string password)
+        {
+            var ini = new IniCapture(Path.Combine(GlobalParam.PathCfg, "system.ini"));
+            var host = ini.IniReadValue("IMServer", "Host");
+            if (string.IsNullOrEmpty(host))
+            {
+                return;
+            }
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            IMInitialization.Instance.Initialization(user.UserName, password, host, FrameHelper.UserMsg + "-&-" + FrameHelper.DwMsg,
+                int.Parse(ini.IniReadValue("IMServer", "Port")), int.Parse(ini.IniReadValue("IMServer", "HttpPort")));
         }
 
         /// <summary>

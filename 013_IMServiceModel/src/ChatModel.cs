@@ -11,7 +11,14 @@ namespace IMService.Model
     {
         UNKNOW = 0,
         PUBLIC,
-        PRIVATE
+        PRIVATE,
+        // The names the IM client uses: a group chat is PUBLIC, a one-to-one chat PRIVATE.
+        GroupChat = PUBLIC,
+        Group = PUBLIC,
+        group = PUBLIC,
+        FriendChat = PRIVATE,
+        Mono = PRIVATE,
+        Chat = PRIVATE
     }
 
     public class ChatModel : IMBaseModel

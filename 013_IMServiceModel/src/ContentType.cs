@@ -38,6 +38,11 @@ namespace IMService.Model
         /// <summary>
         /// 卡片消息/UI
         /// </summary>
-        BUSINESS = 6
+        BUSINESS = 6,
+
+        /// <summary>
+        /// 通知（客户端本地显示的建群/加群提示）
+        /// </summary>
+        notice = 7
     }
 }

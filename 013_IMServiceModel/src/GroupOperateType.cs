@@ -16,7 +16,12 @@ namespace IMService.Model
         /// <summary>
         /// 解散群组
         /// </summary>
-        DISSOUTION
+        DISSOUTION,
+
+        /// <summary>
+        /// 加入群组（JOIN）
+        /// </summary>
+        JoinGroup = JOIN
 
     }
 }

@@ -7,7 +7,7 @@ using Talrilix.IM.UI;
 using System.Windows.Forms;
 using System.IO;
 using IMService.Model.Notify;
-using IMService.Resources;
+using ChatViewType = IMService.Model.ChatType;
 using System.Threading;
 using System.Runtime.InteropServices;
 using System.Drawing;
@@ -236,8 +236,7 @@ namespace Talrilix.IM.Realization
                 this.ConnectState = ConnectState.Connectting;
                 lock (SynObject)
                 {
-                    IntPtr ptr = FindWindow(null, "IconView");
-                    if (ptr == IntPtr.Zero)
+                    if (OpenFormsHelper.FindOpenForm(typeof(UI.IconView), "IconView") == null)
                     {
                         //初始化与用户名相关的属性
                         this.ExistType = type;

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using IMService;
 using IMService.Model.Http;
-using LogMessage = IMService.Model.LogMessage;
 using ChatType = IMService.Model.ChatType;
 
 namespace Talrilix.IM.UI

@@ -6,6 +6,7 @@ using System.Linq;
 using Talrilix.SpeechPlatform.Bll.ServRequest;
 using TalriLix.BaseDAL.InnerApi;
 using Talrilix.SpeechPlatform.Model;
+using HttpPost = Talrilix.SpeechPlatform.Utils.HttpPost;
 
 namespace Talrilix.SpeechPlatform.Bll
 {

@@ -1,0 +1,25 @@
+namespace Talrilix.SpeechPlatform.Model
+{
+    /// <summary>
+    /// 捷通语音解码配置
+    /// </summary>
+    public class JTVoiceConfig
+    {
+        /// <summary>
+        /// 捷通引擎服务IP地址
+        /// </summary>
+        public string ServerIPAddress { get; set; }
+        /// <summary>
+        /// 捷通引擎服务端口号
+        /// </summary>
+        public int Port { get; set; }
+        /// <summary>
+        /// 笔录ID
+        /// </summary>
+        public string BiluId { get; set; }
+        /// <summary>
+        /// 笔录音频保存文件夹
+        /// </summary>
+        public string AudioSaveFolder { get; set; } = $"{System.AppDomain.CurrentDomain.BaseDirectory}\\Audio";
+    }
+}
