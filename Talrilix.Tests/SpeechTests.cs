@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Web;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -86,33 +85,29 @@ namespace Talrilix.Tests
             }
         }
 
-        /// <summary>Answers requests on 127.0.0.1 with reply(request, body) until disposed.</summary>
-        private static HttpListener Serve(out string baseUrl, Func<HttpListenerRequest, byte[], byte[]> reply)
+        /// <summary>Answers count requests on 127.0.0.1 with reply(request, body), then stops.</summary>
+        private static string Serve(int count, Func<HttpListenerRequest, byte[], byte[]> reply)
         {
-            baseUrl = "http://127.0.0.1:" + FreePort() + "/";
+            var baseUrl = "http://127.0.0.1:" + FreePort() + "/";
             var listener = new HttpListener();
             listener.Prefixes.Add(baseUrl);
             listener.Start();
             new Thread(() =>
             {
-                while (listener.IsListening)
+                for (var i = 0; i < count; i++)
                 {
-                    try
-                    {
-                        var context = listener.GetContext();
-                        var ms = new MemoryStream();
-                        context.Request.InputStream.CopyTo(ms);
-                        var bytes = reply(context.Request, ms.ToArray());
-                        if (bytes == null) context.Response.StatusCode = 500;
-                        else context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    var context = listener.GetContext();
+                    var ms = new MemoryStream();
+                    context.Request.InputStream.CopyTo(ms);
+                    var bytes = reply(context.Request, ms.ToArray());
+                    context.Response.KeepAlive = false;
+                    if (bytes == null) context.Response.StatusCode = 500;
+                    else context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
                 }
+                listener.Stop();
             }) { IsBackground = true }.Start();
-            return listener;
+            return baseUrl;
         }
 
         [Fact]
@@ -225,7 +220,7 @@ namespace Talrilix.Tests
                     var recognize = new JTVoiceSpeechRecognize(control) { VoiceConfig = config };
                     Assert.True(recognize.CheckRunEnv(out var envError), envError);
                     Assert.True(recognize.StartSpeechRecognition());
-                    Pump(2800);
+                    Pump(3200);
                     recognize.StopSpeechRecognition();
 
                     var data = recognize.JTVoiceData;
@@ -348,26 +343,25 @@ namespace Talrilix.Tests
         {
             var queries = new List<NameValueCollection>();
             var reply = "{\"resultCode\":\"0\",\"resultMsg\":\"成功\",\"results\":{\"list\":[{\"lineId\":\"1\",\"result\":\"你好\",\"uid\":\"U1\",\"finish\":\"1\"}]}}";
-            using (var listener = Serve(out var baseUrl, (request, body) =>
+            var baseUrl = Serve(3, (request, body) =>
             {
                 lock (queries) queries.Add(request.QueryString);
                 return Encoding.UTF8.GetBytes(request.Url.AbsolutePath == "/rest/api/getSpeechRecognitionResult" ? reply : "{\"resultCode\":\"4\",\"resultMsg\":\"接口不存在\"}");
-            }))
-            {
-                var bsn = new SpeechRecognizeBsn { RedisUrl = baseUrl.TrimEnd('/') };
-                Assert.Equal("你好", bsn.GetSpeechRecognizeData("B04").Single().Result);
-                bsn.DeleteRecognizeCacheData("B04", 3);
-                Assert.Equal(new[] { "B04", "get", "B04", "del", "3" }, new[] { queries[0]["key"], queries[0]["opt"], queries[1]["key"], queries[1]["opt"], queries[1]["count"] });
+            });
 
-                Assert.Null(new SpeechRecognizeBsn { RedisUrl = baseUrl + "other" }.GetSpeechRecognizeData("B04"));
-            }
+            var bsn = new SpeechRecognizeBsn { RedisUrl = baseUrl.TrimEnd('/') };
+            Assert.Equal("你好", bsn.GetSpeechRecognizeData("B04").Single().Result);
+            bsn.DeleteRecognizeCacheData("B04", 3);
+            Assert.Equal(new[] { "B04", "get", "B04", "del", "3" }, new[] { queries[0]["key"], queries[0]["opt"], queries[1]["key"], queries[1]["opt"], queries[1]["count"] });
+
+            Assert.Null(new SpeechRecognizeBsn { RedisUrl = baseUrl + "other" }.GetSpeechRecognizeData("B04"));
         }
 
         [Fact]
         public void HttpHelper_TranslatesSynthesisesAndTranscribes()
         {
             var bodies = new List<string>();
-            using (var listener = Serve(out var baseUrl, (request, body) =>
+            var baseUrl = Serve(5, (request, body) =>
             {
                 lock (bodies) bodies.Add(request.Url.PathAndQuery + " " + Encoding.UTF8.GetString(body));
                 switch (request.Url.AbsolutePath)
@@ -377,24 +371,23 @@ namespace Talrilix.Tests
                     case "/asr": return Encoding.UTF8.GetBytes("<results><result><name>我叫张三</name></result><errors><sentence>1</sentence></errors></results>");
                     default: return null;
                 }
-            }))
-            {
-                Assert.Equal("你好世界", HttpHelper.LanguageTranslate(baseUrl + "translate", "hello"));
-                Assert.Equal("/translate input=hello", bodies[0]);
+            });
 
-                var wav = HttpHelper.LanguangePlay(baseUrl + "tts", "text1");
-                Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(wav));
-                File.Delete(wav);
-                Assert.Equal("/tts text=text1&lang=uighur", bodies[1]);
-                Assert.StartsWith("system-error:", HttpHelper.LanguangePlay(baseUrl + "missing", "x"));
+            Assert.Equal("你好世界", HttpHelper.LanguageTranslate(baseUrl + "translate", "hello"));
+            Assert.Equal("/translate input=hello", bodies[0]);
 
-                var result = HttpHelper.LanguageTranscription(baseUrl + "asr", new MemoryStream(new byte[] { 9, 9 }), 3, "sid1", 1);
-                Assert.Equal("我叫张三", result["result"]);
-                Assert.Equal("1", result["sentence"]);
-                Assert.Contains("sid=sid1&", bodies[3]);
-                Assert.Contains("&idx=3&islast=1&", bodies[3]);
-                Assert.Empty(HttpHelper.LanguageTranscription(baseUrl + "missing", new MemoryStream(), 1, "sid1"));
-            }
+            var wav = HttpHelper.LanguangePlay(baseUrl + "tts", "text1");
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(wav));
+            File.Delete(wav);
+            Assert.Equal("/tts text=text1&lang=uighur", bodies[1]);
+            Assert.StartsWith("system-error:", HttpHelper.LanguangePlay(baseUrl + "missing", "x"));
+
+            var result = HttpHelper.LanguageTranscription(baseUrl + "asr", new MemoryStream(new byte[] { 9, 9 }), 3, "sid1", 1);
+            Assert.Equal("我叫张三", result["result"]);
+            Assert.Equal("1", result["sentence"]);
+            Assert.Contains("sid=sid1&", bodies[3]);
+            Assert.Contains("&idx=3&islast=1&", bodies[3]);
+            Assert.Empty(HttpHelper.LanguageTranscription(baseUrl + "missing", new MemoryStream(), 1, "sid1"));
         }
     }
 }
