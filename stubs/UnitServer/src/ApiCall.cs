@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Web;
@@ -63,7 +64,14 @@ namespace UnitServer
                     if (key != null) Form[key] = fields[key];
                 }
             }
-            if (!Form.ContainsKey("function"))
+            var rest = request.Url.AbsolutePath.IndexOf("/api/", StringComparison.Ordinal);
+            if (rest >= 0)
+            {
+                var query = HttpUtility.ParseQueryString(request.Url.Query, Encoding.UTF8);
+                Form["function"] = request.Url.AbsolutePath.Substring(rest + 5);
+                Form["params"] = new JObject(query.AllKeys.Where(k => k != null).Select(k => new JProperty(k, query[k]))).ToString();
+            }
+            else if (!Form.ContainsKey("function"))
             {
                 Form["function"] = request.Url.Query.TrimStart('?');
             }

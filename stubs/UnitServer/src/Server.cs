@@ -99,6 +99,11 @@ namespace UnitServer
                 {
                     Download(request, response, Path.GetFileName(Uri.UnescapeDataString(path.Substring(10))));
                 }
+                else if (request.HttpMethod == "POST" && path.Contains("/api/"))
+                {
+                    // REST form of a function (…/api/<function>?key=value…), unsigned: the speech results' callers
+                    Write(response, Call(new ApiCall(this, request), false));
+                }
                 else if (request.HttpMethod == "POST")
                 {
                     Write(response, Call(new ApiCall(this, request)));
@@ -120,12 +125,12 @@ namespace UnitServer
         }
 
         /// <summary>Checks app_key and sign, then runs the handler named by the function.</summary>
-        private string Call(ApiCall call)
+        private string Call(ApiCall call, bool signed = true)
         {
             try
             {
-                if (call.Field("app_key") != AppKey) throw new ApiError("9", "app_key无效");
-                if (!string.Equals(call.Field("sign"), Crypto.Sign(call.Form, AppSecret), StringComparison.OrdinalIgnoreCase))
+                if (signed && call.Field("app_key") != AppKey) throw new ApiError("9", "app_key无效");
+                if (signed && !string.Equals(call.Field("sign"), Crypto.Sign(call.Form, AppSecret), StringComparison.OrdinalIgnoreCase))
                 {
                     throw new ApiError("1", "签名错误");
                 }
