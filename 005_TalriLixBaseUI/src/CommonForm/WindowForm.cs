@@ -31,6 +31,7 @@ namespace TalriLix.BaseUI.CommonForm
             this.TitleLabel.Name = "TitleLabel";
             this.TitleLabel.Visible = false;
             this.btnTitleClose.Location = new Point(this.pnlTitle.Width - 26, 2);
+            this.btnTitleClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnTitleClose.Name = "btnTitleClose";
             this.btnTitleClose.Click += (sender, args) => { Close(); };
             this.pnlTitle.BackColor = GlobalParam.PopFormTitleBackColor == Color.Transparent

@@ -7,6 +7,7 @@ using Talrilix.braderio.Model.Bilu.Entity;
 using Talrilix.Model.AskTemplate;
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Linq;
 using System.Text;
 
@@ -194,8 +195,8 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
             StringBuilder sbBuilder = new StringBuilder();
             // ly is always set to 1 here, which makes the template match the Mblx "1" filter for
             // the user in tgz.
-            sbBuilder.AppendFormat("insert into T_BLMB_TEMPLATE(mbbh, mbmc,nr,ly,tgz, zhgxsj,bllx,whdx,jgdw,ay) values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}')",  SqlQuote(mbbh),  SqlQuote(mbmc),  SqlQuote(mbnr), 1, SqlQuote(userId), SqlQuote(xgsj), SqlQuote(bllx), SqlQuote(whdx), SqlQuote(jgdw), SqlQuote(ay));
-            if (DbSqlite.ExecuteNonQuery(sbBuilder.ToString(),true) > 0)
+            sbBuilder.AppendFormat("insert into T_BLMB_TEMPLATE(mbbh, mbmc,nr,ly,tgz, zhgxsj) values('{0}','{1}','{2}','{3}','{4}','{5}')",  SqlQuote(mbbh),  SqlQuote(mbmc),  SqlQuote(mbnr), 1, SqlQuote(userId), SqlQuote(xgsj));
+            if (DbSqlite.ExecuteNonQuery(WithCategory(sbBuilder.ToString(), mbbh, bllx, whdx, jgdw, ay))[0] > 0)
             {
                 return true;
             }
@@ -265,13 +266,26 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
         public bool UpdateTemplate(string mbmc, string mbnr, string xgsj, string id, string bllx, string whdx, string jgdw, string ay)
         {
             StringBuilder sbBuilder = new StringBuilder();
-            sbBuilder.AppendFormat(@"update T_BLMB_TEMPLATE set  mbmc='{0}',nr='{1}',zhgxsj='{2}',bllx='{4}',whdx='{5}',jgdw='{6}',ay='{7}' where mbbh='{3}' ",
-                                     SqlQuote(mbmc), SqlQuote(mbnr), SqlQuote(xgsj), SqlQuote(id), SqlQuote(bllx), SqlQuote(whdx), SqlQuote(jgdw), SqlQuote(ay));
-            if (DbSqlite.ExecuteNonQuery(sbBuilder.ToString(),true) > 0)
+            sbBuilder.AppendFormat(@"update T_BLMB_TEMPLATE set  mbmc='{0}',nr='{1}',zhgxsj='{2}' where mbbh='{3}' ",
+                                     SqlQuote(mbmc), SqlQuote(mbnr), SqlQuote(xgsj), SqlQuote(id));
+            if (DbSqlite.ExecuteNonQuery(WithCategory(sbBuilder.ToString(), id, bllx, whdx, jgdw, ay))[0] > 0)
             {
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// 模板语句之后在同一事务中写入笔录类型、文书对象、机构单位与案由（列表筛选用）
+        /// </summary>
+        private static List<KeyValuePair<string, SQLiteParameter[]>> WithCategory(string sql, string mbbh, string bllx, string whdx, string jgdw, string ay)
+        {
+            return new List<KeyValuePair<string, SQLiteParameter[]>>
+            {
+                new KeyValuePair<string, SQLiteParameter[]>(sql, new SQLiteParameter[0]),
+                new KeyValuePair<string, SQLiteParameter[]>("update T_BLMB_TEMPLATE set bllx=@bllx, whdx=@whdx, jgdw=@jgdw, ay=@ay where mbbh=@mbbh",
+                    new[] { new SQLiteParameter("@bllx", bllx), new SQLiteParameter("@whdx", whdx), new SQLiteParameter("@jgdw", jgdw), new SQLiteParameter("@ay", ay), new SQLiteParameter("@mbbh", mbbh) })
+            };
         }
         public bool DeleteTemplateRecordSql(string id)
         {
