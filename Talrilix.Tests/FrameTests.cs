@@ -40,7 +40,7 @@ namespace Talrilix.Tests
             File.Copy(Path.Combine(runBin, "run", "bin", "fdnetData.db"), Path.Combine(_scratch, "fdnetData.db"));
             var cfg = GlobalParam.PathCfg.Replace('\\', '/');
             Directory.CreateDirectory(cfg);
-            File.WriteAllText(Path.Combine(cfg, "system.ini"), "[UnitServer]\nUnitServerUrl=http://127.0.0.1:" + ClosedPort() + "/rest\n");
+            File.WriteAllText(Path.Combine(cfg, "system.ini"), "[UnitServer]\nUnitServerUrl=http://127.0.0.1:" + LoopbackPort.Free() + "/rest\n");
 
             // The start reads log4net.config beside the running exe, here the test host.
             var hostConfig = Path.Combine(Application.StartupPath, "log4net.config");
@@ -233,13 +233,5 @@ namespace Talrilix.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        private static int ClosedPort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
     }
 }

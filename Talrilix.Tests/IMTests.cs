@@ -23,7 +23,7 @@ namespace Talrilix.Tests
     /// <summary>The IM stand-in (stubs/IMServer, built if missing) on free loopback ports, "admin" logged in through IMInitialization.</summary>
     public class IMFixture : IDisposable
     {
-        public readonly int Port = FreePort(), HttpPort = FreePort();
+        public readonly int Port = LoopbackPort.Free(), HttpPort = LoopbackPort.Free();
         private readonly Process _server;
 
         public IMFixture()
@@ -45,14 +45,6 @@ namespace Talrilix.Tests
             IMTests.WaitFor(() => IMInitialization.Instance.ConnectState == Talrilix.IM.Model.ConnectState.Connected);
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         public void Dispose()
         {

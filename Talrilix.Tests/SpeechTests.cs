@@ -37,14 +37,6 @@ namespace Talrilix.Tests
             return dir;
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         /// <summary>16 kHz 16-bit PCM wave of the given interleaved samples.</summary>
         private static void WriteWav(string path, int channels, short[] samples)
@@ -88,7 +80,7 @@ namespace Talrilix.Tests
         /// <summary>Answers count requests on 127.0.0.1 with reply(request, body), then stops.</summary>
         private static string Serve(int count, Func<HttpListenerRequest, byte[], byte[]> reply)
         {
-            var baseUrl = "http://127.0.0.1:" + FreePort() + "/";
+            var baseUrl = "http://127.0.0.1:" + LoopbackPort.Free() + "/";
             var listener = new HttpListener();
             listener.Prefixes.Add(baseUrl);
             listener.Start();
@@ -142,7 +134,7 @@ namespace Talrilix.Tests
                 var offline = new AliVoiceService();
                 offline.AliVoiceDataReceived += (r, e) => { lock (results) results.Add(r); };
                 offline.AliVoiceDeviceErrorInfo += e => done.Set();
-                offline.Initialize("http://127.0.0.1:" + FreePort() + "/asr", pandora);
+                offline.Initialize("http://127.0.0.1:" + LoopbackPort.Free() + "/asr", pandora);
                 Assert.Equal("", offline.StartAliVoice(2));
                 Assert.True(done.Wait(10000));
                 offline.StopAliVoice();
@@ -168,7 +160,7 @@ namespace Talrilix.Tests
                 form.Show();
                 var recognize = new XunSoundSpeechRecognize(control)
                 {
-                    VoiceConfig = new XunSoundVoiceConfig { ServerIPAddress = "127.0.0.1", Port = FreePort(), BiluId = "B01", AudioSaveFolder = folder }
+                    VoiceConfig = new XunSoundVoiceConfig { ServerIPAddress = "127.0.0.1", Port = LoopbackPort.Free(), BiluId = "B01", AudioSaveFolder = folder }
                 };
                 Assert.True(recognize.StartSpeechRecognition());
                 Pump(1500);
@@ -207,7 +199,7 @@ namespace Talrilix.Tests
                 var control = new VoiceTranslateChatControl();
                 form.Controls.Add(control);
                 form.Show();
-                var config = new JTVoiceConfig { ServerIPAddress = "127.0.0.1", Port = FreePort(), BiluId = "B02", AudioSaveFolder = folder };
+                var config = new JTVoiceConfig { ServerIPAddress = "127.0.0.1", Port = LoopbackPort.Free(), BiluId = "B02", AudioSaveFolder = folder };
                 // xunit runs shadow copies: the native engine stand-in goes beside the copied assembly as beside the built one.
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libjASR.so"),
                     Path.Combine(Path.GetDirectoryName(typeof(VoiceSdk).Assembly.Location), "libjASR.so"), true);
@@ -304,7 +296,7 @@ namespace Talrilix.Tests
         public void NetSpeechRecognizeBsn_FetchesAndClearsResultsHeldOnTheUnitServer()
         {
             var dir = AppDomain.CurrentDomain.BaseDirectory;
-            var server = new UnitServer.Server(FreePort(), Path.Combine(dir, "seed.json"), UnitServer.Program.DefaultAppKey,
+            var server = new UnitServer.Server(LoopbackPort.Free(), Path.Combine(dir, "seed.json"), UnitServer.Program.DefaultAppKey,
                 UnitServer.Program.DefaultAppSecret, 1800, NewTempDir(), Path.Combine(dir, "files"));
             server.Start();
             var wasLocal = GlobalParam.IsLocalNet;

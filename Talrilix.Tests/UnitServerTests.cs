@@ -42,12 +42,8 @@ namespace Talrilix.Tests
 
         private static UnitServer.Server StartServer(int sessionSeconds, string seed = null)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             var dir = AppDomain.CurrentDomain.BaseDirectory;
-            var server = new UnitServer.Server(port, seed ?? Path.Combine(dir, "seed.json"), Key, Secret, sessionSeconds,
+            var server = new UnitServer.Server(LoopbackPort.Free(), seed ?? Path.Combine(dir, "seed.json"), Key, Secret, sessionSeconds,
                 Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), Path.Combine(dir, "files"));
             server.Start();
             return server;
