@@ -220,14 +220,12 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore
 		{
 			BllResponse resp = new BllResponse();
 			SaveBiluBase saveBiluBase = null;
-			// Only Modify and NewRepeat pick a saver. A plain New record falls through every
-			// branch and reaches the null check below, which throws.
 			if (NoteState == BiluStateEnum.Modify && GlobalParam.IsLocalNet)
 			{
 				//局域网数据修改
 				saveBiluBase = new LocalSaveBiluDataUpdate();
 			}
-			else if (NoteState == BiluStateEnum.NewRepeat && GlobalParam.IsLocalNet)
+			else if ((NoteState == BiluStateEnum.New || NoteState == BiluStateEnum.NewRepeat) && GlobalParam.IsLocalNet)
 			{
 				//局域网新增数据
 				saveBiluBase = new LocalSaveBiluDataNew();
@@ -237,7 +235,7 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore
 				//租赁版数据修改
 				saveBiluBase = new NetSaveBiluDataUpdate();
 			}
-			else if (NoteState == BiluStateEnum.NewRepeat && !GlobalParam.IsLocalNet)
+			else if ((NoteState == BiluStateEnum.New || NoteState == BiluStateEnum.NewRepeat) && !GlobalParam.IsLocalNet)
 			{
 				//租赁版新增数据
 				saveBiluBase = new NetSaveBiluDataNew();

@@ -20,7 +20,7 @@ namespace UnitServer
         public bool KickedOut;
     }
 
-    public class Store
+    public partial class Store
     {
         public readonly object Lock = new object();
         public readonly Dictionary<string, Session> Sessions = new Dictionary<string, Session>();
