@@ -40,7 +40,7 @@ namespace Talrilix.Tests
             _server.Stop();
         }
 
-        private static UnitServer.Server StartServer(int sessionSeconds, string seed = null)
+        internal static UnitServer.Server StartServer(int sessionSeconds, string seed = null)
         {
             var dir = AppDomain.CurrentDomain.BaseDirectory;
             var server = new UnitServer.Server(LoopbackPort.Free(), seed ?? Path.Combine(dir, "seed.json"), Key, Secret, sessionSeconds,
@@ -50,7 +50,7 @@ namespace Talrilix.Tests
         }
 
         /// <summary>Online mode as LoginProcess sets it, with DbServer.ApiClient on the given stand-in.</summary>
-        private static ServerClient UseClient(UnitServer.Server server)
+        internal static ServerClient UseClient(UnitServer.Server server)
         {
             GlobalParam.IsLocalNet = false;
             GlobalParam.ConnectStatus = true;
@@ -61,7 +61,7 @@ namespace Talrilix.Tests
             return client;
         }
 
-        private static Dictionary<string, object> LoginParams(string password, string kickOut)
+        internal static Dictionary<string, object> LoginParams(string password, string kickOut)
         {
             return new Dictionary<string, object> { { "ApiName", "loginPwd" }, { "loginId", "admin" }, { "password", password }, { "kickOut", kickOut } };
         }
