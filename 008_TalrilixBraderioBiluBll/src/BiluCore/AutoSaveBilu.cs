@@ -41,7 +41,7 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore
                 _myLogger = Logger.GetCustomLogger(this.GetType().Name);
 
                 var setupDir = Path.Combine(
-                    Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\')).FullName
+                    Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/')).FullName
                     , "output");
 
                 if (!Directory.Exists(setupDir))

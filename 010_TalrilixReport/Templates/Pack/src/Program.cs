@@ -18,7 +18,21 @@ namespace Talrilix.Report.TemplatePack
             Pack(Path.Combine(source, "BiluWord"), Path.Combine(run, "bin", "data", "BiluWord"));
             Pack(Path.Combine(source, "BiluFrx"), Path.Combine(run, "bin", "data", "BiluFrx"));
             Pack(Path.Combine(source, "WsWord"), Path.Combine(run, "data", "WsWord"));
+            PackBilu(source, run);
             return 0;
+        }
+
+        /// <summary>
+        /// 008 reads the bilu templates from run/data/BiluWord|BiluFrx/监察委/&lt;folder&gt;
+        /// (GlobalParamChildren.GetPathWord/GetPathFrx), one folder for each GetReportPathFileName names.
+        /// </summary>
+        private static void PackBilu(string source, string run)
+        {
+            foreach (var folder in new[] { "通用监察委", "烟台监察委" })
+            {
+                Pack(Path.Combine(source, "BiluWord"), Path.Combine(run, "data", "BiluWord", "监察委", folder));
+                Pack(Path.Combine(source, "BiluFrx"), Path.Combine(run, "data", "BiluFrx", "监察委", folder));
+            }
         }
 
         private static void Pack(string from, string to)
