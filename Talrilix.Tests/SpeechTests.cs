@@ -352,34 +352,31 @@ namespace Talrilix.Tests
         [Fact]
         public void HttpHelper_TranslatesSynthesisesAndTranscribes()
         {
-            var bodies = new List<string>();
-            var baseUrl = Serve(5, (request, body) =>
+            var server = new SpeechHttp.Server(LoopbackPort.Free());
+            server.Start();
+            var baseUrl = "http://127.0.0.1:" + server.Port + "/";
+            try
             {
-                lock (bodies) bodies.Add(request.Url.PathAndQuery + " " + Encoding.UTF8.GetString(body));
-                switch (request.Url.AbsolutePath)
-                {
-                    case "/translate": return Encoding.UTF8.GetBytes(" 你好\r\n世界\n");
-                    case "/tts": return new byte[] { 1, 2, 3, 4 };
-                    case "/asr": return Encoding.UTF8.GetBytes("<results><result><name>我叫张三</name></result><errors><sentence>1</sentence></errors></results>");
-                    default: return null;
-                }
-            });
+                const string text = "1+1=2 & 你好";
+                Assert.Equal(text, HttpHelper.LanguageTranslate(baseUrl + "translate.php", text));
 
-            Assert.Equal("你好世界", HttpHelper.LanguageTranslate(baseUrl + "translate", "hello"));
-            Assert.Equal("/translate input=hello", bodies[0]);
+                var wav = HttpHelper.LanguangePlay(baseUrl + "tts.php", text);
+                var pcm = File.ReadAllBytes(wav).Skip(44).ToArray();
+                File.Delete(wav);
+                Assert.StartsWith("system-error:", HttpHelper.LanguangePlay(baseUrl + "missing", "x"));
 
-            var wav = HttpHelper.LanguangePlay(baseUrl + "tts", "text1");
-            Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(wav));
-            File.Delete(wav);
-            Assert.Equal("/tts text=text1&lang=uighur", bodies[1]);
-            Assert.StartsWith("system-error:", HttpHelper.LanguangePlay(baseUrl + "missing", "x"));
-
-            var result = HttpHelper.LanguageTranscription(baseUrl + "asr", new MemoryStream(new byte[] { 9, 9 }), 3, "sid1", 1);
-            Assert.Equal("我叫张三", result["result"]);
-            Assert.Equal("1", result["sentence"]);
-            Assert.Contains("sid=sid1&", bodies[3]);
-            Assert.Contains("&idx=3&islast=1&", bodies[3]);
-            Assert.Empty(HttpHelper.LanguageTranscription(baseUrl + "missing", new MemoryStream(), 1, "sid1"));
+                // two packets of one stream (sid), the sentence running across them and ended by the last
+                var half = pcm.Length / 4 * 2 - 4;
+                Assert.Empty(HttpHelper.LanguageTranscription(baseUrl + "asr.php", new MemoryStream(pcm.Take(half).ToArray()), 1, "sid1"));
+                var result = HttpHelper.LanguageTranscription(baseUrl + "asr.php", new MemoryStream(pcm.Skip(half).ToArray()), 2, "sid1", 1);
+                Assert.Equal(text, result["result"]);
+                Assert.Equal("1", result["sentence"]);
+                Assert.Empty(HttpHelper.LanguageTranscription(baseUrl + "missing", new MemoryStream(), 1, "sid1"));
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }

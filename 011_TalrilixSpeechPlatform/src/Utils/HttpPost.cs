@@ -62,9 +62,8 @@ namespace Talrilix.SpeechPlatform.Utils
                 request.Timeout = timeout * 1000;
                 request.Proxy = null;
                 request.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-                // The caller's text is sent as the single form field "input". No encoding is
-                // applied here.
-                postData = string.Format("input={0}", postData);
+                // The caller's text is sent, URL-encoded, as the single form field "input".
+                postData = string.Format("input={0}", WebUtility.UrlEncode(postData));
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(postData);
                 request.ContentLength = bytes.Length;
                 using (var dataStream = request.GetRequestStream())
@@ -189,7 +188,7 @@ namespace Talrilix.SpeechPlatform.Utils
                 request.AllowAutoRedirect = false;
                 request.Proxy = null;
                 request.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
-                postData = string.Format("text={0}&lang=uighur", postData);
+                postData = string.Format("text={0}&lang=uighur", WebUtility.UrlEncode(postData));
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(postData);
                 request.ContentLength = bytes.Length;
                 using (var dataStream = request.GetRequestStream())
