@@ -58,6 +58,7 @@ namespace Talrilix.Examples.Speech
             });
             Add(buttons, "阿里停止", () => ali.StopAliVoice());
             Add(buttons, "语音设置", () => new ConfigForm(false).ShowDialog(form));
+            form.Controls.Add(HttpSpeech.Row(write));
             Application.Run(form);
             service.Stop();
         }
