@@ -24,12 +24,10 @@ namespace TalriLix.BaseBLL.Common
         /// <returns></returns>
         public BllResponse CopyResposeMsg(BaseResponse res)
         {
-            return new BllResponse()
-            {
-                ErrorCode = res.ErrorCode,
-                ErrorMsg = res.ErrorMsg,
-                ErrorFulMsg = res.ErrorFulMsg,
-            };
+            ErrorCode = res.ErrorCode;
+            ErrorMsg = res.ErrorMsg;
+            ErrorFulMsg = res.ErrorFulMsg;
+            return this;
         }     
         
         /// <summary>
