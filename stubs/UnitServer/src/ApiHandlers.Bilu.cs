@@ -1,0 +1,222 @@
+// Stand-in for the unit server: the bilu record functions (saveBiluData, getBiluDataById,
+// getBiluDataList, deleteBiluDataById, recoverBiluDataById, saveBiluHistory). A record is the BlInfo
+// the client sends, held in Store.BiluRecords with its Scbz flag ("0" live, "1" deleted); its case
+// is held in Store.Cases, its persons, links and history in Store.Bilu.cs.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace UnitServer
+{
+    public partial class ApiHandlers
+    {
+        #region 笔录
+        /// <summary>
+        /// DataCacheNew {AjInfo, BlInfo, RyInfoList, BlRyGxList, AjRyGxList}: a record with a new BlInfo.Id
+        /// is added, a held one replaced. Its case is updated, or made (with an id) when not held; its
+        /// persons are kept by Id, its person links replaced, and each person is linked to the case.
+        /// </summary>
+        public object saveBiluData()
+        {
+            var userId = _call.UserId;
+            var cache = _call.Params["DataCacheNew"] as JObject;
+            if (!(cache?["BlInfo"] is JObject bl)) throw new ApiError("8", "笔录数据为空");
+            var now = DateTime.Now.ToString("yyyyMMddHHmmss");
+            lock (Store.Lock)
+            {
+                var held = BlFind(Store.BiluRecords, BlText(bl, "Id"));
+                var ajInfo = cache["AjInfo"] as JObject ?? new JObject();
+                var ajid = BlText(ajInfo, "Id") ?? BlText(bl, "Ajid") ?? BlText(held, "Ajid") ?? BlNewId();
+                ajInfo["Id"] = ajid;
+                var aj = BlFind(Store.Cases, ajid);
+                if (aj == null)
+                {
+                    ajInfo["Scbz"] = BlText(ajInfo, "Scbz") ?? "0";
+                    Store.Cases.Add(ajInfo);
+                }
+                else
+                {
+                    aj.Merge(ajInfo);
+                }
+
+                var blid = BlText(bl, "Id") ?? BlNewId();
+                bl["Id"] = blid;
+                bl["Ajid"] = ajid;
+                bl["Scbz"] = BlText(bl, "Scbz") ?? BlText(held, "Scbz") ?? "0";
+                bl["Yyz"] = BlText(bl, "Yyz") ?? userId;
+                if (held == null) Store.BiluRecords.Add(bl);
+                else Store.BiluRecords[Store.BiluRecords.IndexOf(held)] = bl;
+
+                var persons = (cache["RyInfoList"] as JArray ?? new JArray()).OfType<JObject>().ToList();
+                foreach (var ry in persons)
+                {
+                    ry["Id"] = BlText(ry, "Id") ?? BlNewId();
+                    Store.BiluPersons.Remove(BlFind(Store.BiluPersons, (string)ry["Id"]));
+                    Store.BiluPersons.Add(ry);
+                }
+                Store.BiluPersonLinks.RemoveAll(l => BlText(l, "Blid") == blid);
+                foreach (var gx in (cache["BlRyGxList"] as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    gx["Id"] = BlText(gx, "Id") ?? BlNewId();
+                    gx["Blid"] = blid;
+                    Store.BiluPersonLinks.Add(gx);
+                }
+                var caseLinks = (cache["AjRyGxList"] as JArray ?? new JArray()).OfType<JObject>()
+                    .Where(gx => BlText(gx, "Ajid") == ajid && BlText(gx, "Ryid") != null).ToList();
+                foreach (var ry in persons)
+                {
+                    if (!caseLinks.Any(gx => BlText(gx, "Ryid") == (string)ry["Id"]))
+                    {
+                        caseLinks.Add(new JObject { { "Ajid", ajid }, { "Ryid", ry["Id"] }, { "Zhgxsj", now } });
+                    }
+                }
+                foreach (var gx in caseLinks.Where(gx => !Store.BiluCasePersonLinks.Any(l => BlText(l, "Ajid") == ajid && BlText(l, "Ryid") == BlText(gx, "Ryid"))))
+                {
+                    gx["Id"] = BlText(gx, "Id") ?? BlNewId();
+                    Store.BiluCasePersonLinks.Add(gx);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>biluId → the record as saveBiluData takes it: AjInfo, BlInfo, RyInfoList, BlRyGxList, AjRyGxList.</summary>
+        public object getBiluDataById()
+        {
+            var userId = _call.UserId;
+            var id = _call.Param("biluId");
+            lock (Store.Lock)
+            {
+                var bl = BlFind(Store.BiluRecords, id) ?? throw new ApiError("8", "笔录不存在：" + id);
+                var ajid = BlText(bl, "Ajid");
+                var links = Store.BiluPersonLinks.Where(l => BlText(l, "Blid") == id).ToList();
+                return new JObject
+                {
+                    { "AjInfo", BlFind(Store.Cases, ajid)?.DeepClone() },
+                    { "BlInfo", bl.DeepClone() },
+                    { "RyInfoList", new JArray(links.Select(l => BlFind(Store.BiluPersons, BlText(l, "Ryid"))).Where(r => r != null).Select(r => r.DeepClone())) },
+                    { "BlRyGxList", new JArray(links.Select(l => l.DeepClone())) },
+                    { "AjRyGxList", new JArray(Store.BiluCasePersonLinks.Where(l => BlText(l, "Ajid") == ajid).Select(l => l.DeepClone())) }
+                };
+            }
+        }
+
+        /// <summary>
+        /// The records matching what is sent (biluId, xtId, ajid, zybl equal; bllxBh a prefix; ajbh, ajmc,
+        /// whdxxm, zjhm contained; kssjStart &lt; Kssj &lt; kssjEnd; rylx the role of a linked person, whose
+        /// name the row shows; scbz "2" live, "3" deleted, else the flag itself), latest Kssj first, the
+        /// page curPage of pageSize rows → totalSize (all matches), biluDataList.
+        /// </summary>
+        public object getBiluDataList()
+        {
+            var userId = _call.UserId;
+            var p = new Func<string, string>(name => string.IsNullOrEmpty(_call.Param(name)) ? null : _call.Param(name));
+            var scbz = p("scbz") == "2" ? "0" : p("scbz") == "3" ? "1" : p("scbz");
+            int.TryParse(p("curPage"), out var page);
+            int.TryParse(p("pageSize"), out var size);
+            lock (Store.Lock)
+            {
+                var rows = new List<JObject>();
+                foreach (var bl in Store.BiluRecords)
+                {
+                    var id = BlText(bl, "Id");
+                    var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
+                    var link = Store.BiluPersonLinks.FirstOrDefault(l => BlText(l, "Blid") == id && (p("rylx") == null || BlText(l, "Ryjslx") == p("rylx")));
+                    var ry = BlFind(Store.BiluPersons, BlText(link, "Ryid"));
+                    if (p("rylx") != null && link == null
+                        || !BlMatch(id, p("biluId"), false) || !BlMatch(BlText(bl, "Xtid"), p("xtId"), false)
+                        || !BlMatch(BlText(bl, "Ajid"), p("ajid"), false) || !BlMatch(BlText(bl, "XwdxBh"), p("zybl"), false)
+                        || !BlMatch(BlText(bl, "Scbz"), scbz, false)
+                        || p("bllxBh") != null && !(BlText(bl, "Bllx") ?? "").StartsWith(p("bllxBh"), StringComparison.Ordinal)
+                        || !BlMatch(BlText(aj, "Ajbh"), p("ajbh"), true) || !BlMatch(BlText(aj, "Ajmc"), p("ajmc"), true)
+                        || !BlMatch(BlText(ry, "Xm"), p("whdxxm"), true) || !BlMatch(BlText(ry, "Zjhm"), p("zjhm"), true)
+                        || p("kssjStart") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjStart")) <= 0
+                        || p("kssjEnd") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjEnd")) >= 0)
+                    {
+                        continue;
+                    }
+                    var row = (JObject)bl.DeepClone();
+                    row["Ajbh"] = BlText(aj, "Ajbh");
+                    row["Ajmc"] = BlText(aj, "Ajmc");
+                    row["Ajzl"] = BlText(aj, "Ajzl");
+                    row["Xm"] = BlText(ry, "Xm");
+                    rows.Add(row);
+                }
+                var sorted = rows.OrderByDescending(r => BlText(r, "Kssj") ?? "", StringComparer.Ordinal).ToList();
+                if (size > 0) sorted = sorted.Skip((Math.Max(page, 1) - 1) * size).Take(size).ToList();
+                return new JObject { { "totalSize", rows.Count }, { "biluDataList", new JArray(sorted) } };
+            }
+        }
+
+        /// <summary>biluId: the record's Scbz becomes "1" (deleted); recoverBiluDataById takes it back.</summary>
+        public object deleteBiluDataById()
+        {
+            var userId = _call.UserId;
+            lock (Store.Lock)
+            {
+                var bl = BlFind(Store.BiluRecords, _call.Param("biluId")) ?? throw new ApiError("8", "笔录不存在：" + _call.Param("biluId"));
+                bl["Scbz"] = "1";
+            }
+            return null;
+        }
+
+        /// <summary>biluId: the record and its case get Scbz "0" again; "103" when another live case holds the case's number.</summary>
+        public object recoverBiluDataById()
+        {
+            var userId = _call.UserId;
+            lock (Store.Lock)
+            {
+                var bl = BlFind(Store.BiluRecords, _call.Param("biluId")) ?? throw new ApiError("8", "笔录不存在：" + _call.Param("biluId"));
+                var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
+                var ajbh = BlText(aj, "Ajbh");
+                if (ajbh != null && Store.Cases.Any(c => c != aj && BlText(c, "Ajbh") == ajbh && BlText(c, "Scbz") != "1"))
+                {
+                    throw new ApiError("103", "已存在重新案件编号！");
+                }
+                bl["Scbz"] = "0";
+                if (aj != null) aj["Scbz"] = "0";
+            }
+            return null;
+        }
+
+        /// <summary>blId, content: a history snapshot of a held record.</summary>
+        public object saveBiluHistory()
+        {
+            var userId = _call.UserId;
+            var blId = _call.Param("blId");
+            lock (Store.Lock)
+            {
+                if (BlFind(Store.BiluRecords, blId) == null) throw new ApiError("8", "笔录不存在：" + blId);
+                Store.BiluHistory.Add(new JObject
+                {
+                    { "blId", blId }, { "content", _call.Param("content") }, { "userId", userId }, { "time", DateTime.Now.ToString("yyyyMMddHHmmss") }
+                });
+            }
+            return null;
+        }
+        #endregion
+
+        /// <summary>A field as text, null when missing, null or empty.</summary>
+        private static string BlText(JObject item, string name)
+        {
+            var token = item?[name];
+            return token == null || token.Type == JTokenType.Null || token.ToString() == "" ? null : token.ToString();
+        }
+
+        private static JObject BlFind(List<JObject> items, string id)
+        {
+            return id == null ? null : items.Find(i => BlText(i, "Id") == id);
+        }
+
+        private static string BlNewId()
+        {
+            return Guid.NewGuid().ToString("N");
+        }
+
+        /// <summary>An unsent filter matches all; else equal, or contained when contains.</summary>
+        private static bool BlMatch(string value, string filter, bool contains)
+        {
+            return filter == null || value != null && (contains ? value.Contains(filter) : value == filter);
+        }
+    }
+}
