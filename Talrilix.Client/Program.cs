@@ -31,7 +31,7 @@ namespace Talrilix.Client
             // The seeded T_USER_INFO.MM is Encrypt.MD5(password, true).
             GlobalParam.LoginEncryptType = EncryptType.MD5;
 
-            LoginProcess.LoginBeforeProcess();
+            BeforeLogin();
             using (var updateForm = new SoftUpdateQueryForm())
             {
                 updateForm.ShowDialog();
@@ -52,6 +52,15 @@ namespace Talrilix.Client
             }
             StartIM(login.Response.Result, imPassword);
             Application.Run(CreateMainForm());
+        }
+
+        /// <summary>
+        /// 启动前处理：先把运行目录下的 setup.dat 写入 system.ini（服务地址），再读取它初始化数据库与接口
+        /// </summary>
+        public static void BeforeLogin(string dbName = "")
+        {
+            SetupDatFileHelper.ParseSetupDatFile();
+            LoginProcess.LoginBeforeProcess(dbName);
         }
 
         /// <summary>

@@ -10,10 +10,10 @@ CREATE TABLE IF NOT EXISTS T_WS_AdpterWordField (
 
 CREATE TABLE IF NOT EXISTS T_WS_TemplatePath (Id TEXT PRIMARY KEY, WSBH TEXT, MBLJ TEXT, MBLB TEXT, MBZT TEXT, BZ TEXT);
 
-CREATE TABLE IF NOT EXISTS DM_WSML (Id TEXT PRIMARY KEY, Jdmc TEXT, Fid TEXT, Gjdid TEXT, Jdlx TEXT, Mbbh TEXT);
+CREATE TABLE IF NOT EXISTS DM_WSML (Id TEXT PRIMARY KEY, Jdmc TEXT, Fid TEXT, Gjdid TEXT, Jdlx TEXT, Mbbh TEXT, MBZT TEXT);
 
 -- Wenshu 初步核实呈批表 (template data/WsWord, placeholders <WordFieldName>) and its fields.
-INSERT OR IGNORE INTO DM_WSML (Id, Jdmc, Fid, Gjdid, Jdlx, Mbbh) VALUES ('WS0101', '初步核实呈批表', '0', '', '1', 'WS0101');
+INSERT OR IGNORE INTO DM_WSML (Id, Jdmc, Fid, Gjdid, Jdlx, Mbbh, MBZT) VALUES ('WS0101', '初步核实呈批表', '0', '', '1', 'WS0101', '1');
 INSERT OR IGNORE INTO T_WS_TemplatePath (Id, WSBH, MBLJ, MBLB, MBZT, BZ) VALUES ('WS0101', 'WS0101', '初步核实呈批表', '1', '1', '');
 INSERT OR IGNORE INTO T_WS_AdpterWordField (Id, WSBH, ReportTableName, ReportFieldName, ReportFieldAlias, WordFieldName,
   WordLength, CharSpace, DisplayType, TestData, IsShow, FieldType, BlankLength, MaxLength, ModifyTime, ModifyUser,

@@ -78,7 +78,7 @@ CREATE TABLE IF NOT EXISTS DM_AY (bh TEXT PRIMARY KEY, mc TEXT, AYLB TEXT, ZFBM 
 CREATE TABLE IF NOT EXISTS DM_AYLB (dm TEXT PRIMARY KEY, mc TEXT, ph TEXT, zfbm TEXT);
 CREATE TABLE IF NOT EXISTS DM_RYGX (bh TEXT PRIMARY KEY, mc TEXT);
 CREATE TABLE IF NOT EXISTS DM_BLDLX (bh TEXT PRIMARY KEY, mc TEXT);
-CREATE TABLE IF NOT EXISTS DM_BLLX (bh TEXT PRIMARY KEY, mc TEXT, xh INTEGER);
+CREATE TABLE IF NOT EXISTS DM_BLLX (bh TEXT PRIMARY KEY, mc TEXT, xh INTEGER, dlx TEXT, jgdw TEXT);
 CREATE TABLE IF NOT EXISTS DM_XWDXLX (bh TEXT PRIMARY KEY, mc TEXT);
 CREATE TABLE IF NOT EXISTS DM_XSLY (bh TEXT PRIMARY KEY, mc TEXT);
 CREATE TABLE IF NOT EXISTS DM_RYLX (bh TEXT PRIMARY KEY, mc TEXT);
@@ -96,3 +96,14 @@ INSERT OR IGNORE INTO DM_AYLB (dm, mc, ph, zfbm) VALUES ('133000', '职务违法
 -- Categories of the causes seeded in DM_AY (AYLB '01', '02').
 INSERT OR IGNORE INTO DM_AYLB (dm, mc, ph, zfbm) VALUES ('01', '侵犯财产', '132000', '');
 INSERT OR IGNORE INTO DM_AYLB (dm, mc, ph, zfbm) VALUES ('02', '侵犯人身权利', '132000', '');
+
+-- Bilu categories and the bilu types under them (BiLuTemplateBsn.GetBLLX filters dlx,
+-- AdapterHelper.GetBllx filters jgdw, both by the category's bh); bh is the type's BiluTypeEnum code.
+INSERT OR IGNORE INTO DM_BLDLX (bh, mc) VALUES ('01', '询问讯问');
+INSERT OR IGNORE INTO DM_BLDLX (bh, mc) VALUES ('02', '谈话');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15000100', '询问笔录', 1, '01', '01');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15000200', '讯问笔录', 2, '01', '01');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15001800', '谈话笔录', 3, '02', '02');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15001900', '审查谈话', 4, '02', '02');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15002000', '审理谈话', 5, '02', '02');
+INSERT OR IGNORE INTO DM_BLLX (bh, mc, xh, dlx, jgdw) VALUES ('15002100', '提醒和警示诫勉谈话', 6, '02', '02');

@@ -313,7 +313,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
             try
             {
                 // 把字节流写入文件中 
-                Talrilix.Utils.ContentEncrypt.Bytes2File(Talrilix.Utils.ContentEncrypt.ReadEncryptFile(this.templateFilePath.Replace(".frx", ".doc").Replace(@"\frx\", @"\word\"), ENCRYPT_KEY), saveFilePath);
+                Talrilix.Utils.ContentEncrypt.Bytes2File(Talrilix.Utils.ContentEncrypt.ReadEncryptFile(this.templateFilePath.Replace(".frx", ".doc").Replace(@"\frx\", @"\word\").Replace("/frx/", "/word/"), ENCRYPT_KEY), saveFilePath);
                 return true;
             }
             catch (Exception ex)

@@ -45,7 +45,11 @@ namespace FastReport.Export.Image
             {
                 g.Clear(Color.White);
                 g.DrawString(string.Join("\n", pages.SelectMany(p => p)), font, Brushes.Black, new RectangleF(40, 40, 714, 1043));
-                bmp.Save(fileName, ImageFormat.Jpeg);
+                // through a managed stream, so a path written with backslashes is found (MONO_IOMAP) as for the other exports
+                using (var file = File.Create(fileName))
+                {
+                    bmp.Save(file, ImageFormat.Jpeg);
+                }
             }
         }
     }

@@ -18,6 +18,7 @@ namespace Talrilix.Report.TemplatePack
             Pack(Path.Combine(source, "BiluWord"), Path.Combine(run, "bin", "data", "BiluWord"));
             Pack(Path.Combine(source, "BiluFrx"), Path.Combine(run, "bin", "data", "BiluFrx"));
             Pack(Path.Combine(source, "WsWord"), Path.Combine(run, "data", "WsWord"));
+            BiLuTemplatePack.Place(source, run);
             return 0;
         }
 
