@@ -19,6 +19,7 @@ namespace Talrilix.Report.TemplatePack
             Pack(Path.Combine(source, "BiluFrx"), Path.Combine(run, "bin", "data", "BiluFrx"));
             Pack(Path.Combine(source, "WsWord"), Path.Combine(run, "data", "WsWord"));
             PackBilu(source, run);
+            BiLuTemplatePack.Place(source, run);
             return 0;
         }
 
