@@ -108,14 +108,14 @@ namespace UnitServer
             lock (Store.Lock) return new JObject { { "existCode", BiluRecordsOf(_call.Param("ajid")).Any() ? "1" : "0" } };
         }
 
-        /// <summary>Case picker: the user's live cases by id, or by ajbh/ajmc (part), ajzl and afsj range → AjInfoList.</summary>
+        /// <summary>Case picker: the user's live cases by id, or by ajbh/ajmc (part), ajzl (a case without one is "1", normal) and afsj range → AjInfoList.</summary>
         public object queryAjData()
         {
             var userId = _call.UserId;
             lock (Store.Lock)
             {
                 var found = Store.Cases.Where(c => Str(c, "Yyz") == userId && Str(c, "Scbz") != "1" && Equal(c, "Id", "id")
-                                                   && Like(c, "Ajbh", "ajbh") && Like(c, "Ajmc", "ajmc") && Equal(c, "Ajzl", "ajzl")
+                                                   && Like(c, "Ajbh", "ajbh") && Like(c, "Ajmc", "ajmc") && (string.IsNullOrEmpty(_call.Param("ajzl")) || (Str(c, "Ajzl") ?? "1") == _call.Param("ajzl"))
                                                    && InRange(c, "Afsj", "afsjBegin", "afsjEnd"))
                     .OrderByDescending(c => Str(c, "Afsj"));
                 return new JObject { { "AjInfoList", new JArray(found.Select(c => c.DeepClone())) } };

@@ -1,4 +1,4 @@
-// Stand-in for the unit server: what it holds. Users, base tables, the offered update and notices
+// Stand-in for the unit server: what it holds. Users, the org tree, base tables, the offered update and notices
 // come from its seed file; sessions and everything clients send are kept in memory (uploads also
 // on disk under the data folder).
 using System;
@@ -47,6 +47,7 @@ namespace UnitServer
             }
             Upgrade = seed["upgrade"] as JObject;
             Notices = seed["notices"] as JArray ?? new JArray();
+            Orgs = (seed["orgs"] as JArray ?? new JArray()).Cast<JObject>().ToList();
         }
 
         /// <summary>A table's content as the client stores it (rows of strings) and its MD5.</summary>
