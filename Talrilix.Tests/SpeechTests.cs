@@ -30,7 +30,7 @@ namespace Talrilix.Tests
     {
         private static readonly string MicDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mic");
 
-        private static string NewTempDir()
+        internal static string NewTempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "talrilix-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -39,7 +39,7 @@ namespace Talrilix.Tests
 
 
         /// <summary>16 kHz 16-bit PCM wave of the given interleaved samples.</summary>
-        private static void WriteWav(string path, int channels, short[] samples)
+        internal static void WriteWav(string path, int channels, short[] samples)
         {
             using (var w = new BinaryWriter(File.Create(path)))
             {
@@ -60,14 +60,14 @@ namespace Talrilix.Tests
         }
 
         /// <summary>A fresh microphone folder holding one input.</summary>
-        private static string NewMic(string name)
+        internal static string NewMic(string name)
         {
             if (Directory.Exists(MicDir)) Directory.Delete(MicDir, true);
             Directory.CreateDirectory(MicDir);
             return Path.Combine(MicDir, name);
         }
 
-        private static void Pump(int milliseconds)
+        internal static void Pump(int milliseconds)
         {
             var end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
@@ -178,7 +178,7 @@ namespace Talrilix.Tests
         }
 
         /// <summary>The jASR stand-in hears a run of non-zero samples as a sentence made of their low bytes.</summary>
-        private static void Speak(short[] samples, int channel, int startFrame, string text)
+        internal static void Speak(short[] samples, int channel, int startFrame, string text)
         {
             var bytes = Encoding.UTF8.GetBytes(text);
             for (var i = 0; i < bytes.Length; i++) samples[(startFrame + i) * 2 + channel] = (short)(0x100 | bytes[i]);

@@ -119,7 +119,9 @@ namespace Talrilix.SpeechPlatform.Service
             // Entries for channels 0 and 1 must exist before DoServicePost indexes them.
             _dicLastResult.Add(0, new LastResultInfo());
             _dicLastResult.Add(1, new LastResultInfo());
-          
+
+            //语音识别的请求的计时器
+            requestTimer.Elapsed += new ElapsedEventHandler(requestSpeechRecognition);
         }
 
         /// <summary>
@@ -144,8 +146,6 @@ namespace Talrilix.SpeechPlatform.Service
                 }
                 voiceTextList = new List<VoiceFileMsg>();
 
-                //语音识别的请求的计时器
-                requestTimer.Elapsed += new ElapsedEventHandler(requestSpeechRecognition);
                 // Audio is pulled from the device once per second, and each pull becomes one chunk
                 // per channel.
                 requestTimer.Interval = 1000;
@@ -200,8 +200,9 @@ namespace Talrilix.SpeechPlatform.Service
         }
 
         /// <summary>
-        /// Order matters: _isLast makes the next timer tick send the final chunk. The worker
-        /// threads, however, are aborted right away, so chunks still queued may never be sent.
+        /// Order matters: the timer and the worker threads stop first; then the chunks still queued
+        /// and the device's final chunk (end flag) go to each open session here, so the sentence in
+        /// progress is shown and saved before the sessions end.
         /// </summary>
         public void StopSpeechRecognition()
         {
@@ -210,9 +211,24 @@ namespace Talrilix.SpeechPlatform.Service
                 //停止语音转写
                 _voiceDevice?.RecStop();
                 _isLast = true;
+                requestTimer.Stop();
 
                 leftChanelQueue?.Abort();
                 rightChanelQueue?.Abort();
+                leftChanelQueue?.Join();
+                rightChanelQueue?.Join();
+                requestSpeechRecognition(null, null);
+                foreach (Queue<MemoryStreamInfo> queue in new[] { _leftChannelInfo, _rightChannelInfo })
+                {
+                    while (queue.Count > 0)
+                    {
+                        MemoryStreamInfo memory = queue.Dequeue();
+                        if (dicRequestData[memory.Num].IsGetSession)
+                        {
+                            DoServicePost(memory);
+                        }
+                    }
+                }
 
                 // Closes any session that is still open on either channel. A session already
                 // closed by a final chunk has IsGetSession set to false and is skipped here.
@@ -318,6 +334,10 @@ namespace Talrilix.SpeechPlatform.Service
             dicRequestData.Add(0, new SessionInfo());
             dicRequestData.Add(1, new SessionInfo());
 
+            // A new run starts with no sentence seen, so nothing of the previous run is closed or repeated.
+            _dicLastResult[0] = new LastResultInfo();
+            _dicLastResult[1] = new LastResultInfo();
+            lastChannelNum = -1;
 
             _channelInfo = new List<ChannelInfo>();
             // Both channels use language 0 and an empty URL.

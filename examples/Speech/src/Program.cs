@@ -79,6 +79,7 @@ namespace Talrilix.Examples.Speech
                 var samples = new short[32000 * 2];
                 Speak(samples, 0, 3200, "请问你的姓名？");
                 Speak(samples, 1, 19000, "我叫张三。");
+                Speak(samples, 0, 32000 - 18, "你住在哪里？"); // the recording ends inside this sentence
                 WriteWav(Path.Combine(mic, "demo.wav"), samples);
                 File.WriteAllLines(Path.Combine(mic, "demo.txt"), new[] { "1|200|900|请问你的", "1|200|1200|请问你的姓名？", "2|1200|1800|我叫张三。" }, Encoding.UTF8);
             }

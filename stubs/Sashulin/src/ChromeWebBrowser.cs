@@ -1,7 +1,9 @@
 // Stand-in for Sashulin.ChromeWebBrowser (the Sashulin Chromium browser control). It cannot render
-// pages or run scripts: it shows the URL it was asked to open, and raises BrowserFrameLoadError for
-// a file URL whose file does not exist.
+// pages or run scripts: it shows the URL it was asked to open and, one per line under it, the scripts
+// it was handed (the latest that fit), and raises BrowserFrameLoadError for a file URL whose file does
+// not exist.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -11,6 +13,7 @@ namespace Sashulin
     public class ChromeWebBrowser : Control
     {
         private string _pendingError;
+        private readonly List<string> _scripts = new List<string>();
 
         public event EventHandler<LoadErrorEventArgs> BrowserFrameLoadError;
 
@@ -36,10 +39,13 @@ namespace Sashulin
         }
 
         /// <summary>
-        /// The stand-in has no script engine: scripts are not run.
+        /// The stand-in has no script engine: scripts are not run, only shown.
         /// </summary>
         public void ExecuteScript(string script)
         {
+            lock (_scripts)
+                _scripts.Add(script);
+            Invalidate();
         }
 
         protected override void OnHandleCreated(EventArgs e)
@@ -79,6 +85,13 @@ namespace Sashulin
         {
             base.OnPaint(e);
             TextRenderer.DrawText(e.Graphics, Url ?? string.Empty, Font, new Point(4, 4), ForeColor);
+            int lineHeight = Font.Height + 2;
+            lock (_scripts)
+            {
+                int first = Math.Max(0, _scripts.Count - Math.Max(0, Height - 8) / lineHeight + 1);
+                for (int i = first; i < _scripts.Count; i++)
+                    TextRenderer.DrawText(e.Graphics, _scripts[i], Font, new Point(4, 4 + (i - first + 1) * lineHeight), ForeColor);
+            }
         }
     }
 }
