@@ -200,9 +200,11 @@ namespace Talrilix.Tests
                 form.Controls.Add(control);
                 form.Show();
                 var config = new JTVoiceConfig { ServerIPAddress = "127.0.0.1", Port = LoopbackPort.Free(), BiluId = "B02", AudioSaveFolder = folder };
-                // xunit runs shadow copies: the native engine stand-in goes beside the copied assembly as beside the built one.
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libjASR.so"),
-                    Path.Combine(Path.GetDirectoryName(typeof(VoiceSdk).Assembly.Location), "libjASR.so"), true);
+                // xunit runs shadow copies: the native engine stand-in goes beside the copied assembly as beside the built one
+                // (once: overwriting a loaded library would pull it from under the running engine).
+                var engineLibrary = Path.Combine(Path.GetDirectoryName(typeof(VoiceSdk).Assembly.Location), "libjASR.so");
+                if (!File.Exists(engineLibrary))
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libjASR.so"), engineLibrary);
                 Assert.False(new JTVoiceSpeechRecognize(control) { VoiceConfig = config }.StartSpeechRecognition());
 
                 engine.Start();
