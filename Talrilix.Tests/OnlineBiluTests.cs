@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Talrilix.Braderio.Bilu.Bll.BaseModule;
 using Talrilix.Braderio.Bilu.Bll.BiluCore;
 using Talrilix.Braderio.Bilu.Bll.BiluCore.BiluRecordListManage;
 using Talrilix.Braderio.Bilu.Bll.Common;
@@ -63,6 +64,7 @@ namespace Talrilix.Tests
             Assert.Equal("问：姓名？\r\n答：张三", BaseBilu.GetWdnrPublicData());
             Assert.Equal("AJ-NET-1", BaseBilu.DataCache.AjInfo.Ajbh);
             Assert.Equal("张三", Assert.Single(BaseBilu.DataCache.RyInfoList).Xm);
+            Assert.Equal("张三", Assert.Single(new RYManageBsn().GetAJRYInfo(BaseBilu.DataCache.AjInfo.Id)).Xm);
 
             var list = new NetBiluRecordListBsn();
             int total;
@@ -80,6 +82,10 @@ namespace Talrilix.Tests
             Assert.Equal("103", list.RecoveryBlDataByBiluId(id).ErrorCode);
             Assert.Equal(id, Assert.Single(list.GetAllBlListInfo(new T_BL_Search(), 2, 1, out total).Result).Id);
             Assert.Equal(2, total);
+
+            // deleting the case of the newer (live) record takes the record out of the live list
+            Assert.True(new AJManageBsn().DelAJinfo(Assert.Single(list.GetAllBlListInfo(new T_BL_Search { Scbz = "0" }, 1, 10, out total).Result).Ajid));
+            Assert.Empty(list.GetAllBlListInfo(new T_BL_Search { Scbz = "0" }, 1, 10, out total).Result);
         }
 
         [Fact]

@@ -34,10 +34,10 @@ namespace UnitServer
                 foreach (var bl in records)
                 {
                     var link = Store.BiluPersonLinks.FirstOrDefault(l => BlText(l, "Blid") == BlText(bl, "Id"));
-                    var ry = BlFind(Store.BiluPersons, BlText(link, "Ryid"));
+                    var ry = BlPerson(BlText(link, "Ryid"));
                     var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
                     var bllx = BlText(bl, "BllxShow") ?? BlText(bl, "Bllx");
-                    biluData.Add(new JObject { { "thdx", BlText(ry, "Xm") }, { "ajbh", BlText(aj, "Ajbh") }, { "ajmc", BlText(aj, "Ajmc") }, { "bllx", bllx }, { "thkssj", BlText(bl, "Kssj") } });
+                    biluData.Add(new JObject { { "thdx", Str(ry, "Xm") }, { "ajbh", BlText(aj, "Ajbh") }, { "ajmc", BlText(aj, "Ajmc") }, { "bllx", bllx }, { "thkssj", BlText(bl, "Kssj") } });
                     foreach (var qa in AnalystQuestions(BlText(bl, "Wdnr")))
                     {
                         if (!answers.ContainsKey(qa.Key))
@@ -45,7 +45,7 @@ namespace UnitServer
                             questions.Add(qa.Key);
                             answers[qa.Key] = new List<JObject>();
                         }
-                        answers[qa.Key].Add(new JObject { { "bllx", bllx }, { "thdx", BlText(ry, "Xm") }, { "thdxId", BlText(ry, "Id") }, { "hdnr", qa.Value } });
+                        answers[qa.Key].Add(new JObject { { "bllx", bllx }, { "thdx", Str(ry, "Xm") }, { "thdxId", Str(ry, "Id") }, { "hdnr", qa.Value } });
                     }
                 }
                 var result = new JArray(questions.Select(q => new JObject { { "question", q }, { "answerList", new JArray(answers[q]) } }));

@@ -1,7 +1,8 @@
 // Stand-in for the unit server: the bilu record functions (saveBiluData, getBiluDataById,
 // getBiluDataList, deleteBiluDataById, recoverBiluDataById, saveBiluHistory). A record is the BlInfo
 // the client sends, held in Store.BiluRecords with its Scbz flag ("0" live, "1" deleted); its case
-// is held in Store.Cases, its persons, links and history in Store.Bilu.cs.
+// is held in Store.Cases, its persons and their case links in Store.Persons / Store.CasePersons
+// (as saveRyData holds them), its person links and history in Store.Bilu.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,14 +16,14 @@ namespace UnitServer
         /// <summary>
         /// DataCacheNew {AjInfo, BlInfo, RyInfoList, BlRyGxList, AjRyGxList}: a record with a new BlInfo.Id
         /// is added, a held one replaced. Its case is updated, or made (with an id) when not held; its
-        /// persons are kept by Id, its person links replaced, and each person is linked to the case.
+        /// persons are kept by Id among the persons saveRyData keeps, its person links replaced, and each
+        /// person (and each Ryid of AjRyGxList for the case) is linked to the case.
         /// </summary>
         public object saveBiluData()
         {
             var userId = _call.UserId;
             var cache = _call.Params["DataCacheNew"] as JObject;
             if (!(cache?["BlInfo"] is JObject bl)) throw new ApiError("8", "笔录数据为空");
-            var now = DateTime.Now.ToString("yyyyMMddHHmmss");
             lock (Store.Lock)
             {
                 var held = BlFind(Store.BiluRecords, BlText(bl, "Id"));
@@ -48,12 +49,9 @@ namespace UnitServer
                 if (held == null) Store.BiluRecords.Add(bl);
                 else Store.BiluRecords[Store.BiluRecords.IndexOf(held)] = bl;
 
-                var persons = (cache["RyInfoList"] as JArray ?? new JArray()).OfType<JObject>().ToList();
-                foreach (var ry in persons)
+                foreach (var ry in (cache["RyInfoList"] as JArray ?? new JArray()).OfType<JObject>())
                 {
-                    ry["Id"] = BlText(ry, "Id") ?? BlNewId();
-                    Store.BiluPersons.Remove(BlFind(Store.BiluPersons, (string)ry["Id"]));
-                    Store.BiluPersons.Add(ry);
+                    Link(Store.CasePersons, ajid, SaveHeld(Store.Persons, ry));
                 }
                 Store.BiluPersonLinks.RemoveAll(l => BlText(l, "Blid") == blid);
                 foreach (var gx in (cache["BlRyGxList"] as JArray ?? new JArray()).OfType<JObject>())
@@ -62,25 +60,16 @@ namespace UnitServer
                     gx["Blid"] = blid;
                     Store.BiluPersonLinks.Add(gx);
                 }
-                var caseLinks = (cache["AjRyGxList"] as JArray ?? new JArray()).OfType<JObject>()
-                    .Where(gx => BlText(gx, "Ajid") == ajid && BlText(gx, "Ryid") != null).ToList();
-                foreach (var ry in persons)
+                foreach (var gx in (cache["AjRyGxList"] as JArray ?? new JArray()).OfType<JObject>()
+                             .Where(gx => Str(gx, "Ajid") == ajid && Str(gx, "Ryid") != null))
                 {
-                    if (!caseLinks.Any(gx => BlText(gx, "Ryid") == (string)ry["Id"]))
-                    {
-                        caseLinks.Add(new JObject { { "Ajid", ajid }, { "Ryid", ry["Id"] }, { "Zhgxsj", now } });
-                    }
-                }
-                foreach (var gx in caseLinks.Where(gx => !Store.BiluCasePersonLinks.Any(l => BlText(l, "Ajid") == ajid && BlText(l, "Ryid") == BlText(gx, "Ryid"))))
-                {
-                    gx["Id"] = BlText(gx, "Id") ?? BlNewId();
-                    Store.BiluCasePersonLinks.Add(gx);
+                    Link(Store.CasePersons, ajid, Str(gx, "Ryid"));
                 }
             }
             return null;
         }
 
-        /// <summary>biluId → the record as saveBiluData takes it: AjInfo, BlInfo, RyInfoList, BlRyGxList, AjRyGxList.</summary>
+        /// <summary>biluId → the record as saveBiluData takes it: AjInfo, BlInfo, RyInfoList, BlRyGxList, AjRyGxList (every link of the case, as T_AJ_RY_GX: Ajid, Ryid).</summary>
         public object getBiluDataById()
         {
             var userId = _call.UserId;
@@ -94,9 +83,9 @@ namespace UnitServer
                 {
                     { "AjInfo", BlFind(Store.Cases, ajid)?.DeepClone() },
                     { "BlInfo", bl.DeepClone() },
-                    { "RyInfoList", new JArray(links.Select(l => BlFind(Store.BiluPersons, BlText(l, "Ryid"))).Where(r => r != null).Select(r => r.DeepClone())) },
+                    { "RyInfoList", new JArray(links.Select(l => BlPerson(BlText(l, "Ryid"))).Where(r => r != null).Select(r => r.DeepClone())) },
                     { "BlRyGxList", new JArray(links.Select(l => l.DeepClone())) },
-                    { "AjRyGxList", new JArray(Store.BiluCasePersonLinks.Where(l => BlText(l, "Ajid") == ajid).Select(l => l.DeepClone())) }
+                    { "AjRyGxList", new JArray(Store.CasePersons.Where(l => l.Owner == ajid).Select(l => new JObject { { "Ajid", l.Owner }, { "Ryid", l.Item } })) }
                 };
             }
         }
@@ -122,14 +111,14 @@ namespace UnitServer
                     var id = BlText(bl, "Id");
                     var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
                     var link = Store.BiluPersonLinks.FirstOrDefault(l => BlText(l, "Blid") == id && (p("rylx") == null || BlText(l, "Ryjslx") == p("rylx")));
-                    var ry = BlFind(Store.BiluPersons, BlText(link, "Ryid"));
+                    var ry = BlPerson(BlText(link, "Ryid"));
                     if (p("rylx") != null && link == null
                         || !BlMatch(id, p("biluId"), false) || !BlMatch(BlText(bl, "Xtid"), p("xtId"), false)
                         || !BlMatch(BlText(bl, "Ajid"), p("ajid"), false) || !BlMatch(BlText(bl, "XwdxBh"), p("zybl"), false)
                         || !BlMatch(BlText(bl, "Scbz"), scbz, false)
                         || p("bllxBh") != null && !(BlText(bl, "Bllx") ?? "").StartsWith(p("bllxBh"), StringComparison.Ordinal)
                         || !BlMatch(BlText(aj, "Ajbh"), p("ajbh"), true) || !BlMatch(BlText(aj, "Ajmc"), p("ajmc"), true)
-                        || !BlMatch(BlText(ry, "Xm"), p("whdxxm"), true) || !BlMatch(BlText(ry, "Zjhm"), p("zjhm"), true)
+                        || !BlMatch(Str(ry, "Xm"), p("whdxxm"), true) || !BlMatch(Str(ry, "Zjhm"), p("zjhm"), true)
                         || p("kssjStart") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjStart")) <= 0
                         || p("kssjEnd") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjEnd")) >= 0)
                     {
@@ -139,7 +128,7 @@ namespace UnitServer
                     row["Ajbh"] = BlText(aj, "Ajbh");
                     row["Ajmc"] = BlText(aj, "Ajmc");
                     row["Ajzl"] = BlText(aj, "Ajzl");
-                    row["Xm"] = BlText(ry, "Xm");
+                    row["Xm"] = Str(ry, "Xm");
                     rows.Add(row);
                 }
                 var sorted = rows.OrderByDescending(r => BlText(r, "Kssj") ?? "", StringComparer.Ordinal).ToList();
@@ -206,6 +195,12 @@ namespace UnitServer
         private static JObject BlFind(List<JObject> items, string id)
         {
             return id == null ? null : items.Find(i => BlText(i, "Id") == id);
+        }
+
+        /// <summary>The held person of that Id (Store.Persons, names in any letter case), null when none.</summary>
+        private JObject BlPerson(string id)
+        {
+            return id == null ? null : Store.Persons.Find(r => Str(r, "Id") == id);
         }
 
         private static string BlNewId()

@@ -74,14 +74,15 @@ namespace UnitServer
             }
         }
 
+        /// <summary>The case and its bilu records get Scbz "1", as the local delete does.</summary>
         public object deleteAjDataById()
         {
             var session = _call.Session;
-            lock (Store.Lock) Set(HeldCase(_call.Param("id")), "Scbz", "1");
+            lock (Store.Lock) SetCaseScbz(HeldCase(_call.Param("id")), "1");
             return null;
         }
 
-        /// <summary>"103" when a live case has taken the number meanwhile.</summary>
+        /// <summary>The case and its bilu records get Scbz "0"; "103" when a live case has taken the number meanwhile.</summary>
         public object restoreAjDataById()
         {
             var session = _call.Session;
@@ -89,7 +90,7 @@ namespace UnitServer
             {
                 var aj = HeldCase(_call.Param("id"));
                 if (AjbhTaken(Str(aj, "Ajbh"), Str(aj, "Id"))) throw new ApiError("103", "案件编号已存在");
-                Set(aj, "Scbz", "0");
+                SetCaseScbz(aj, "0");
             }
             return null;
         }
@@ -125,6 +126,12 @@ namespace UnitServer
         private JObject HeldCase(string id)
         {
             return Store.Cases.Find(c => id != null && Str(c, "Id") == id) ?? throw new ApiError("8", "案件不存在：" + id);
+        }
+
+        private void SetCaseScbz(JObject aj, string scbz)
+        {
+            Set(aj, "Scbz", scbz);
+            Store.BiluRecords.Where(r => Str(r, "Ajid") == Str(aj, "Id")).ToList().ForEach(r => Set(r, "Scbz", scbz));
         }
 
         private bool AjbhTaken(string ajbh, string ajid)
