@@ -65,6 +65,7 @@ namespace Talrilix.Tests
             Assert.Equal("AJ-NET-1", BaseBilu.DataCache.AjInfo.Ajbh);
             Assert.Equal("张三", Assert.Single(BaseBilu.DataCache.RyInfoList).Xm);
             Assert.Equal("张三", Assert.Single(new RYManageBsn().GetAJRYInfo(BaseBilu.DataCache.AjInfo.Id)).Xm);
+            Assert.Equal("1", new RYManageBsn().CheckIfAlreadyRY(BaseBilu.DataCache.RyInfoList[0].Id));
 
             var list = new NetBiluRecordListBsn();
             int total;

@@ -139,10 +139,10 @@ namespace UnitServer
             return !string.IsNullOrEmpty(ajbh) && Store.Cases.Any(c => Str(c, "Ajbh") == ajbh && Str(c, "Id") != ajid && Str(c, "Scbz") != "1");
         }
 
-        /// <summary>The live bilu records of a case (ajid and scbz found at any depth of the held record).</summary>
+        /// <summary>The live bilu records of a case.</summary>
         private IEnumerable<JObject> BiluRecordsOf(string ajid)
         {
-            return Store.BiluRecords.Where(r => ajid != null && Deep(r, "Ajid") == ajid && Deep(r, "Scbz") != "1");
+            return Store.BiluRecords.Where(r => ajid != null && Str(r, "Ajid") == ajid && Str(r, "Scbz") != "1");
         }
         #endregion
 
@@ -157,12 +157,6 @@ namespace UnitServer
         {
             var token = item?.GetValue(name, StringComparison.OrdinalIgnoreCase);
             return token == null || token.Type == JTokenType.Null || token.ToString() == "" ? null : token.ToString();
-        }
-
-        private static string Deep(JObject item, string name)
-        {
-            var found = item.Descendants().OfType<JProperty>().FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
-            return found == null || found.Value.Type == JTokenType.Null ? null : found.Value.ToString();
         }
 
         /// <summary>Sets a field under the name the object already uses for it, else under name.</summary>

@@ -83,8 +83,7 @@ namespace UnitServer
             var id = _call.Param("id");
             lock (Store.Lock)
             {
-                var code = Store.BiluRecords.Any(r => Deep(r, "Scbz") != "1" && r.Descendants().OfType<JProperty>()
-                               .Any(p => string.Equals(p.Name, "ryid", StringComparison.OrdinalIgnoreCase) && p.Value.ToString() == id)) ? "1"
+                var code = Store.BiluPersonLinks.Any(l => Str(l, "Ryid") == id && Str(BlFind(Store.BiluRecords, Str(l, "Blid")), "Scbz") == "0") ? "1"
                     : Linked(Store.PersonGoods, id, Store.Goods).Any() ? "3" : "0";
                 return new JObject { { "existCode", code } };
             }
