@@ -33,12 +33,12 @@ namespace UnitServer
                 var biluData = new JArray();
                 foreach (var bl in records)
                 {
-                    var link = Store.BiluPersonLinks.FirstOrDefault(l => BlText(l, "Blid") == BlText(bl, "Id"));
-                    var ry = BlPerson(BlText(link, "Ryid"));
-                    var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
-                    var bllx = BlText(bl, "BllxShow") ?? BlText(bl, "Bllx");
-                    biluData.Add(new JObject { { "thdx", Str(ry, "Xm") }, { "ajbh", BlText(aj, "Ajbh") }, { "ajmc", BlText(aj, "Ajmc") }, { "bllx", bllx }, { "thkssj", BlText(bl, "Kssj") } });
-                    foreach (var qa in AnalystQuestions(BlText(bl, "Wdnr")))
+                    var link = Store.BiluPersonLinks.FirstOrDefault(l => Str(l, "Blid") == Str(bl, "Id"));
+                    var ry = BlFind(Store.Persons, Str(link, "Ryid"));
+                    var aj = BlFind(Store.Cases, Str(bl, "Ajid"));
+                    var bllx = Str(bl, "BllxShow") ?? Str(bl, "Bllx");
+                    biluData.Add(new JObject { { "thdx", Str(ry, "Xm") }, { "ajbh", Str(aj, "Ajbh") }, { "ajmc", Str(aj, "Ajmc") }, { "bllx", bllx }, { "thkssj", Str(bl, "Kssj") } });
+                    foreach (var qa in AnalystQuestions(Str(bl, "Wdnr")))
                     {
                         if (!answers.ContainsKey(qa.Key))
                         {
@@ -52,7 +52,7 @@ namespace UnitServer
                 var loopholes = questions.Count(q => answers[q].Count < records.Count || answers[q].Select(a => (string)a["hdnr"]).Distinct().Count() > 1);
                 Store.AnalystLogs.Add(new JObject
                 {
-                    { "id", BlNewId() }, { "fxbls", records.Count.ToString() }, { "lswts", loopholes.ToString() }, { "fxsj", DateTime.Now.ToString("yyyyMMddHHmmss") },
+                    { "id", NewId() }, { "fxbls", records.Count.ToString() }, { "lswts", loopholes.ToString() }, { "fxsj", DateTime.Now.ToString("yyyyMMddHHmmss") },
                     { "ajid", _call.Param("ajid") }, { "xtid", _call.Param("xtid") }, { "userId", userId },
                     { "biluData", biluData }, { "biluAnalystResult", result.DeepClone() }
                 });
@@ -73,7 +73,7 @@ namespace UnitServer
                 var rows = Store.AnalystLogs.Where(l => BlMatch((string)l["ajid"], p("ajid"), false) && BlMatch((string)l["xtid"], p("xtid"), false)
                                                         && OnlineInRange((string)l["fxsj"], p("startDateTime"), p("endDateTime")))
                     .Reverse().Select(l => (JObject)l.DeepClone()).ToList();
-                return new JObject { { "totalSize", rows.Count }, { "biluAnalystLogInfoList", new JArray(OnlinePage(rows, p("curPage"), p("pageSize"))) } };
+                return new JObject { { "totalSize", rows.Count }, { "biluAnalystLogInfoList", new JArray(Page(rows)) } };
             }
         }
         #endregion

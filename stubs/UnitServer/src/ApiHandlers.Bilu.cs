@@ -26,14 +26,14 @@ namespace UnitServer
             if (!(cache?["BlInfo"] is JObject bl)) throw new ApiError("8", "笔录数据为空");
             lock (Store.Lock)
             {
-                var held = BlFind(Store.BiluRecords, BlText(bl, "Id"));
+                var held = BlFind(Store.BiluRecords, Str(bl, "Id"));
                 var ajInfo = cache["AjInfo"] as JObject ?? new JObject();
-                var ajid = BlText(ajInfo, "Id") ?? BlText(bl, "Ajid") ?? BlText(held, "Ajid") ?? BlNewId();
+                var ajid = Str(ajInfo, "Id") ?? Str(bl, "Ajid") ?? Str(held, "Ajid") ?? NewId();
                 ajInfo["Id"] = ajid;
                 var aj = BlFind(Store.Cases, ajid);
                 if (aj == null)
                 {
-                    ajInfo["Scbz"] = BlText(ajInfo, "Scbz") ?? "0";
+                    ajInfo["Scbz"] = Str(ajInfo, "Scbz") ?? "0";
                     Store.Cases.Add(ajInfo);
                 }
                 else
@@ -41,11 +41,11 @@ namespace UnitServer
                     aj.Merge(ajInfo);
                 }
 
-                var blid = BlText(bl, "Id") ?? BlNewId();
+                var blid = Str(bl, "Id") ?? NewId();
                 bl["Id"] = blid;
                 bl["Ajid"] = ajid;
-                bl["Scbz"] = BlText(bl, "Scbz") ?? BlText(held, "Scbz") ?? "0";
-                bl["Yyz"] = BlText(bl, "Yyz") ?? userId;
+                bl["Scbz"] = Str(bl, "Scbz") ?? Str(held, "Scbz") ?? "0";
+                bl["Yyz"] = Str(bl, "Yyz") ?? userId;
                 if (held == null) Store.BiluRecords.Add(bl);
                 else Store.BiluRecords[Store.BiluRecords.IndexOf(held)] = bl;
 
@@ -53,10 +53,10 @@ namespace UnitServer
                 {
                     Link(Store.CasePersons, ajid, SaveHeld(Store.Persons, ry));
                 }
-                Store.BiluPersonLinks.RemoveAll(l => BlText(l, "Blid") == blid);
+                Store.BiluPersonLinks.RemoveAll(l => Str(l, "Blid") == blid);
                 foreach (var gx in (cache["BlRyGxList"] as JArray ?? new JArray()).OfType<JObject>())
                 {
-                    gx["Id"] = BlText(gx, "Id") ?? BlNewId();
+                    gx["Id"] = Str(gx, "Id") ?? NewId();
                     gx["Blid"] = blid;
                     Store.BiluPersonLinks.Add(gx);
                 }
@@ -77,13 +77,13 @@ namespace UnitServer
             lock (Store.Lock)
             {
                 var bl = BlFind(Store.BiluRecords, id) ?? throw new ApiError("8", "笔录不存在：" + id);
-                var ajid = BlText(bl, "Ajid");
-                var links = Store.BiluPersonLinks.Where(l => BlText(l, "Blid") == id).ToList();
+                var ajid = Str(bl, "Ajid");
+                var links = Store.BiluPersonLinks.Where(l => Str(l, "Blid") == id).ToList();
                 return new JObject
                 {
                     { "AjInfo", BlFind(Store.Cases, ajid)?.DeepClone() },
                     { "BlInfo", bl.DeepClone() },
-                    { "RyInfoList", new JArray(links.Select(l => BlPerson(BlText(l, "Ryid"))).Where(r => r != null).Select(r => r.DeepClone())) },
+                    { "RyInfoList", new JArray(links.Select(l => BlFind(Store.Persons, Str(l, "Ryid"))).Where(r => r != null).Select(r => r.DeepClone())) },
                     { "BlRyGxList", new JArray(links.Select(l => l.DeepClone())) },
                     { "AjRyGxList", new JArray(Store.CasePersons.Where(l => l.Owner == ajid).Select(l => new JObject { { "Ajid", l.Owner }, { "Ryid", l.Item } })) }
                 };
@@ -101,39 +101,36 @@ namespace UnitServer
             var userId = _call.UserId;
             var p = new Func<string, string>(name => string.IsNullOrEmpty(_call.Param(name)) ? null : _call.Param(name));
             var scbz = p("scbz") == "2" ? "0" : p("scbz") == "3" ? "1" : p("scbz");
-            int.TryParse(p("curPage"), out var page);
-            int.TryParse(p("pageSize"), out var size);
             lock (Store.Lock)
             {
                 var rows = new List<JObject>();
                 foreach (var bl in Store.BiluRecords)
                 {
-                    var id = BlText(bl, "Id");
-                    var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
-                    var link = Store.BiluPersonLinks.FirstOrDefault(l => BlText(l, "Blid") == id && (p("rylx") == null || BlText(l, "Ryjslx") == p("rylx")));
-                    var ry = BlPerson(BlText(link, "Ryid"));
+                    var id = Str(bl, "Id");
+                    var aj = BlFind(Store.Cases, Str(bl, "Ajid"));
+                    var link = Store.BiluPersonLinks.FirstOrDefault(l => Str(l, "Blid") == id && (p("rylx") == null || Str(l, "Ryjslx") == p("rylx")));
+                    var ry = BlFind(Store.Persons, Str(link, "Ryid"));
                     if (p("rylx") != null && link == null
-                        || !BlMatch(id, p("biluId"), false) || !BlMatch(BlText(bl, "Xtid"), p("xtId"), false)
-                        || !BlMatch(BlText(bl, "Ajid"), p("ajid"), false) || !BlMatch(BlText(bl, "XwdxBh"), p("zybl"), false)
-                        || !BlMatch(BlText(bl, "Scbz"), scbz, false)
-                        || p("bllxBh") != null && !(BlText(bl, "Bllx") ?? "").StartsWith(p("bllxBh"), StringComparison.Ordinal)
-                        || !BlMatch(BlText(aj, "Ajbh"), p("ajbh"), true) || !BlMatch(BlText(aj, "Ajmc"), p("ajmc"), true)
+                        || !BlMatch(id, p("biluId"), false) || !BlMatch(Str(bl, "Xtid"), p("xtId"), false)
+                        || !BlMatch(Str(bl, "Ajid"), p("ajid"), false) || !BlMatch(Str(bl, "XwdxBh"), p("zybl"), false)
+                        || !BlMatch(Str(bl, "Scbz"), scbz, false)
+                        || p("bllxBh") != null && !(Str(bl, "Bllx") ?? "").StartsWith(p("bllxBh"), StringComparison.Ordinal)
+                        || !BlMatch(Str(aj, "Ajbh"), p("ajbh"), true) || !BlMatch(Str(aj, "Ajmc"), p("ajmc"), true)
                         || !BlMatch(Str(ry, "Xm"), p("whdxxm"), true) || !BlMatch(Str(ry, "Zjhm"), p("zjhm"), true)
-                        || p("kssjStart") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjStart")) <= 0
-                        || p("kssjEnd") != null && string.CompareOrdinal(BlText(bl, "Kssj"), p("kssjEnd")) >= 0)
+                        || p("kssjStart") != null && string.CompareOrdinal(Str(bl, "Kssj"), p("kssjStart")) <= 0
+                        || p("kssjEnd") != null && string.CompareOrdinal(Str(bl, "Kssj"), p("kssjEnd")) >= 0)
                     {
                         continue;
                     }
                     var row = (JObject)bl.DeepClone();
-                    row["Ajbh"] = BlText(aj, "Ajbh");
-                    row["Ajmc"] = BlText(aj, "Ajmc");
-                    row["Ajzl"] = BlText(aj, "Ajzl");
+                    row["Ajbh"] = Str(aj, "Ajbh");
+                    row["Ajmc"] = Str(aj, "Ajmc");
+                    row["Ajzl"] = Str(aj, "Ajzl");
                     row["Xm"] = Str(ry, "Xm");
                     rows.Add(row);
                 }
-                var sorted = rows.OrderByDescending(r => BlText(r, "Kssj") ?? "", StringComparer.Ordinal).ToList();
-                if (size > 0) sorted = sorted.Skip((Math.Max(page, 1) - 1) * size).Take(size).ToList();
-                return new JObject { { "totalSize", rows.Count }, { "biluDataList", new JArray(sorted) } };
+                var sorted = rows.OrderByDescending(r => Str(r, "Kssj") ?? "", StringComparer.Ordinal);
+                return new JObject { { "totalSize", rows.Count }, { "biluDataList", new JArray(Page(sorted)) } };
             }
         }
 
@@ -156,9 +153,9 @@ namespace UnitServer
             lock (Store.Lock)
             {
                 var bl = BlFind(Store.BiluRecords, _call.Param("biluId")) ?? throw new ApiError("8", "笔录不存在：" + _call.Param("biluId"));
-                var aj = BlFind(Store.Cases, BlText(bl, "Ajid"));
-                var ajbh = BlText(aj, "Ajbh");
-                if (ajbh != null && Store.Cases.Any(c => c != aj && BlText(c, "Ajbh") == ajbh && BlText(c, "Scbz") != "1"))
+                var aj = BlFind(Store.Cases, Str(bl, "Ajid"));
+                var ajbh = Str(aj, "Ajbh");
+                if (ajbh != null && Store.Cases.Any(c => c != aj && Str(c, "Ajbh") == ajbh && Str(c, "Scbz") != "1"))
                 {
                     throw new ApiError("103", "已存在重新案件编号！");
                 }
@@ -185,27 +182,10 @@ namespace UnitServer
         }
         #endregion
 
-        /// <summary>A field as text, null when missing, null or empty.</summary>
-        private static string BlText(JObject item, string name)
-        {
-            var token = item?[name];
-            return token == null || token.Type == JTokenType.Null || token.ToString() == "" ? null : token.ToString();
-        }
-
+        /// <summary>The held object of that Id, null when none.</summary>
         private static JObject BlFind(List<JObject> items, string id)
         {
-            return id == null ? null : items.Find(i => BlText(i, "Id") == id);
-        }
-
-        /// <summary>The held person of that Id (Store.Persons, names in any letter case), null when none.</summary>
-        private JObject BlPerson(string id)
-        {
-            return id == null ? null : Store.Persons.Find(r => Str(r, "Id") == id);
-        }
-
-        private static string BlNewId()
-        {
-            return Guid.NewGuid().ToString("N");
+            return id == null ? null : items.Find(i => Str(i, "Id") == id);
         }
 
         /// <summary>An unsent filter matches all; else equal, or contained when contains.</summary>

@@ -30,7 +30,7 @@ namespace UnitServer
                 JObject xt;
                 if (string.IsNullOrEmpty(id))
                 {
-                    id = BlNewId();
+                    id = NewId();
                     xt = new JObject { { "id", id }, { "creator", me }, { "createTime", now } };
                     Store.Cooperations.Add(xt);
                 }
@@ -86,7 +86,7 @@ namespace UnitServer
                 foreach (var xt in Store.Cooperations.Where(x => (string)x["creator"]["id"] == (string)me["id"] || XtMembers(x).Any(m => (string)m["id"] == (string)me["id"])))
                 {
                     var aj = BlFind(Store.Cases, (string)xt["caseId"]);
-                    var afsj = BlText(aj, "Afsj");
+                    var afsj = Str(aj, "Afsj");
                     if (!BlMatch((string)xt["caseId"], p("caseId"), false) || !BlMatch((string)xt["cooperateName"], p("cooperateName"), true)
                         || !BlMatch((string)xt["caseName"], p("caseName"), true) || !BlMatch((string)xt["caseNumber"], p("caseNumber"), true)
                         || !BlMatch((string)xt["director"]?["xm"], p("director"), true)
@@ -97,12 +97,12 @@ namespace UnitServer
                     }
                     var row = (JObject)xt.DeepClone();
                     row["afsj"] = afsj;
-                    row["aybh"] = BlText(aj, "Aybh");
-                    row["ay"] = BlText(aj, "AYMC");
+                    row["aybh"] = Str(aj, "Aybh");
+                    row["ay"] = Str(aj, "AYMC");
                     rows.Add(row);
                 }
                 var sorted = rows.OrderByDescending(r => (string)r["createTime"], StringComparer.Ordinal).ToList();
-                return new JObject { { "totalSize", rows.Count }, { "blxtList", new JArray(OnlinePage(sorted, p("curPage"), p("pageSize"))) } };
+                return new JObject { { "totalSize", rows.Count }, { "blxtList", new JArray(Page(sorted)) } };
             }
         }
 
@@ -113,7 +113,7 @@ namespace UnitServer
             lock (Store.Lock)
             {
                 var xt = XtHeld(_call.Param("xtId"));
-                var id = BlNewId();
+                var id = NewId();
                 Store.CooperateNotices.Add(new JObject
                 {
                     { "id", id }, { "xtId", xt["id"] }, { "content", _call.Param("content") },
@@ -149,7 +149,7 @@ namespace UnitServer
                 var ids = new List<string>();
                 foreach (var file in _call.Files)
                 {
-                    var id = BlNewId();
+                    var id = NewId();
                     var path = Path.Combine(dir, id + "_" + Path.GetFileName(file.FileName));
                     File.WriteAllBytes(path, file.Content);
                     Store.CooperateFiles.Add(new JObject
@@ -176,7 +176,7 @@ namespace UnitServer
                     row.Remove("path");
                     return row;
                 }).ToList();
-                return new JObject { { "totalSize", files.Count }, { "fileList", new JArray(OnlinePage(files, _call.Param("curPage"), _call.Param("pageSize"))) } };
+                return new JObject { { "totalSize", files.Count }, { "fileList", new JArray(Page(files)) } };
             }
         }
 
@@ -268,7 +268,7 @@ namespace UnitServer
                 var id = (string)XtHeld(_call.Param("xtid"))["id"];
                 return new Dictionary<string, string>
                 {
-                    { "existBilu", Store.BiluRecords.Any(b => BlText(b, "Xtid") == id && BlText(b, "Scbz") != "1") ? "1" : "0" },
+                    { "existBilu", Store.BiluRecords.Any(b => Str(b, "Xtid") == id && Str(b, "Scbz") != "1") ? "1" : "0" },
                     { "existFile", Store.CooperateFiles.Any(f => (string)f["xtId"] == id) ? "1" : "0" }
                 };
             }
@@ -281,7 +281,7 @@ namespace UnitServer
             lock (Store.Lock)
             {
                 var bl = BlFind(Store.BiluRecords, _call.Param("biluId")) ?? throw new ApiError("8", "笔录不存在：" + _call.Param("biluId"));
-                return new Dictionary<string, string> { { "content", BlText(bl, "Wdnr") } };
+                return new Dictionary<string, string> { { "content", Str(bl, "Wdnr") } };
             }
         }
         #endregion
@@ -307,14 +307,6 @@ namespace UnitServer
                 if (!members.Any(x => (string)x["id"] == (string)m["id"])) members.Add(m);
             }
             return members;
-        }
-
-        /// <summary>Page curPage (from 1) of pageSize rows; all rows when pageSize is not above 0.</summary>
-        private static IEnumerable<JObject> OnlinePage(List<JObject> rows, string curPage, string pageSize)
-        {
-            int.TryParse(curPage, out var page);
-            int.TryParse(pageSize, out var size);
-            return size > 0 ? rows.Skip((Math.Max(page, 1) - 1) * size).Take(size) : rows;
         }
 
         /// <summary>A time between two bounds, all compared by their digits ("2024-01-31" and "20240131090000" alike), each bound to its own length so an end date takes in its whole day; an unsent bound holds all.</summary>

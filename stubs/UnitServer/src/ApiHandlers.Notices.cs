@@ -25,7 +25,7 @@ namespace UnitServer
                     .Where(n => string.IsNullOrEmpty(endTime) || OnlineInRange((string)n["publishTime"], null, endTime))
                     .OrderByDescending(n => (string)n["IsTop"] == "1").ThenByDescending(n => (string)n["publishTime"], StringComparer.Ordinal)
                     .Select(n => NoticeRow(n, userId)).ToList();
-                return new JObject { { "totalSize", rows.Count.ToString() }, { "annoucementList", new JArray(OnlinePage(rows, _call.Param("curPage"), _call.Param("pageSize"))) } };
+                return new JObject { { "totalSize", rows.Count.ToString() }, { "annoucementList", new JArray(Page(rows)) } };
             }
         }
 

@@ -23,17 +23,17 @@ namespace UnitServer
             var userId = _call.UserId;
             lock (Store.Lock)
             {
-                var records = Store.BiluRecords.Where(b => BlText(b, "Scbz") != "1"
-                    && OnlineInRange(BlText(b, "Kssj"), _call.Param("startTime"), _call.Param("endTime"))).ToList();
-                bool Jc(JObject b) => (BlText(b, "Bllx") ?? "").StartsWith("16", StringComparison.Ordinal);
+                var records = Store.BiluRecords.Where(b => Str(b, "Scbz") != "1"
+                    && OnlineInRange(Str(b, "Kssj"), _call.Param("startTime"), _call.Param("endTime"))).ToList();
+                bool Jc(JObject b) => (Str(b, "Bllx") ?? "").StartsWith("16", StringComparison.Ordinal);
                 var minutes = records.ToDictionary(b => b, RankMinutes);
                 var longest = records.OrderByDescending(b => minutes[b]).FirstOrDefault();
                 var types = records.GroupBy(b =>
                 {
-                    var aj = BlFind(Store.Cases, BlText(b, "Ajid"));
-                    return BlText(aj, "AYMC") ?? BlText(aj, "Aybh") ?? "未分类";
+                    var aj = BlFind(Store.Cases, Str(b, "Ajid"));
+                    return Str(aj, "AYMC") ?? Str(aj, "Aybh") ?? "未分类";
                 }).ToList();
-                var owners = records.GroupBy(b => BlText(b, "Yyz") ?? "").OrderByDescending(g => g.Count()).Select(g => new JObject
+                var owners = records.GroupBy(b => Str(b, "Yyz") ?? "").OrderByDescending(g => g.Count()).Select(g => new JObject
                 {
                     { "mc", (string)Store.Users.Find(u => (string)u["user"]?["UserID"] == g.Key)?["user"]?["Name"] ?? g.Key },
                     { "jwBl", g.Count(b => !Jc(b)).ToString() },
@@ -47,9 +47,9 @@ namespace UnitServer
                     { "jcBiluTotal", records.Count(Jc).ToString() },
                     { "UsedTime", minutes.Values.Sum().ToString() },
                     { "MostUsedTime", longest == null ? "0" : minutes[longest].ToString() },
-                    { "mostUsedTimeBeginDate", BlText(longest, "Kssj") },
+                    { "mostUsedTimeBeginDate", Str(longest, "Kssj") },
                     { "CaseTypeList", new JArray(types.Select(g => g.Key)) },
-                    { "CaseCountList", new JArray(types.Select(g => g.Select(b => BlText(b, "Ajid")).Distinct().Count())) },
+                    { "CaseCountList", new JArray(types.Select(g => g.Select(b => Str(b, "Ajid")).Distinct().Count())) },
                     { "BiluCountList", new JArray(types.Select(g => g.Count())) },
                     { "biluLxCountList", new JArray(owners) }
                 };
@@ -61,8 +61,8 @@ namespace UnitServer
         private static int RankMinutes(JObject record)
         {
             const string format = "yyyyMMddHHmmss";
-            if (!DateTime.TryParseExact(BlText(record, "Kssj"), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var start)
-                || !DateTime.TryParseExact(BlText(record, "Jssj"), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var end))
+            if (!DateTime.TryParseExact(Str(record, "Kssj"), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var start)
+                || !DateTime.TryParseExact(Str(record, "Jssj"), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var end))
             {
                 return 0;
             }

@@ -13,11 +13,11 @@ namespace UnitServer
         public object saveVoiceData()
         {
             var userId = _call.UserId;
-            if (!(_call.Params["voiceData"] is JObject voice) || BlText(voice, "Blid") == null) throw new ApiError("8", "语音数据或笔录ID为空");
+            if (!(_call.Params["voiceData"] is JObject voice) || Str(voice, "Blid") == null) throw new ApiError("8", "语音数据或笔录ID为空");
             lock (Store.Lock)
             {
-                voice["Id"] = BlText(voice, "Id") ?? BlNewId();
-                voice["Ownner"] = BlText(voice, "Ownner") ?? userId;
+                voice["Id"] = Str(voice, "Id") ?? NewId();
+                voice["Ownner"] = Str(voice, "Ownner") ?? userId;
                 voice["Zhgxsj"] = DateTime.Now.ToString("yyyyMMddHHmmss");
                 var held = BlFind(Store.VoiceData, (string)voice["Id"]);
                 if (held == null) Store.VoiceData.Add(voice);
@@ -34,8 +34,8 @@ namespace UnitServer
             if (string.IsNullOrEmpty(blid)) throw new ApiError("8", "笔录ID为空");
             lock (Store.Lock)
             {
-                var rows = Store.VoiceData.Where(v => BlText(v, "Blid") == blid).Select(v => (JObject)v.DeepClone()).ToList();
-                return new JObject { { "totalSize", rows.Count }, { "voiceDataList", new JArray(OnlinePage(rows, _call.Param("curPage"), _call.Param("pageSize"))) } };
+                var rows = Store.VoiceData.Where(v => Str(v, "Blid") == blid).Select(v => (JObject)v.DeepClone()).ToList();
+                return new JObject { { "totalSize", rows.Count }, { "voiceDataList", new JArray(Page(rows)) } };
             }
         }
         #endregion
