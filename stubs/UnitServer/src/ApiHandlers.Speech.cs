@@ -3,24 +3,19 @@
 // key; clients read them with opt "get" and remove the first count of them with opt "del".
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
 
 namespace UnitServer
 {
     public partial class ApiHandlers
     {
-        /// <summary>Held results per server: key → results in the order sent.</summary>
-        private static readonly ConditionalWeakTable<Store, Dictionary<string, List<JObject>>> SpeechResults =
-            new ConditionalWeakTable<Store, Dictionary<string, List<JObject>>>();
-
         #region 语音识别结果
         /// <summary>key, opt get / del (count) / add (list) → results.list: the results held under key.</summary>
         public object getSpeechRecognitionResult()
         {
             var key = _call.Param("key");
             if (string.IsNullOrEmpty(key)) throw new ApiError("8", "key为空");
-            var held = SpeechResults.GetOrCreateValue(Store);
+            var held = Store.SpeechResults;
             lock (Store.Lock)
             {
                 if (!held.TryGetValue(key, out var list))

@@ -33,6 +33,8 @@ namespace UnitServer
         public readonly Dictionary<string, Dictionary<string, string>> UserConfigs = new Dictionary<string, Dictionary<string, string>>();
         /// <summary>uploadSystemLog: report code → stored file.</summary>
         public readonly Dictionary<string, string> Uploads = new Dictionary<string, string>();
+        /// <summary>getSpeechRecognitionResult: key → results in the order sent.</summary>
+        public readonly Dictionary<string, List<JObject>> SpeechResults = new Dictionary<string, List<JObject>>();
         /// <summary>/API/clientReport bodies.</summary>
         public readonly List<JObject> ClientReports = new List<JObject>();
         public int Downloads;
