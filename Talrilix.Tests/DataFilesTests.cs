@@ -86,7 +86,12 @@ namespace Talrilix.Tests
 
             search.SearchLaws(new List<string> { "笔录", "拒绝" });
             Assert.Equal("监察工作规则", Assert.Single(search.LawSearchResultFileList));
-            Assert.Contains("被谈话人拒绝签名的", search.LawSearchResultContent["监察工作规则"]);
+            Assert.StartsWith("第六条　被谈话人拒绝签名的", search.LawSearchResultContent["监察工作规则"]);
+            search.SearchLaws(new List<string> { "笔录", "签名" });
+            Assert.StartsWith("第五条　谈话结束后", search.LawSearchResultContent["监察工作规则"]);
+            search.SearchLaws(new List<string> { "谈话", "工作人员", "两名" });
+            Assert.StartsWith("第四条　谈话应当由两名以上工作人员进行", search.LawSearchResultContent["监察工作规则"]);
+            Assert.DoesNotContain("第六条", search.LawSearchResultContent["监察工作规则"]);
 
             search.SearchLaws(new List<string> { "3" });
             Assert.Equal(2, search.LawSearchResultFileList.Count);

@@ -184,9 +184,9 @@ namespace Talrilix.Braderio.Bilu.Bll.LawSearch
                     originalContent = searchConent;
                 }
 
-                // Text containing "第一条" is treated as article-structured; other text is cut into
-                // full-width-space indented items.
-                Regex _regex = new Regex(Regex.Escape("第一条"), RegexOptions.IgnoreCase);
+                // Text containing an article number "第…条" (Chinese numerals) is treated as
+                // article-structured; other text is cut into full-width-space indented items.
+                Regex _regex = new Regex("第[零一二三四五六七八九十百千]+条", RegexOptions.IgnoreCase);
                 MatchCollection firstClauseCollection = _regex.Matches(originalContent);
 
                 if (firstClauseCollection.Count > 0)
