@@ -168,6 +168,7 @@ namespace Talrilix.Tests
             }
 
             var seed = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json")));
+            Assert.Equal(seed["notices"].Select(n => (string)n["title"]), messages.Select(m => m.title));
             seed["upgrade"]["version"] = manage.getCurrentVersion();
             var seedFile = Path.GetTempFileName();
             File.WriteAllText(seedFile, seed.ToString());

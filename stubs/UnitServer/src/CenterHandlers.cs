@@ -32,11 +32,15 @@ namespace UnitServer
             return new JObject { { "RESULT_CODE", "0" }, { "data", (JToken)method.Invoke(this, null) } };
         }
 
-        /// <summary>The offered update when newer than softVer, and the notices (msgList).</summary>
+        /// <summary>The offered update when newer than softVer, and the notices (msgList) in the
+        /// shape the client reads.</summary>
         public JToken clientUpgradeQuery()
         {
             var data = JObject.FromObject(Store.UpgradeOffer((string)_body["softVer"], _baseUrl));
-            data["msgList"] = Store.Notices;
+            data["msgList"] = new JArray(Store.Notices.OfType<JObject>().Select(n => new JObject
+            {
+                { "msgId", n["id"] }, { "title", n["title"] }, { "content", n["content"] }, { "releaseTime", n["publishTime"] }
+            }));
             return data;
         }
 
