@@ -310,6 +310,8 @@ namespace Talrilix.IM.UI
                 MainView = obj as IMMainView;
                 MainView.WindowState = FormWindowState.Normal;
                 MainView.Show(MessageCentre);
+                // Its X only hides it; it is shown again on the thread that runs its loop.
+                MainView.Invoke(new MethodInvoker(MainView.Show));
                 MainView.Location = new Point(SystemInformation.WorkingArea.Width - MainView.Width - 30, 35);
                 MainView.BringToFront();
                 lockObject = false;
@@ -323,8 +325,8 @@ namespace Talrilix.IM.UI
                 MainView.OnChatAllRead += new IMMainView.ChatAllReaded(MainView_OnChatAllRead);
                 MainView.Location = new Point(SystemInformation.WorkingArea.Width - MainView.Width - 30, 35);
             }
-            // ShowDialog blocks, so the window runs its own modal loop on a separate STA thread
-            // and the tray icon stays responsive.
+            // The window runs its own message loop (not modal) on a separate STA thread, so the
+            // tray icon and the other windows stay responsive.
             Thread t1 = new Thread(ShowMain);
             t1.IsBackground = true;
             t1.SetApartmentState(ApartmentState.STA);
@@ -371,7 +373,7 @@ namespace Talrilix.IM.UI
             {
                 MainView.ShowInTaskbar = true;
                 MainView.Show(MessageCentre);
-                MainView.ShowDialog();
+                Application.Run(MainView);
                 lockObject = false;
             }
             catch (Exception ex)
