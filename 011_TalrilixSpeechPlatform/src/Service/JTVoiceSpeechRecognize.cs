@@ -108,6 +108,12 @@ namespace Talrilix.SpeechPlatform.Service
         /// </summary>
         int lastChannelNum = -1;
 
+        /// <summary>
+        /// Held by each channel's thread from the check of lastChannelNum through the display to
+        /// the update of lastChannelNum and _dicLastResult, so the other channel cannot slip in.
+        /// </summary>
+        private readonly object _showLock = new object();
+
         public JTVoiceSpeechRecognize(VoiceTranslateChatControl voiceTranslateChatControl)
         {
             _voiceTranslateChatControl = voiceTranslateChatControl;
@@ -509,47 +515,50 @@ namespace Talrilix.SpeechPlatform.Service
                 };
                 Recognize_info = speechRecognize(info);
 
-                if (!Recognize_info.ContainsKey("error"))
+                lock (_showLock)
                 {
-                    Logger.Info($"result:{Recognize_info["result"] }");
-                    if (string.IsNullOrEmpty(Recognize_info["result"]))
+                    if (!Recognize_info.ContainsKey("error"))
                     {
-                        return;
-                    }
-                    if (Recognize_info.ContainsKey("starttime"))//段落显示
-                    {
-                        Logger.Debug($"startTime:{Recognize_info["starttime"]}，_dicLastResult[Memory.Num].StartTime:{_dicLastResult[Memory.Num].StartTime}");
-
-                        // An identical repeat of the last text is ignored, which avoids duplicate
-                        // lines on screen.
-                        if (Recognize_info["result"] == _dicLastResult[Memory.Num].ResultText)
+                        Logger.Info($"result:{Recognize_info["result"] }");
+                        if (string.IsNullOrEmpty(Recognize_info["result"]))
                         {
                             return;
                         }
-                        // Throws FormatException if starttime is not numeric; the exception is
-                        // swallowed below, and the result is dropped.
-                        int startTime = Convert.ToInt32(Recognize_info["starttime"]);
-                        // Same start time means the engine is still refining the current sentence.
-                        // A start time of -1 means this is the first result on this channel.
-                        if (_dicLastResult[Memory.Num].StartTime == -1 || startTime == _dicLastResult[Memory.Num].StartTime)
+                        if (Recognize_info.ContainsKey("starttime"))//段落显示
                         {
-                            Recognize_info.Add("sentence", "0");
+                            Logger.Debug($"startTime:{Recognize_info["starttime"]}，_dicLastResult[Memory.Num].StartTime:{_dicLastResult[Memory.Num].StartTime}");
+
+                            // An identical repeat of the last text is ignored, which avoids duplicate
+                            // lines on screen.
+                            if (Recognize_info["result"] == _dicLastResult[Memory.Num].ResultText)
+                            {
+                                return;
+                            }
+                            // Throws FormatException if starttime is not numeric; the exception is
+                            // swallowed below, and the result is dropped.
+                            int startTime = Convert.ToInt32(Recognize_info["starttime"]);
+                            // Same start time means the engine is still refining the current sentence.
+                            // A start time of -1 means this is the first result on this channel.
+                            if (_dicLastResult[Memory.Num].StartTime == -1 || startTime == _dicLastResult[Memory.Num].StartTime)
+                            {
+                                Recognize_info.Add("sentence", "0");
+                            }
+                            else if (startTime != _dicLastResult[Memory.Num].StartTime && lastChannelNum == Memory.Num)
+                            {
+                                Dictionary<string, string> resultInfo = new Dictionary<string, string>();
+                                resultInfo.Add("result", _dicLastResult[Memory.Num].ResultText);
+                                resultInfo.Add("sentence", "1");
+                                ShowContent(resultInfo, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
+                            }
+                            ShowContent(Recognize_info, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
+                            lastChannelNum = Memory.Num;
+                            _dicLastResult[Memory.Num].StartTime = startTime;
+                            _dicLastResult[Memory.Num].ResultText = Recognize_info["result"];
                         }
-                        else if (startTime != _dicLastResult[Memory.Num].StartTime && lastChannelNum == Memory.Num)
+                        else//计时显示
                         {
-                            Dictionary<string, string> resultInfo = new Dictionary<string, string>();
-                            resultInfo.Add("result", _dicLastResult[Memory.Num].ResultText);
-                            resultInfo.Add("sentence", "1");
-                            ShowContent(resultInfo, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
+                            ShowContent(Recognize_info, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
                         }
-                        ShowContent(Recognize_info, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
-                        lastChannelNum = Memory.Num;
-                        _dicLastResult[Memory.Num].StartTime = startTime;
-                        _dicLastResult[Memory.Num].ResultText = Recognize_info["result"];
-                    }
-                    else//计时显示
-                    {
-                        ShowContent(Recognize_info, Memory.Num, _dicChannelInfo[Memory.Num].Lan);
                     }
                 }
             }
