@@ -115,9 +115,9 @@ namespace TalriLix.BaseBLL.LocalRequest
                     }
                     else
                     {
-                        // The parameter is typed Int32, but Value is still the raw string from the
-                        // JSON.
-                        var p1 = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.Int32);
+                        // The raw string from the JSON is bound as text; the column's affinity
+                        // converts it on insert.
+                        var p1 = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
                         p1.Value = i.Value;
                         parameters.Add(p1);
                     }
@@ -144,6 +144,11 @@ namespace TalriLix.BaseBLL.LocalRequest
             {
                 const string message = "数据反序列化失败";
                 return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message + ":" + e };
+            }
+            if (case1 == null)
+            {
+                const string message = "数据反序列化失败";
+                return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message };
             }
 
 
