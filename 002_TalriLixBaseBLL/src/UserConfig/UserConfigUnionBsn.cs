@@ -56,6 +56,7 @@ namespace TalriLix.BaseBLL.UserConfig
                 Logger.Error(result.ErrorFulMsg);
                 return false;
             }
+            _userConfigDic = null;
             return true;
         }
 
