@@ -200,6 +200,13 @@ namespace TalriLix.BaseControl
             btnRight.Text = rightBtn;
             btnRight.Visible = true;
             btnRight.Tag = DialogResult.No;
+
+            if (icon != MessageBoxIcon.None)
+            {
+                this.picIcon.Image = GetImage(icon);
+                this.lblMessage.Location = new Point(this.picIcon.Location.X + this.picIcon.Width + 5, this.picIcon.Location.Y + 7);
+                picIcon.Visible = true;
+            }
         }
         /// <summary>
         /// All three handlers cast Tag back to DialogResult, so every visible button must have one
@@ -279,15 +286,15 @@ namespace TalriLix.BaseControl
                 case MessageBoxDefaultButton.Button1:
                     if (this.btnLeft.Visible)
                     {
-                        this.btnLeft.Focus();
+                        this.ActiveControl = this.btnLeft;
                     }
                     else if (this.btnCenter.Visible)
                     {
-                        this.btnCenter.Focus();
+                        this.ActiveControl = this.btnCenter;
                     }
                     else if (this.btnRight.Visible)
                     {
-                        this.btnRight.Focus();
+                        this.ActiveControl = this.btnRight;
                     }
                     break;
                 case MessageBoxDefaultButton.Button2:
@@ -300,7 +307,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code1 == 1)
                         {
-                            this.btnLeft.Focus();
+                            this.ActiveControl = this.btnLeft;
                             break;
                         }
                         else
@@ -312,7 +319,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code1 == 1)
                         {
-                            this.btnCenter.Focus();
+                            this.ActiveControl = this.btnCenter;
                             break;
                         }
                         else
@@ -324,7 +331,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code1 == 1)
                         {
-                            this.btnRight.Focus();
+                            this.ActiveControl = this.btnRight;
                             break;
                         }
                     }
@@ -338,7 +345,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code2 == 2)
                         {
-                            this.btnLeft.Focus();
+                            this.ActiveControl = this.btnLeft;
                             break;
                         }
                         else
@@ -350,7 +357,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code2 == 2)
                         {
-                            this.btnCenter.Focus();
+                            this.ActiveControl = this.btnCenter;
                             break;
                         }
                         else
@@ -362,7 +369,7 @@ namespace TalriLix.BaseControl
                     {
                         if (code2 == 2)
                         {
-                            this.btnRight.Focus();
+                            this.ActiveControl = this.btnRight;
                             break;
                         }
                     }
