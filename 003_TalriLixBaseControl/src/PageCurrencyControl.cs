@@ -27,11 +27,11 @@ namespace TalriLix.BaseControl
         private void NumTextChanged(object sender, EventArgs e)
         {
             int result = 0;
-            // Empty or unparsable text is left alone; 0 becomes 1, and anything above PageCount is
-            // cut to PageCount.
+            // Empty or unparsable text is left alone; 0 becomes 1 when there are pages, and anything
+            // above PageCount is cut to PageCount.
             if (int.TryParse(_numPageText.Text, out result))
             {
-                if (result == 0)
+                if (result == 0 && PageManager.PageLogic.PageCount > 0)
                 {
                     _numPageText.Text = "1";
                 }
