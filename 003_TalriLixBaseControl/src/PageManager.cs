@@ -188,13 +188,15 @@ namespace TalriLix.BaseControl
 
         public void GoPage()
         {
-            // Empty input is ignored. Non-numeric text makes Convert.ToInt32 throw after both
-            // controls have been disabled.
+            // Empty input is ignored. Non-numeric text is ignored before either control is
+            // disabled.
             if (string.IsNullOrEmpty(_num.Text))
+                return;
+            int index;
+            if (!int.TryParse(_num.Text, out index))
                 return;
             _num.Enabled = false;
             _goPage.Enabled = false;
-            var index = Convert.ToInt32(_num.Text);
 
             // Entering the current page number does not reload.
             if (index != PageLogic.PageIndex)
