@@ -15,7 +15,7 @@ namespace TalriLix.BaseControl
 
         private void BrowserFrameLoadError(object sender, LoadErrorEventArgs e)
         {
-            // Nothing in this class makes the browser visible again after this.
+            // Open makes the browser visible again and hides the error picture and label.
             this.chrmWebBrowser.Visible = false;
             // Centres the picture and label as one block, so the label's height is subtracted too.
             // For example, at 789×464 with the 76×66 default picture and a 17-pixel label, the
@@ -53,6 +53,10 @@ namespace TalriLix.BaseControl
                 settings.DefaultUrl = "about:blank";
                 this.chrmWebBrowser.Initialize(settings);
 
+                this.msgLabel.Visible = false;
+                this.imagePnl.Visible = false;
+                this.chrmWebBrowser.Visible = true;
+
                 if (!string.IsNullOrEmpty(this.URL))
                 {
                     this.chrmWebBrowser.OpenUrl(this.URL);
@@ -83,6 +87,9 @@ namespace TalriLix.BaseControl
                     settings.DefaultUrl = "about:blank";
                     this.chrmWebBrowser.Initialize(settings);
 
+                    this.msgLabel.Visible = false;
+                    this.imagePnl.Visible = false;
+                    this.chrmWebBrowser.Visible = true;
                     this.chrmWebBrowser.OpenUrl(url);
                 }
                 catch (Exception err)
