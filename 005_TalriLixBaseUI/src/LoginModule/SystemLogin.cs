@@ -148,6 +148,7 @@ namespace TalriLix.BaseUI.LoginModule
                     MessageFatalBox.Show("同步基础信息失败，系统无法运行，请联系技术支持处理！", syncResponse.ErrorFulMsg, true);
                     this.labLoginInfo.Text = "";
                     this.Refresh();
+                    return;
                 }
             }
 
