@@ -76,9 +76,9 @@ namespace TalriLix.BaseUtils
             }
             catch (Exception ex)
             {
-                // Exceptions are recorded in err, but the method still returns true; callers must
-                // check err as well.
+                // Exceptions are recorded in err and the method returns false.
                 err = ex.Message;
+                return false;
             }
             return true;
         }
@@ -144,6 +144,7 @@ namespace TalriLix.BaseUtils
             catch (Exception ex)
             {
                 err = ex.Message;
+                return false;
             }
             return true;
         }
@@ -380,9 +381,9 @@ namespace TalriLix.BaseUtils
                         // this first branch runs for nearly every entry.
                         if (path != " ")
                         {
-                            if (!Directory.Exists(fileDir + "\\" + path))
+                            rootDir = fileDir + "\\" + path;
+                            if (!Directory.Exists(rootDir))
                             {
-                                rootDir = fileDir + "\\" + path;
                                 Directory.CreateDirectory(rootDir);
                             }
                         }
