@@ -27,9 +27,11 @@ namespace TalriLix.BaseUtils
             {
                 return false;
             }
+            bool isHttps = url.StartsWith("https://", StringComparison.Ordinal);
             url = url.Replace("http://", "");
+            url = url.Replace("https://", "");
             string[] descUrl = url.Split(':');
-            int port = 80;
+            int port = isHttps ? 443 : 80;
             if (descUrl.Length > 1)
             {
                 // If the port text does not parse, TryParse sets port to 0, not 80.
