@@ -88,9 +88,13 @@ namespace Talrilix.IM.Realization
         /// </summary>
         private string groupId = "";
         /// <summary>
-        /// 等待建群回复的计数
+        /// 建群回复返回的群ID
         /// </summary>
-        private int clickTimes;
+        private string createdGroupId = "";
+        /// <summary>
+        /// 建群回复信号
+        /// </summary>
+        private readonly ManualResetEvent createGroupEvent = new ManualResetEvent(false);
 
         public Dictionary<string, string> userSignDic = new Dictionary<string, string>();
 
@@ -411,6 +415,8 @@ namespace Talrilix.IM.Realization
             groupId = "";
             if (queryResult.Result == null || queryResult.Result.groupList.Count <= 0)//不存在，创建群
             {
+                createdGroupId = "";
+                createGroupEvent.Reset();
                 CreateGroup(groupModel);
                 new Thread(JoinGroup) { IsBackground = true }.Start(groupModel.userIds);
                 return;
@@ -432,7 +438,7 @@ namespace Talrilix.IM.Realization
             List<string> exitIds = new List<string>();
             foreach (IMService.Model.Http.GroupUserModel oleUser in oleUserList)
             {
-                if (groupModel.userIds.IndexOf(oleUser.id) == -1 && oleUser.type != "0")//没有找到,且不为群老大，执行删除操作
+                if (Array.IndexOf(groupModel.userIds.Split(','), oleUser.id) == -1 && oleUser.type != "0")//没有找到,且不为群老大，执行删除操作
                 {
                     exitIds.Add(oleUser.id);
                 }
@@ -542,19 +548,19 @@ namespace Talrilix.IM.Realization
         private void JoinGroup(object obj)
         {
             string userIds = (string)obj;
-            clickTimes = 0;
-            while (string.IsNullOrEmpty(groupId) && clickTimes < timeOutSecond / 100)
+            if (userIds == null)
             {
-                Thread.Sleep(100);
-                clickTimes++;
+                return;
             }
-            if (string.IsNullOrEmpty(groupId))
+            createGroupEvent.WaitOne(timeOutSecond);
+            string newGroupId = createdGroupId;
+            if (string.IsNullOrEmpty(newGroupId))
             {
                 Logger.Logger("创建群超时:群ID为空");
                 return;
             }
             IMService.Model.JoinGroupModel joinGroup = (IMService.Model.JoinGroupModel)IMService.GroupOperateAdapter.GroupOperateAdapter.GetGroupModel(IMService.Model.GroupOperateType.JoinGroup);
-            joinGroup.groupId = groupId;//关联群ID
+            joinGroup.groupId = newGroupId;//关联群ID
             joinGroup.userIds = new List<string>();//需要加入的群用户IDS
             foreach (string userId in userIds.Split(','))
             {
@@ -654,6 +660,8 @@ namespace Talrilix.IM.Realization
                 getGroupModel.name = msgModel.group.name;
                 this.loginModel.user.groups.Add(getGroupModel);
                 this.groupId = msgModel.group.groupId;
+                this.createdGroupId = msgModel.group.groupId;
+                createGroupEvent.Set();
                 //添加群从本地tree
                 if (this.OnCreateGroupReply != null)
                 {
