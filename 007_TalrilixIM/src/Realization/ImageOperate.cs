@@ -55,7 +55,12 @@ namespace Talrilix.IM.Realization
             {
                 byte[] arr = Convert.FromBase64String(strbase64);
                 MemoryStream ms = new MemoryStream(arr);
-                Bitmap bmp = new Bitmap(ms);
+                Bitmap bmp;
+                using (Bitmap src = new Bitmap(ms))
+                {
+                    // Copy the pixels so the returned bitmap no longer reads from the stream.
+                    bmp = new Bitmap(src);
+                }
                 ms.Close();
                 return bmp;
             }
