@@ -425,8 +425,8 @@ namespace Talrilix.IM.UI
 
                             // The payload may arrive with its closing brace missing or with
                             // trailing text. If it ends in a quote or line break, a brace is
-                            // appended. Otherwise everything from the last brace onward is
-                            // dropped, so "{...}x" becomes "{...".
+                            // appended. Otherwise everything after the last brace is
+                            // dropped, so "{...}x" becomes "{...}".
                             if (!data.EndsWith("}"))
                             {
                                 if (data.EndsWith("\"") || data.EndsWith("\r") || data.EndsWith("\n"))
@@ -438,7 +438,7 @@ namespace Talrilix.IM.UI
                                     int index = data.LastIndexOf("}");
                                     if (index != -1)
                                     {
-                                        data = data.Substring(0, index);
+                                        data = data.Substring(0, index + 1);
                                     }
                                 }
                             }
@@ -510,7 +510,7 @@ namespace Talrilix.IM.UI
                                     int index = data.LastIndexOf("]");
                                     if (index != -1)
                                     {
-                                        data = data.Substring(0, index);
+                                        data = data.Substring(0, index + 1);
                                     }
                                 }
                             }
@@ -551,6 +551,10 @@ namespace Talrilix.IM.UI
         private void JoinGroup(object obj)
         {
             string userIds = (string)obj;
+            if (userIds == null)
+            {
+                return;
+            }
             // Polls every 100 ms until a group id arrives from a create or join reply, or until
             // the lookup in DefWndProc sets it. With the default timeOutSecond of 5000, the limit
             // is 5000 / 100 = 50 polls, about five seconds. clickTimes is reset to 0 before this
