@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using TalriLix.BaseUtils;
 using TalriLix.BaseBLL.Common;
@@ -234,8 +235,8 @@ namespace Talrilix.Braderio.Bilu.Bll.BaseModule
         /// <returns></returns>
         public List<T_Core_RY> GetAJRYInfo(int pageIndex, int pageSize, out int iTotalCount, string ajid, string rylx = null)
         {
-            // The local path never sets the total, so it stays 0. pageIndex and pageSize are used
-            // only on the remote path.
+            // The total stays 0 until rows are read. Both paths use pageIndex (1-based) and
+            // pageSize.
             iTotalCount = 0;
             if (GlobalParam.IsLocalNet)
             {
@@ -253,7 +254,8 @@ namespace Talrilix.Braderio.Bilu.Bll.BaseModule
                     return null;
                 }
                 List<T_Core_RY> ryInfoList = DataConvert.ConvertObject2Model<List<T_Core_RY>>(dt);
-                return ryInfoList;
+                iTotalCount = dt.Rows.Count;
+                return ryInfoList.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
             }
             else
             {
