@@ -405,13 +405,13 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore
             {
                 if (biluDataCacheCopy.RyInfoList.Count > 0)
                 {
-                    dsCache.Ry1 = new List<T_Core_RY>() { biluDataCacheCopy.RyInfoList[0] };
+                    dsCache.Ry = new List<T_Core_RY>() { biluDataCacheCopy.RyInfoList[0] };
                 }
             }
             if (biluDataCacheCopy.RyInfoList.Count > 1)
             {
                 // Ry1 ends as RyInfoList[1] whenever there are two or more persons, whichever
-                // branch ran above. Example: three persons, none with ryjslx "10", gives Ry unset,
+                // branch ran above. Example: three persons, none with ryjslx "10", gives Ry = [0],
                 // Ry1 = [1] and Ry2 = [2].
                 dsCache.Ry1 = new List<T_Core_RY>() { biluDataCacheCopy.RyInfoList[1] };
             }
