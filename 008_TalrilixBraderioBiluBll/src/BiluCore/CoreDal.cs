@@ -138,9 +138,11 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore
                 {
                     where += string.Format(" or A.Zjhm='{0}'", SqlValue(search.Zjhm));
                 }
-                // The B.blid condition in WHERE drops people with no link row to this transcript,
-                // so the LEFT JOIN returns only linked people and ryjslx is their role in it.
-                DataTable dt = DbSqlite.GetDataTable(string.Format(" select A.*,B.ryjslx as ryjslx from T_Core_RY A  LEFT JOIN T_BL_RY B on A.id = B.ryid where ({0}) and  B.blid='{1}'", where, SqlValue(search.BlId)), null);
+                // When a BlId is given, the B.blid condition in WHERE drops people with no link row
+                // to this transcript, so the LEFT JOIN returns only linked people and ryjslx is
+                // their role in it; without a BlId people are matched by id or Zjhm alone.
+                string blWhere = string.IsNullOrEmpty(search.BlId) ? "" : string.Format(" and  B.blid='{0}'", SqlValue(search.BlId));
+                DataTable dt = DbSqlite.GetDataTable(string.Format(" select A.*,B.ryjslx as ryjslx from T_Core_RY A  LEFT JOIN T_BL_RY B on A.id = B.ryid where ({0}){1}", where, blWhere), null);
                 if (dt == null || dt.Rows.Count < 1)
                 {
                     result.Result = new List<T_Core_RY>();
