@@ -275,7 +275,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Common
             volume = (volume + 1) * 10;
             pitch = Values[pitch];
             //保存现在的设定
-            SetValue(@"CurrentVoice", narrator.Language);
+            SetValue(@"CurrentVoice", lang);
             SetValue(@"CurrentSpeed", narrator.Speed);
             SetValue(@"CurrentVolume", narrator.Volume);
 
