@@ -32,7 +32,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Common
         {
             try
             {
-                return yyz1 == BaseDataCache.Userinfo.UserID;
+                return yyz1 == BaseDataCache.Userinfo.UserID || yyz2 == BaseDataCache.Userinfo.UserID;
             }
             catch
             {
