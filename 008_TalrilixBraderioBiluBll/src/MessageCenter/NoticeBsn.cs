@@ -28,9 +28,9 @@ namespace Talrilix.Braderio.Bilu.Bll.MessageCenter
             // not listed.
             NoticePageResponse response = GetNoticePage(1, 1000);
             
-            if (!response.IsError)
+            if (!response.IsError && response.Result?.AnnounceList != null)
             {
-                foreach (NoticeInfo info in response.Result?.AnnounceList)
+                foreach (NoticeInfo info in response.Result.AnnounceList)
                 {
                     // HasClick "1" marks an announcement already opened, so it is left out of the
                     // message center.
