@@ -5,6 +5,7 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
     using TalriLix.BaseDAL;
     using TalriLix.BaseUtils;
     using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
     
     
     public class CollectionDataBsn {
@@ -60,94 +61,94 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                         strJson = (strJson + "{");
                         strJson = (strJson
                                     + ("\"id\":\"" 
-                                    + (xwId + "\",")));
+                                    + (JsonEsc(xwId) + "\",")));
                         strJson = (strJson
                                     + ("\"xwbh\":\"" 
-                                    + (xwbh + "\",")));
+                                    + (JsonEsc(xwbh) + "\",")));
                         strJson = (strJson
                                     + ("\"wsmbbh\":\"" 
-                                    + (wsmbbh + "\",")));
+                                    + (JsonEsc(wsmbbh) + "\",")));
                         strJson = (strJson
                                     + ("\"sx\":\"" 
-                                    + (sx + "\",")));
+                                    + (JsonEsc(sx) + "\",")));
                         strJson = (strJson
                                     + ("\"xwnr\":\"" 
-                                    + (xwnr + "\",")));
+                                    + (JsonEsc(xwnr) + "\",")));
                         strJson = (strJson
                                     + ("\"hdlx\":\"" 
-                                    + (hdlx + "\",")));
+                                    + (JsonEsc(hdlx) + "\",")));
                         strJson = (strJson
                                     + ("\"jygz\":\"" 
-                                    + (jygz + "\",")));
+                                    + (JsonEsc(jygz) + "\",")));
                         strJson = (strJson
                                     + ("\"sjly\":\"" 
-                                    + (sjly + "\",")));
+                                    + (JsonEsc(sjly) + "\",")));
                         strJson = (strJson
                                     + ("\"sfqtyx\":\"" 
-                                    + (sfqtyx + "\",")));
+                                    + (JsonEsc(sfqtyx) + "\",")));
                         strJson = (strJson
                                     + ("\"yxlx\":\"" 
-                                    + (yxlx + "\",")));
+                                    + (JsonEsc(yxlx) + "\",")));
                         strJson = (strJson
                                     + ("\"sfdfdy\":\"" 
-                                    + (sfdfdy + "\",")));
+                                    + (JsonEsc(sfdfdy) + "\",")));
                         strJson = (strJson
                                     + ("\"sydy\":\"" 
-                                    + (sydy + "\",")));
+                                    + (JsonEsc(sydy) + "\",")));
                         strJson = (strJson
                                     + ("\"sfyx\":\"" 
-                                    + (sfyx + "\",")));
+                                    + (JsonEsc(sfyx) + "\",")));
                         strJson = (strJson
                                     + ("\"yxqssj\":\"" 
-                                    + (yxqssj + "\",")));
+                                    + (JsonEsc(yxqssj) + "\",")));
                         strJson = (strJson
                                     + ("\"yxzzsj\":\"" 
-                                    + (yxzzsj + "\",")));
+                                    + (JsonEsc(yxzzsj) + "\",")));
                         strJson = (strJson
                                     + ("\"zhgxsj\":\"" 
-                                    + (zhgxsj + "\",")));
+                                    + (JsonEsc(zhgxsj) + "\",")));
                         strJson = (strJson
                                     + ("\"gxkg\":\"" 
-                                    + (gxkg + "\",")));
+                                    + (JsonEsc(gxkg) + "\",")));
                         strJson = (strJson
                                     + ("\"tcmb\":\"" 
-                                    + (tcmb + "\",")));
+                                    + (JsonEsc(tcmb) + "\",")));
                         strJson = (strJson
                                     + ("\"gjjg\":\"" 
-                                    + (qjjg + "\",")));
+                                    + (JsonEsc(qjjg) + "\",")));
                         strJson = (strJson
                                     + ("\"dw\":\"" 
-                                    + (dw + "\",")));
+                                    + (JsonEsc(dw) + "\",")));
                         strJson = (strJson
                                     + ("\"bz\":\"" 
-                                    + (bz + "\",")));
+                                    + (JsonEsc(bz) + "\",")));
                         strJson = (strJson
                                     + ("\"lmjh\":\"" 
-                                    + (lmjh + "\",")));
+                                    + (JsonEsc(lmjh) + "\",")));
                         strJson = (strJson
                                     + ("\"zdhs\":\"" 
-                                    + (zdhs + "\",")));
+                                    + (JsonEsc(zdhs) + "\",")));
                         strJson = (strJson
                                     + ("\"cjxbh\":\"" 
-                                    + (cjxbh + "\",")));
+                                    + (JsonEsc(cjxbh) + "\",")));
                         strJson = (strJson
                                     + ("\"cjxjc\":\"" 
-                                    + (cjxjc + "\",")));
+                                    + (JsonEsc(cjxjc) + "\",")));
                         strJson = (strJson
                                     + ("\"plxx\":\"" 
-                                    + (plxx + "\",")));
+                                    + (JsonEsc(plxx) + "\",")));
                         strJson = (strJson
                                     + ("\"sszt\":\"" 
-                                    + (sszt + "\",")));
+                                    + (JsonEsc(sszt) + "\",")));
                         strJson = (strJson
                                     + ("\"szdw\":\"" 
-                                    + (szdw + "\",")));
+                                    + (JsonEsc(szdw) + "\",")));
                         strJson = (strJson
                                     + ("\"sfdx\":\"" 
-                                    + (sfdx + "\",")));
+                                    + (JsonEsc(sfdx) + "\",")));
                         strJson = (strJson
                                     + ("\"bhzd\":\"" 
-                                    + (bhzd + "\"")));
+                                    + (JsonEsc(bhzd) + "\"")));
                         DataTable dtT_F0101 = DbSqlite.GetDataTable(("SELECT * from T_F0101 where xwid = \'" 
                                         + (EscapeSql(xwId) + "\' order by sx;")), null);
                         if (((dtT_F0101 != null) 
@@ -173,40 +174,40 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                                 strT_F0101 = (strT_F0101 + "{");
                                 strT_F0101 = (strT_F0101
                                             + ("\"id\":\"" 
-                                            + (t_f0101Id + "\",")));
+                                            + (JsonEsc(t_f0101Id) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"xwid\":\"" 
-                                            + (xwId + "\",")));
+                                            + (JsonEsc(xwId) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"wtbh\":\"" 
-                                            + (wtbh + "\",")));
+                                            + (JsonEsc(wtbh) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"lx\":\"" 
-                                            + (lx + "\",")));
+                                            + (JsonEsc(lx) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"bhxx\":\"" 
-                                            + (bhxx + "\",")));
+                                            + (JsonEsc(bhxx) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"xx\":\"" 
-                                            + (xx + "\",")));
+                                            + (JsonEsc(xx) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"bhsx\":\"" 
-                                            + (bhsx + "\",")));
+                                            + (JsonEsc(bhsx) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"sx\":\"" 
-                                            + (t_f0101Sx + "\",")));
+                                            + (JsonEsc(t_f0101Sx) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"gdz\":\"" 
-                                            + (gdz + "\",")));
+                                            + (JsonEsc(gdz) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"jsgs\":\"" 
-                                            + (jsgs + "\",")));
+                                            + (JsonEsc(jsgs) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"dw\":\"" 
-                                            + (t_f0101Dw + "\",")));
+                                            + (JsonEsc(t_f0101Dw) + "\",")));
                                 strT_F0101 = (strT_F0101
                                             + ("\"zhgxsj\":\"" 
-                                            + (t_f0101Zhgxsj + "\"")));
+                                            + (JsonEsc(t_f0101Zhgxsj) + "\"")));
                                 strT_F0101 = (strT_F0101 + "}");
                             }
                             
@@ -237,37 +238,37 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                                 strT_F02 = (strT_F02 + "{");
                                 strT_F02 = (strT_F02
                                             + ("\"id\":\"" 
-                                            + (xxbh + "\",")));
+                                            + (JsonEsc(xxbh) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"xwid\":\"" 
-                                            + (xwId + "\",")));
+                                            + (JsonEsc(xwId) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"sx\":\"" 
-                                            + (t_f02Sx + "\",")));
+                                            + (JsonEsc(t_f02Sx) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"jz\":\"" 
-                                            + (jz + "\",")));
+                                            + (JsonEsc(jz) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"hdxznr\":\"" 
-                                            + (hdxznr + "\",")));
+                                            + (JsonEsc(hdxznr) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"sfmr\":\"" 
-                                            + (sfmr + "\",")));
+                                            + (JsonEsc(sfmr) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"sfqtyx\":\"" 
-                                            + (t_f02Sfqtyx + "\",")));
+                                            + (JsonEsc(t_f02Sfqtyx) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"yxlx\":\"" 
-                                            + (t_f02Yxlx + "\",")));
+                                            + (JsonEsc(t_f02Yxlx) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"sfyx\":\"" 
-                                            + (t_f02Sfyx + "\",")));
+                                            + (JsonEsc(t_f02Sfyx) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"zhgxsj\":\"" 
-                                            + (t_f02Zhgxsj + "\",")));
+                                            + (JsonEsc(t_f02Zhgxsj) + "\",")));
                                 strT_F02 = (strT_F02
                                             + ("\"gxkg\":\"" 
-                                            + (t_f02Gxkg + "\"")));
+                                            + (JsonEsc(t_f02Gxkg) + "\"")));
                                 DataTable dtT_F0201 = DbSqlite.GetDataTable(("SELECT * from T_F0201 where XXBH = \'" 
                                                 + (EscapeSql(xxbh) + "\' order by sx;")), null);
                                 if (((dtT_F0201 != null) 
@@ -294,40 +295,40 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                                         strT_F0201 = (strT_F0201 + "{");
                                         strT_F0201 = (strT_F0201
                                                     + ("\"id\":\"" 
-                                                    + (t_f0201Id + "\",")));
+                                                    + (JsonEsc(t_f0201Id) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"xxbh\":\"" 
-                                                    + (t_f0201Xxbh + "\",")));
+                                                    + (JsonEsc(t_f0201Xxbh) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"wtbh\":\"" 
-                                                    + (t_f0201Wtbh + "\",")));
+                                                    + (JsonEsc(t_f0201Wtbh) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"lx\":\"" 
-                                                    + (t_f0201Lx + "\",")));
+                                                    + (JsonEsc(t_f0201Lx) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"bhxx\":\"" 
-                                                    + (t_f0201Bhxx + "\",")));
+                                                    + (JsonEsc(t_f0201Bhxx) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"xx\":\"" 
-                                                    + (t_f0201Xx + "\",")));
+                                                    + (JsonEsc(t_f0201Xx) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"bhsx\":\"" 
-                                                    + (t_f0201Bhsx + "\",")));
+                                                    + (JsonEsc(t_f0201Bhsx) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"sx\":\"" 
-                                                    + (t_f0201Sx + "\",")));
+                                                    + (JsonEsc(t_f0201Sx) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"gdz\":\"" 
-                                                    + (t_f0201Gdz + "\",")));
+                                                    + (JsonEsc(t_f0201Gdz) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"jsgs\":\"" 
-                                                    + (t_f0201Jsgs + "\",")));
+                                                    + (JsonEsc(t_f0201Jsgs) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"dw\":\"" 
-                                                    + (t_f0201Dw + "\",")));
+                                                    + (JsonEsc(t_f0201Dw) + "\",")));
                                         strT_F0201 = (strT_F0201
                                                     + ("\"zhgxsj\":\"" 
-                                                    + (t_f0201Zhgxsj + "\"")));
+                                                    + (JsonEsc(t_f0201Zhgxsj) + "\"")));
                                         strT_F0201 = (strT_F0201 + "}");
                                     }
                                     
@@ -614,7 +615,7 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                         }
                         else {
                             string strValue = kvp.Value.ToString();
-                            if (strValue.StartsWith("{")) {
+                            if ((kvp.Value is JObject)) {
                                 if (strKey.Equals("resultSet")) {
                                     dic.Add(strKey, JsonConvert.DeserializeObject<DataSet>(strValue));
                                 }
@@ -622,7 +623,7 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                                     dic.Add(strKey, jsonToDictionary(strValue));
                                 }
                             }
-                            else if (strValue.StartsWith("[")) {
+                            else if ((kvp.Value is JArray)) {
                                 dic.Add(strKey, jsonToList(strValue));
                             }
                             else {
@@ -645,10 +646,10 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
                 foreach (object value_loopVariable in ary) {
                     object value = value_loopVariable;
                     string strValue = value.ToString();
-                    if (strValue.StartsWith("{")) {
+                    if ((value is JObject)) {
                         list.Add(jsonToDictionary(strValue));
                     }
-                    else if (strValue.StartsWith("[")) {
+                    else if ((value is JArray)) {
                         list.Add(jsonToList(strValue));
                     }
                     else {
@@ -666,6 +667,11 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
             }
             
             return value.Replace("\'", "\'\'");
+        }
+        
+        static string JsonEsc(string value) {
+            string quoted = JsonConvert.ToString(value);
+            return quoted.Substring(1, (quoted.Length - 2));
         }
     }
 }
