@@ -190,7 +190,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
                 report.Export(pdfExport, saveFilePath);
                 if (isOpenFile)
                 {
-                    File.Open(saveFilePath, FileMode.Open);
+                    System.Diagnostics.Process.Start(saveFilePath);
                 }
                 return true;
             }
@@ -269,7 +269,7 @@ namespace Talrilix.Braderio.Bilu.Bll.Wenshu
                 }
                 if (isOpenFile && File.Exists(saveFilePath))
                 {
-                    File.Open(saveFilePath, FileMode.Open);
+                    System.Diagnostics.Process.Start(saveFilePath);
                 }
                 return true;
             }
