@@ -122,9 +122,9 @@ namespace Talrilix.Model.Bilu.Attribute
                             }
                             else if (att.DbFiledType == typeof(int))
                             {
-                                // For an int key the dictionary key is DbFiledName, not
-                                // PrimaryKey.
-                                priKeyDic.Add(att.DbFiledName, string.Format("{0}", pinfo.GetValue(t, null)));
+                                // For an int key the dictionary key is also the PrimaryKey
+                                // name.
+                                priKeyDic.Add(att.PrimaryKey, string.Format("{0}", pinfo.GetValue(t, null)));
                                 break;
                             }
                         }
