@@ -27,7 +27,7 @@ namespace Talrilix.Model.MessageCenter
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ((Id == null ? 0 : Id.GetHashCode()) * 397) ^ MessageType.GetHashCode();
         }
 
         #region 2个更新消息已读
