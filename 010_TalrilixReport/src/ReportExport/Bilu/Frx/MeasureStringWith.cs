@@ -299,10 +299,11 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx
                         if (apendSpace)
                         {
                             var diff = _useDiff ? (int) Math.Round(g.MeasureString(" ", font).Width, 0) / 4 : 0;
+                            using (var format = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.MeasureTrailingSpaces))
                             do
                             {
                                 srcString = srcString + " ";
-                                width = (int) Math.Round(g.MeasureString(srcString, font).Width, 0);
+                                width = (int) Math.Round(g.MeasureString(srcString, font, System.Drawing.PointF.Empty, format).Width, 0);
                                 if (width == _preSetWith)
                                 {
                                     break;
