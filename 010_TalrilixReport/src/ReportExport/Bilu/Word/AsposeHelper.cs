@@ -147,11 +147,9 @@ namespace Talrilix.Report.ReportExport.Bilu.Word
         {
             try
             {
-                // The Bitmap is created from a stream that is disposed on return.
-                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(Convert.FromBase64String(strbase64)))
-                {
-                    return new System.Drawing.Bitmap(ms);
-                }
+                // The Bitmap is created from a stream that stays open for the Bitmap's lifetime.
+                System.IO.MemoryStream ms = new System.IO.MemoryStream(Convert.FromBase64String(strbase64));
+                return new System.Drawing.Bitmap(ms);
             }
             catch (Exception ex)
             {
