@@ -454,10 +454,10 @@ namespace Talrilix.Report.ReportExport.Wenshu.Word.Translate
                             {
                                 if (sinleValue.Length == 0)
                                 {
-                                    // This takes the remainder, not a line count: with total 100
-                                    // and 30 characters per row it adds 10 blank rows.
+                                    // This takes the line count: with total 100 and 30
+                                    // characters per row it adds 3 blank rows.
                                     // GroupRowCharNum 0 throws here.
-                                    var lineNum = configitem.GroupTotalChar % configitem.GroupRowCharNum;
+                                    var lineNum = configitem.GroupTotalChar / configitem.GroupRowCharNum;
                                     for (var i = 0; i < lineNum; i++)
                                     {
                                         sinleValue += ApplendLine(string.Empty, configitem.GroupRowCharNum);
