@@ -210,8 +210,9 @@ namespace Talrilix.SpeechPlatform.Bll
                 voiceFileMsgLast = null;
                 voiceTextList = new List<VoiceFileMsg>();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

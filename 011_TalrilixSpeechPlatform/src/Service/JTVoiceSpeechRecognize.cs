@@ -288,7 +288,7 @@ namespace Talrilix.SpeechPlatform.Service
                 }
                 catch (Exception ex)
                 {
-
+                    Logger.Error($"保存捷通语音识别文本异常。错误：{ex.Message}");
                 }
 
                 
