@@ -7,10 +7,10 @@ namespace Talrilix.SpeechPlatform.Utils
     public class NetworkCheck
     {
         /// <summary>
-        /// Ping.Send takes the timeout in milliseconds, so the default waits only 5 ms. Any
+        /// Ping.Send takes the timeout in milliseconds; the default of 5000 matches Ping.Send's own default. Any
         /// exception, such as an unresolvable name, yields false.
         /// </summary>
-        public static bool CheckNetworkIsConnected(string domainNameOrIPAddress, int timeOut=5)
+        public static bool CheckNetworkIsConnected(string domainNameOrIPAddress, int timeOut=5000)
         {
             try
             {
