@@ -110,6 +110,7 @@ namespace Talrilix.SpeechPlatform.Utils
             }
             catch
             {
+                totalSize = totalSize / 1024 / 1024 / 1024;
                 double hardSize = Math.Round((double)totalSize, 2, MidpointRounding.AwayFromZero);
                 return hardSize.ToString();
             }
@@ -352,10 +353,11 @@ namespace Talrilix.SpeechPlatform.Utils
                 return false;
 
 
-            url = url.Replace("http://", "");
+            bool isHttps = url.StartsWith("https://", StringComparison.Ordinal);
+            url = url.Replace("http://", "").Replace("https://", "");
             string[] spilits = url.Split(':');
 
-            int port = 80;
+            int port = isHttps ? 443 : 80;
 
             if (spilits.Length > 1)
             {
