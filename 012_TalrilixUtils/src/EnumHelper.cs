@@ -91,11 +91,10 @@ namespace Talrilix.Utils
                 {
                     throw new ArgumentException("enumType必须是枚举类型");
                 }
-                Array array = Enum.GetValues(enumType);
                 System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
-                foreach (int item in array)
+                foreach (string name in Enum.GetNames(enumType))
                 {
-                    hashtable.Add(Enum.GetName(enumType, item), item);
+                    hashtable.Add(name, (int)Enum.Parse(enumType, name));
                 }
                 return (int)hashtable[enumName];
             }
