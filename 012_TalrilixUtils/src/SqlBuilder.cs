@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Text;
 
 namespace Talrilix.Utils
@@ -49,7 +50,19 @@ namespace Talrilix.Utils
         public void SetNumber(string fieldName, object fieldValue)
         {
             if (string.IsNullOrEmpty(fieldName)) return;
-            _valueDictionary.Add(fieldName, string.Format("{0}", fieldValue));
+            _valueDictionary.Add(fieldName, FormatNumber(fieldValue));
+        }
+
+        /// <summary>
+        /// 格式化数字，非数字则抛出异常
+        /// </summary>
+        private static string FormatNumber(object fieldValue)
+        {
+            string text = string.Format("{0}", fieldValue);
+            double number;
+            if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                throw new ArgumentException("fieldValue must be a number.", "fieldValue");
+            return text;
         }
 
 
@@ -67,7 +80,7 @@ namespace Talrilix.Utils
         public void AddWhereNumber(string fieldName, object fieldValue)
         {
             if (string.IsNullOrEmpty(fieldName)) return;
-            _whereDictionary.Add(fieldName, string.Format("{0}", fieldValue));
+            _whereDictionary.Add(fieldName, FormatNumber(fieldValue));
         }
 
         /// <summary>
