@@ -48,16 +48,16 @@ namespace IMService.Model.Notify
     public class BroadcastModel
     {
         [JsonProperty("id")]
-        public CmdType id;
+        public string id;
 
         [JsonProperty("title")]
-        public CmdType title;
+        public string title;
 
         [JsonProperty("content")]
-        public CmdType content;
+        public string content;
 
         [JsonProperty("createTime")]
-        public CmdType createTime;
+        public string createTime;
     }
 
 
