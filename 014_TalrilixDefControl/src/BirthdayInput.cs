@@ -232,7 +232,8 @@ namespace Talrilix.DefControl
             // for the user to type.
             if (!string.IsNullOrEmpty(original.Replace(_maskedTextBoxPromptChar, "")) && num > -1)
             {
-                if (original == "00")
+                string trimmed = original.Trim();
+                if (trimmed == "00")
                 {
                     original = "01";
                     return true;
@@ -242,7 +243,7 @@ namespace Talrilix.DefControl
                 {
                     // Assumes the field holds two characters. The second digit becomes the new
                     // value, and a 0 there is raised to 1.
-                    int.TryParse(original[1].ToString(), out num);
+                    int.TryParse(trimmed[1].ToString(), out num);
 
                     if (num == 0)
                     {
