@@ -13,6 +13,8 @@ namespace Talrilix.DefControl
 
         private Color _iconColor;
 
+        private bool _hoverHandlersAdded;
+
         private System.ComponentModel.IContainer components = null;
 
         public Color SetIconColor
@@ -23,16 +25,16 @@ namespace Talrilix.DefControl
             }
             set
             {
-                // Only Color.Red changes the image, so the constructor's Color.White leaves the
-                // background image and the stored color unset. Each Red assignment adds another
-                // pair of mouse handlers.
-                if (value == Color.Red)
+                // Every color sets the background image and stores the color. The mouse handlers
+                // for Color.Red are added only once.
+                this.BackgroundImage = Resources.icon_close;
+                if (value == Color.Red && !_hoverHandlersAdded)
                 {
-                    this.BackgroundImage = Resources.icon_close;
                     this.MouseEnter     += (sender, args) => this.BackgroundImage = Resources.icon_close;
                     this.MouseLeave     += (sender, args) => this.BackgroundImage = Resources.icon_close;
-                    _iconColor = value;
+                    _hoverHandlersAdded = true;
                 }
+                _iconColor = value;
             }
         }
 
