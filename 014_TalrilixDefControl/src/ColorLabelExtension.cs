@@ -244,9 +244,16 @@ namespace Talrilix.DefControl
             CharacterRange[] c = m_ranges.ConvertAll<CharacterRange>(delegate(Range o) { return o.CRange; }).ToArray();
 
             StringFormat StringFormat = new StringFormat();
-            StringFormat.SetMeasurableCharacterRanges(c);
 
-            Region[] rs = g.MeasureCharacterRanges(m_parent.Text, m_parent.Font, Display, StringFormat);
+            Region[] rs = new Region[nRange];
+            for (int start = 0; start < nRange; start += 32)
+            {
+                CharacterRange[] part = new CharacterRange[Math.Min(32, nRange - start)];
+                Array.Copy(c, start, part, 0, part.Length);
+                StringFormat.SetMeasurableCharacterRanges(part);
+                Region[] prs = g.MeasureCharacterRanges(m_parent.Text, m_parent.Font, Display, StringFormat);
+                Array.Copy(prs, 0, rs, start, prs.Length);
+            }
 
             for (int i = 0; i < nRange; i++)
             {
