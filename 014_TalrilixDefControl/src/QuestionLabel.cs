@@ -9,9 +9,13 @@ namespace Talrilix.DefControl
     /// </summary>
     public partial class QuestionLabel : UserControl
     {
+        private readonly ToolTip toolTip = new ToolTip() { IsBalloon = true };
+        private EventHandler tipHandler;
+
         public QuestionLabel()
         {
             InitializeComponent();
+            this.Disposed += (object sender, EventArgs e) => toolTip.Dispose();
         }
 
         [Description("问题内容")]
@@ -22,6 +26,8 @@ namespace Talrilix.DefControl
             {
                 // A null value throws here. Text over 60 characters is shown cut to 60 plus "...",
                 // with the full text in a balloon tooltip.
+                lblContent.MouseEnter -= tipHandler;
+                toolTip.SetToolTip(lblContent, null);
                 if (value.Length > 60)
                 {
                     lblContent.Text = value.Substring(0, 60) + "...";
@@ -30,13 +36,11 @@ namespace Talrilix.DefControl
                     {
                         tipText = tipText.Insert(((i * 60) + i - 1), "\r\n");
                     }
-                    lblContent.MouseEnter += (object sender,EventArgs e) =>
+                    tipHandler = (object sender,EventArgs e) =>
                     {
-                        ToolTip toolTip = new ToolTip()
-                        {
-                            IsBalloon=true
-                        }; toolTip.SetToolTip(lblContent, tipText);
+                        toolTip.SetToolTip(lblContent, tipText);
                     };
+                    lblContent.MouseEnter += tipHandler;
                 }
                 else
                 {
