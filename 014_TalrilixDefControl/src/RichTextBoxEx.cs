@@ -91,7 +91,7 @@ namespace Talrilix.DefControl
                     }
                     // The wheel delta sits in the high word of WParam, so a negative value means
                     // the wheel turned toward the user (scroll down).
-                    if ((int)m.WParam < 0)
+                    if (unchecked((int)m.WParam.ToInt64()) < 0)
                     {
                         SCROLLINFO info = GetScrollBarInfo(this, ScrollBarDisposition.Vertical);
                         // Stops once the page's bottom edge reaches max.
