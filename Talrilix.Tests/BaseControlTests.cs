@@ -71,6 +71,11 @@ namespace Talrilix.Tests
             pm.PrePage();
             Assert.Equal("当前第4/5页 共47条", prompt.Text);
             Assert.True(next.Enabled);
+
+            var bar = new PageCurrencyControl();
+            var pageBox = bar.Controls.Find("_numPageText", true)[0];
+            pageBox.Text = "5";
+            Assert.Equal("0", pageBox.Text);
         }
 
         [Theory]

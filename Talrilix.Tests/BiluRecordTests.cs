@@ -144,6 +144,11 @@ namespace Talrilix.Tests
                 Assert.Contains("地点：第一谈话室", text);
                 Assert.Contains("问：你叫什么名字？", text);
             }
+            BaseBilu.DataCache.RyInfoList[0].ryjslx = null;
+            word = bilu.ExportWordReport(doc);
+            Assert.False(word.IsError, word.ErrorMsg + word.ErrorFulMsg);
+            using (var wd = WordprocessingDocument.Open(doc, false))
+                Assert.Contains("姓名：张三", wd.MainDocumentPart.Document.Body.InnerText);
 
             var frx = bilu.CreateFrxReport();
             Assert.False(frx.IsError, frx.ErrorMsg);

@@ -113,6 +113,10 @@ namespace Talrilix.Tests
             Assert.Equal("是", yes["hdxznr"]);
             Assert.Equal("X02", ((Dictionary<string, object>)Assert.Single((List<object>)yes["T_F0201"]))["wtbh"]);
             Assert.Single(new CollectionDataBsn().GetDM_WSML().Rows);
+
+            DbSqlite.ExecuteNonQuery("update T_F01 set xwnr = '问题\"线索\"来源' where xwnr = '问题线索来源'");
+            items = (List<object>)new CollectionDataBsn().GetDictionary("WS0101")["cjxList"];
+            Assert.Equal("问题\"线索\"来源", ((Dictionary<string, object>)items[0])["xwnr"]);
         }
 
         [Fact]

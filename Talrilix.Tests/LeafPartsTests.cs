@@ -108,6 +108,7 @@ namespace Talrilix.Tests
             try
             {
                 Assert.True(new TcpConnectCheck().InternetCheck("http://127.0.0.1:" + port + "/api", 3000));
+                Assert.True(new TcpConnectCheck().InternetCheck("https://127.0.0.1:" + port + "/api", 3000));
             }
             finally
             {

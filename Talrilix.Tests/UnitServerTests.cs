@@ -8,8 +8,10 @@ using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TalriLix.BaseBLL.Common;
+using TalriLix.BaseBLL.LocalRequest;
 using TalriLix.BaseBLL.LoginModule;
 using TalriLix.BaseBLL.Model.Entity;
+using TalriLix.BaseBLL.Model.Entity.SysTable;
 using TalriLix.BaseBLL.SysTableSync;
 using TalriLix.BaseBLL.Update;
 using TalriLix.BaseBLL.UserConfig;
@@ -137,6 +139,10 @@ namespace Talrilix.Tests
                 Assert.False(new SysTableBsn().DoSync().IsError);
                 Assert.Equal(3L, DbSqlite.ExecuteScalar("select count(*) from T_SYS_SETTING"));
                 Assert.Equal(3L, DbSqlite.ExecuteScalar("select count(*) from DM_BZ_XB where MC = 'local'"));
+
+                var decimalRow = new ConfigSyncResponseItem { TableName = "DM_BZ_XB", Content = "[{\"BH\":\"9\",\"MC\":\"未说明\",\"XH\":\"1.5\"}]" };
+                Assert.False(new SysTableDao().UpdateLocalData(decimalRow).IsError);
+                Assert.Equal("1.5", DbSqlite.ExecuteScalar("select cast(XH as text) from DM_BZ_XB"));
             }
             finally
             {
@@ -210,6 +216,8 @@ namespace Talrilix.Tests
                 Assert.True(new UserConfigUnionBsn().UpdateUserConfig(new UserConfig<int> { Type = "fontSize", Value = 14 }));
                 Assert.NotEqual(sid, client.SessionId);
                 Assert.Equal(14, new UserConfigUnionBsn().GetUserConfigCache<int>("fontSize"));
+                Assert.True(new UserConfigUnionBsn().UpdateUserConfig(new UserConfig<int> { Type = "fontSize", Value = 16 }));
+                Assert.Equal(16, new UserConfigUnionBsn().GetUserConfigCache<int>("fontSize"));
 
                 UseClient(neverLives);
                 Assert.Equal("2", DbServer.ApiClient.Execute(new Dictionary<string, object> { { "ApiName", "queryUserUnionConfig" } }).ErrorCode);
