@@ -17,7 +17,7 @@ using Xunit;
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// Part 008 bilu record, local mode (jobs 16-18), after the start as the program makes it:
+    /// The bilu record of Talrilix.Braderio.Bilu.Bll, local mode (jobs 16-18), after the start as the program makes it:
     /// BiluTests' scratch database, then the settings and base cache, the login user and DataCache.InitCache.
     /// </summary>
     [Collection("DbSqlite")]
@@ -127,7 +127,7 @@ namespace Talrilix.Tests
             // The template pack run by the build, with this test host's run folder (PathMain).
             var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(root.FullName, "Talrilix.sln"))) root = root.Parent;
-            var templates = Path.Combine(root.FullName, "010_TalrilixReport", "Templates");
+            var templates = Path.Combine(root.FullName, "Talrilix.Report", "Templates");
             var pack = Directory.GetFiles(Path.Combine(templates, "Pack", "bin"), "TemplatePack.exe", SearchOption.AllDirectories).First();
             foreach (var placed in new[] { "BiluWord", "BiluFrx" }.Select(f => Path.Combine(GlobalParam.PathMain, "data", f)).Where(Directory.Exists))
                 Directory.Delete(placed, true);

@@ -19,7 +19,7 @@ using Xunit;
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// Part 008 local jobs on a scratch database built from Talrilix.Client/Schema/*.sql (seeded user "1").
+    /// Talrilix.Braderio.Bilu.Bll's local jobs on a scratch database built from Talrilix.Client/Schema/*.sql (seeded user "1").
     /// </summary>
     [Collection("DbSqlite")]
     public class BiluTests : IDisposable

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Talrilix.Tests
 {
-    /// <summary>Part 008's bilu record in online mode, logged in to the unit server stand-in on a free loopback port.</summary>
+    /// <summary>Talrilix.Braderio.Bilu.Bll's bilu record in online mode, logged in to the unit server stand-in on a free loopback port.</summary>
     [Collection("DbSqlite")]
     public class OnlineBiluTests : IDisposable
     {

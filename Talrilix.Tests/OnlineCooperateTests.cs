@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Talrilix.Tests
 {
-    /// <summary>Part 008's online-only calls (cooperation, notices, ranking, analysis, voice), logged in to the unit server stand-in on a free loopback port.</summary>
+    /// <summary>Talrilix.Braderio.Bilu.Bll's online-only calls (cooperation, notices, ranking, analysis, voice), logged in to the unit server stand-in on a free loopback port.</summary>
     [Collection("DbSqlite")]
     public class OnlineCooperateTests : IDisposable
     {

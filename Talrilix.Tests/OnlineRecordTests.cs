@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Talrilix.Tests
 {
-    /// <summary>Part 008's record calls online: the seeded user logged in to the unit server stand-in on a free loopback port.</summary>
+    /// <summary>Talrilix.Braderio.Bilu.Bll's record calls online: the seeded user logged in to the unit server stand-in on a free loopback port.</summary>
     [Collection("DbSqlite")]
     public class OnlineRecordTests : IDisposable
     {

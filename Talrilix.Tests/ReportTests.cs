@@ -21,14 +21,14 @@ using WordTranslateFactory = Talrilix.Report.ReportExport.Bilu.Word.Translate.Da
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// Part 010: Wenshu and bilu exports, field-mapping config. Templates are placed the way
-    /// 010_TalrilixReport/Templates.targets does (encrypted with ContentEncrypt, key "ZNBL").
+    /// Talrilix.Report: Wenshu and bilu exports, field-mapping config. Templates are placed the way
+    /// Talrilix.Report/Templates.targets does (encrypted with ContentEncrypt, key "ZNBL").
     /// </summary>
     [Collection("DbSqlite")]
     public class ReportTests
     {
         private static readonly string Root = FindRoot();
-        private static readonly string Templates = Path.Combine(Root, "010_TalrilixReport", "Templates");
+        private static readonly string Templates = Path.Combine(Root, "Talrilix.Report", "Templates");
 
         static ReportTests()
         {

@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Talrilix.Tests
 {
-    /// <summary>Speech parts 001 and 011 with their stand-ins (YJYJSLibrary, XunSoundAsrSdk, jASR) on loopback.</summary>
+    /// <summary>Speech parts Talrilix.AliVoice and Talrilix.SpeechPlatform with their stand-ins (YJYJSLibrary, XunSoundAsrSdk, jASR) on loopback.</summary>
     [Collection("DbSqlite")]
     public class SpeechTests
     {

@@ -1,4 +1,4 @@
--- 010 report export: field mappings of the FRX / Word (Wenshu) templates and the Wenshu template list.
+-- Talrilix.Report export: field mappings of the FRX / Word (Wenshu) templates and the Wenshu template list.
 CREATE TABLE IF NOT EXISTS T_WS_AdapterTableField (
   Id TEXT PRIMARY KEY, SysTableName TEXT, ReportTableName TEXT, SysFieldName TEXT, ReportFieldName TEXT, IsShow TEXT);
 

@@ -1,4 +1,4 @@
--- Part 008 (bilu business layer): ask templates, cases, persons, goods, cause tree, department,
+-- Talrilix.Braderio.Bilu.Bll (bilu business layer): ask templates, cases, persons, goods, cause tree, department,
 -- bilu records and their links, and the code tables DataCache.InitCache loads.
 -- Applied after 10_frame.sql and 20_report.sql; IF NOT EXISTS so a table another file already
 -- made is kept. scbz columns default to '0' (inserts leave them out, lists filter scbz='0').

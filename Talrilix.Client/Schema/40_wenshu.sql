@@ -1,4 +1,4 @@
--- Part 008 Wenshu collection data (WenShuCore/CollectionDataBsn): the columns its queries read, and
+-- Talrilix.Braderio.Bilu.Bll Wenshu collection data (WenShuCore/CollectionDataBsn): the columns its queries read, and
 -- the collection items of the Wenshu seeded in 20_report.sql (WS0101 初步核实呈批表).
 -- Bilu template config (Wenshu/BiLuTemplateBsn): one row per blank form in data/BiLuTemplate.
 

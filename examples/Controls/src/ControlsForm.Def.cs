@@ -6,14 +6,14 @@ using Talrilix.DefControl;
 namespace Talrilix.Examples.Controls
 {
     /// <summary>
-    /// The controls of 014 (Talrilix.DefControl), in the right half of the form.
+    /// The controls of Talrilix.DefControl, in the right half of the form.
     /// </summary>
     public partial class ControlsForm
     {
         partial void AddDefControls()
         {
             const int left = 620;
-            Controls.Add(Heading("014 Talrilix.DefControl", left, 34));
+            Controls.Add(Heading("Talrilix.DefControl", left, 34));
 
             // BirthdayInput, ComboBoxEx, CloseX
             Controls.Add(new Label { Text = "出生日期", Location = new Point(left, 66), AutoSize = true });

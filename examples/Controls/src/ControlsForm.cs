@@ -9,7 +9,7 @@ using TalriLix.BaseControl;
 namespace Talrilix.Examples.Controls
 {
     /// <summary>
-    /// One form holding the controls of 003: message box button, colour buttons, title-bar
+    /// One form holding the controls of TalriLix.BaseControl: message box button, colour buttons, title-bar
     /// buttons, both paging bars driven by their PageManager over rows made here, two tabs of a
     /// TabButtonManager and the web page control.
     /// </summary>
@@ -39,7 +39,7 @@ namespace Talrilix.Examples.Controls
 
         private void AddBaseControls()
         {
-            Controls.Add(Heading("003 TalriLix.BaseControl", 10, 34));
+            Controls.Add(Heading("TalriLix.BaseControl", 10, 34));
 
             // Message box and ArcButton colour presets
             var btnMessage = new ArcButton { Text = "消息框", Location = new Point(10, 62), Size = new Size(80, 27) };

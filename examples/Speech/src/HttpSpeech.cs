@@ -8,7 +8,7 @@ using Talrilix.SpeechPlatform.Utils;
 namespace Talrilix.Examples.Speech
 {
     /// <summary>
-    /// The HTTP speech helpers (011 Utils/HttpHelper) against the services at the URL on the form
+    /// The HTTP speech helpers (Talrilix.SpeechPlatform Utils/HttpHelper) against the services at the URL on the form
     /// (the stand-in stubs/SpeechHttp): translate the text, synthesise it to a WAV under Audio/, and
     /// transcribe the last synthesised WAV's samples back.
     /// </summary>

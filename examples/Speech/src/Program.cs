@@ -13,7 +13,7 @@ using Talrilix.SpeechPlatform.Service;
 namespace Talrilix.Examples.Speech
 {
     /// <summary>
-    /// The speech parts (001, 011) as another program uses them: the transcript control fed by
+    /// The speech parts (Talrilix.AliVoice, Talrilix.SpeechPlatform) as another program uses them: the transcript control fed by
     /// XunSound or JT live recognition (transcript saved under Audio/), Ali live recognition into a
     /// log, and the speech settings form. The stand-ins hear the inputs this example lays out beside
     /// itself: mic/demo.wav (a two-channel recording the jASR stand-in hears, with the XunSound

@@ -17,7 +17,7 @@ namespace IMServer
 {
     public class Server
     {
-        // CmdType numbers (013 IMService.Model.CmdType)
+        // CmdType numbers (IMService.Model.CmdType)
         private const int Login = 5, LoginReply = 6, JoinGroup = 7, JoinGroupReply = 8, JoinGroupNotify = 9, ExitGroupNotify = 10,
             Chat = 11, ChatReply = 12, JoinGroupRequest = 25, JoinGroupResponse = 26, CreateGroup = 27, CreateGroupReply = 28,
             DissolutionGroup = 29, DissolutionGroupReply = 30, DissolutionGroupNotify = 31, ExitGroup = 33, ExitGroupReply = 34,

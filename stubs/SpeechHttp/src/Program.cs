@@ -1,4 +1,4 @@
-// Stand-in for the HTTP speech services behind 011's HttpHelper / HttpPost: the console start.
+// Stand-in for the HTTP speech services behind Talrilix.SpeechPlatform's HttpHelper / HttpPost: the console start.
 // SpeechHttp.exe --port N
 using System;
 using System.Threading;

@@ -1,4 +1,4 @@
-// Stand-in for the HTTP speech services behind 011's HttpHelper / HttpPost: the HTTP host on 127.0.0.1.
+// Stand-in for the HTTP speech services behind Talrilix.SpeechPlatform's HttpHelper / HttpPost: the HTTP host on 127.0.0.1.
 // POST /asr.php or /asr_weiyu.php → transcription, /tts.php → synthesis (Voice), /translate.php →
 // translation (Translation); anything else is 404. A form field the service needs and does not get is 400.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the speech transcription and synthesis services behind 011's HttpHelper
+// Stand-in for the speech transcription and synthesis services behind Talrilix.SpeechPlatform's HttpHelper
 // (LanguageTranscription: POST raw 16-bit PCM as application/i7-voice with sid, idx and islast in the
 // query, XML reply results/result/name and results/errors/sentence; LanguangePlay: POST form `text`,
 // `lang`, WAV reply). Same sample convention as stubs/jASR: a run of non-zero samples is one sentence

@@ -1,4 +1,4 @@
-// Stand-in for the management centre that 002 ServerConnect calls (GlobalParam.TalrilixCenterUrl
+// Stand-in for the management centre that TalriLix.BaseBLL's ServerConnect calls (GlobalParam.TalrilixCenterUrl
 // + /API/<name>, JSON body, reply {"RESULT_CODE","data"}), served by the unit server stand-in.
 // One public method per name, returning "data".
 using System.Linq;

@@ -24,7 +24,7 @@ namespace Talrilix.Report.TemplatePack
         }
 
         /// <summary>
-        /// 008 reads the bilu templates from run/data/BiluWord|BiluFrx/监察委/&lt;folder&gt;
+        /// Talrilix.Braderio.Bilu.Bll reads the bilu templates from run/data/BiluWord|BiluFrx/监察委/&lt;folder&gt;
         /// (GlobalParamChildren.GetPathWord/GetPathFrx), one folder for each GetReportPathFileName names.
         /// </summary>
         private static void PackBilu(string source, string run)

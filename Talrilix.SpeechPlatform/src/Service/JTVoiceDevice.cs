@@ -1,5 +1,5 @@
-// Stand-in for the JT two-channel recording device (a device: not rebuilt). It stays in 011 because
-// 011's own code creates it by this name; its inputs are WAV recordings, as Mono has no sound capture.
+// Stand-in for the JT two-channel recording device (a device: not rebuilt). It stays in Talrilix.SpeechPlatform because
+// its own code creates it by this name; its inputs are WAV recordings, as Mono has no sound capture.
 using System;
 using System.Collections.Generic;
 using System.IO;

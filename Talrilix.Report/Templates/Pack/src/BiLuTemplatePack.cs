@@ -8,7 +8,7 @@ using Talrilix.Utils;
 namespace Talrilix.Report.TemplatePack
 {
     /// <summary>
-    /// The blank bilu forms BiLuTemplateReport (008) prints, as T_WS_BiLuTemplateConfig.BLLJ names them
+    /// The blank bilu forms BiLuTemplateReport (Talrilix.Braderio.Bilu.Bll) prints, as T_WS_BiLuTemplateConfig.BLLJ names them
     /// (data\BiLuTemplate\frx\&lt;name&gt;.frx, its Word copy in ...\word\&lt;name&gt;.doc): Templates/BiLuTemplate/frx
     /// and word go to run/data/BiLuTemplate/frx and word, each under the name PubMethod.GetFileNameEncryptPath
     /// makes, encrypted with the key BiLuTemplateReport decrypts them with (its own constant).
