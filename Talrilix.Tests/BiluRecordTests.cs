@@ -17,7 +17,7 @@ using Xunit;
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// The bilu record of Talrilix.Braderio.Bilu.Bll, local mode (jobs 16-18), after the start as the program makes it:
+    /// The bilu record of Talrilix.Braderio.Bilu.Bll, local mode, after the start as the program makes it:
     /// BiluTests' scratch database, then the settings and base cache, the login user and DataCache.InitCache.
     /// </summary>
     [Collection("DbSqlite")]

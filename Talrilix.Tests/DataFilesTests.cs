@@ -15,7 +15,7 @@ using Xunit;
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// Issue 13: the data the build ships (run/data, fdnetData.db) read by Talrilix.Braderio.Bilu.Bll's file and document jobs,
+    /// The data the build ships (run/data, fdnetData.db) read by Talrilix.Braderio.Bilu.Bll's file and document jobs,
     /// after the program's start (Program.BeforeLogin) on a scratch copy of the run folder's database,
     /// with a setup.dat naming a closed loopback port.
     /// </summary>

@@ -19,7 +19,7 @@ using Xunit;
 namespace Talrilix.Tests
 {
     /// <summary>
-    /// The program's start (issue 4) on a scratch copy of the run folder's database, offline: the
+    /// The program's start on a scratch copy of the run folder's database, offline: the
     /// unit server URL points at a closed loopback port.
     /// </summary>
     [Collection("DbSqlite")]

@@ -1,4 +1,4 @@
--- Frame tables of the client database fdnetData.db (issue 4), with seed rows.
+-- Frame tables of the client database fdnetData.db, with seed rows.
 -- The build applies Schema/*.sql in name order with sqlite3; later parts add 20_*.sql, 30_*.sql.
 
 -- API key pair of the unit server (SystemIniFile.InitUnitServer).
