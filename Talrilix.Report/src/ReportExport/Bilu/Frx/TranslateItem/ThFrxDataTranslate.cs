@@ -21,31 +21,31 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 		{
 			if (cache.Bl != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Bl, "BL");
+				report.RegisterData(cache.Bl, "BL");
 			}
 			if (cache.Aj != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Aj, "AJ");
+				report.RegisterData(cache.Aj, "AJ");
 			}
 			if (cache.Ry != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry, "RY");
+				report.RegisterData(cache.Ry, "RY");
 			}
 			if (cache.Ry1 != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry1, "RY1");
+				report.RegisterData(cache.Ry1, "RY1");
 			}
 			if (cache.Ry2 != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry2, "RY2");
+				report.RegisterData(cache.Ry2, "RY2");
 			}
 			if (cache.Wdnr != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Wdnr, "BlNr");
+				report.RegisterData(cache.Wdnr, "BlNr");
 			}
 			if (cache.Config != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Config, "Config");
+				report.RegisterData(cache.Config, "Config");
 			}
 		}
 
@@ -53,31 +53,27 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 		{
 			// Assumes Bl holds at least one row; an empty or null Bl throws here.
 			string text = paramInfo.FrxDataSource.Bl[0].Zfjs;
-			bool flag = string.IsNullOrEmpty(text);
 			// An empty role code clears A1. A code other than "1", "2" or "3" leaves A1 as it was.
-			if (flag)
+			if (string.IsNullOrEmpty(text))
 			{
 				paramInfo.FrxDataSource.Bl[0].A1 = "";
 			}
 			else
 			{
-				bool flag2 = text == "3";
-				if (flag2)
+				if (text == "3")
 				{
 					// Code "3" prints both names on two lines, the Cjdwmc line first.
 					paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Cjdwmc + "\n" + paramInfo.FrxDataSource.Bl[0].Jcdxmc;
 				}
 				else
 				{
-					bool flag3 = text == "2";
-					if (flag3)
+					if (text == "2")
 					{
 						paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Jcdxmc;
 					}
 					else
 					{
-						bool flag4 = text == "1";
-						if (flag4)
+						if (text == "1")
 						{
 							paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Cjdwmc;
 						}
@@ -85,8 +81,7 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 				}
 			}
 			// Only Ry[0] is translated; Ry1 and Ry2 keep their raw codes.
-			bool flag5 = paramInfo.FrxDataSource.Ry != null;
-			if (flag5)
+			if (paramInfo.FrxDataSource.Ry != null)
 			{
 				// Each coded value is replaced in place, so running this twice on the same data
 				// would pass names back in as codes.
@@ -96,12 +91,11 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 				paramInfo.FrxDataSource.Ry[0].Whcd = DmDataTrans.GetWHCDName(paramInfo.FrxDataSource.Ry[0].Whcd);
 				// Only a 14-character value is treated as a date; anything else, including null,
 				// prints blank.
-				bool flag6 = paramInfo.FrxDataSource.Ry[0].Csrq != null && paramInfo.FrxDataSource.Ry[0].Csrq.Length == 14;
-				if (flag6)
+				if (paramInfo.FrxDataSource.Ry[0].Csrq != null && paramInfo.FrxDataSource.Ry[0].Csrq.Length == 14)
 				{
 					// The result is written as year, month and day with Chinese unit characters,
 					// for example 1980年05月03日.
-					paramInfo.FrxDataSource.Ry[0].Csrq = DataConvert.TryToDateTime((object)DataConvert.FourtToDate(paramInfo.FrxDataSource.Ry[0].Csrq)).ToString("yyyy年MM月dd日");
+					paramInfo.FrxDataSource.Ry[0].Csrq = DataConvert.TryToDateTime(DataConvert.FourtToDate(paramInfo.FrxDataSource.Ry[0].Csrq)).ToString("yyyy年MM月dd日");
 				}
 				else
 				{
@@ -110,46 +104,38 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 				// Zzsf lists offices in the order 人大代表, 政协委员, 党代表, each followed by a space, or "
 				// 否 " when none is flagged as "1".
 				string decodeValue = "";
-				bool flag7 = paramInfo.FrxDataSource.Ry[0].Sfrddb == "1";
-				if (flag7)
+				if (paramInfo.FrxDataSource.Ry[0].Sfrddb == "1")
 				{
 					decodeValue += "人大代表 ";
 				}
-				bool flag8 = paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1";
-				if (flag8)
+				if (paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1")
 				{
 					decodeValue += "政协委员 ";
 				}
-				bool flag9 = paramInfo.FrxDataSource.Ry[0].Sfddb == "1";
-				if (flag9)
+				if (paramInfo.FrxDataSource.Ry[0].Sfddb == "1")
 				{
 					decodeValue += "党代表 ";
 				}
-				bool flag10 = string.IsNullOrEmpty(decodeValue);
-				if (flag10)
+				if (string.IsNullOrEmpty(decodeValue))
 				{
 					decodeValue = " 否 ";
 				}
 				paramInfo.FrxDataSource.Ry[0].Zzsf = decodeValue;
 				// A2 uses the same flags in a different order, with 党代表 first and a leading space.
 				decodeValue = "";
-				bool flag11 = paramInfo.FrxDataSource.Ry[0].Sfddb == "1";
-				if (flag11)
+				if (paramInfo.FrxDataSource.Ry[0].Sfddb == "1")
 				{
 					decodeValue += " 党代表 ";
 				}
-				bool flag12 = paramInfo.FrxDataSource.Ry[0].Sfrddb == "1";
-				if (flag12)
+				if (paramInfo.FrxDataSource.Ry[0].Sfrddb == "1")
 				{
 					decodeValue += "人大代表 ";
 				}
-				bool flag13 = paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1";
-				if (flag13)
+				if (paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1")
 				{
 					decodeValue += "政协委员 ";
 				}
-				bool flag14 = string.IsNullOrEmpty(decodeValue);
-				if (flag14)
+				if (string.IsNullOrEmpty(decodeValue))
 				{
 					decodeValue = " 否 ";
 				}

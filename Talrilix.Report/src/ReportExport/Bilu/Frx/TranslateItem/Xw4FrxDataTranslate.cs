@@ -19,31 +19,31 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 		{
 			if (cache.Bl != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Bl, "BL");
+				report.RegisterData(cache.Bl, "BL");
 			}
 			if (cache.Aj != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Aj, "AJ");
+				report.RegisterData(cache.Aj, "AJ");
 			}
 			if (cache.Ry != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry, "RY");
+				report.RegisterData(cache.Ry, "RY");
 			}
 			if (cache.Ry1 != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry1, "RY1");
+				report.RegisterData(cache.Ry1, "RY1");
 			}
 			if (cache.Ry2 != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Ry2, "RY2");
+				report.RegisterData(cache.Ry2, "RY2");
 			}
 			if (cache.Wdnr != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Wdnr, "BlNr");
+				report.RegisterData(cache.Wdnr, "BlNr");
 			}
 			if (cache.Config != null)
 			{
-				report.RegisterData((System.Collections.IEnumerable)cache.Config, "Config");
+				report.RegisterData(cache.Config, "Config");
 			}
 		}
 
@@ -51,38 +51,33 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 		{
 			// Assumes Bl has at least one row.
 			string text = paramInfo.FrxDataSource.Bl[0].Zfjs;
-			bool flag = string.IsNullOrEmpty(text);
 			// Codes other than "1", "2" or "3" leave A1 unchanged; an empty code clears it.
-			if (flag)
+			if (string.IsNullOrEmpty(text))
 			{
 				paramInfo.FrxDataSource.Bl[0].A1 = "";
 			}
 			else
 			{
-				bool flag2 = text == "3";
-				if (flag2)
+				if (text == "3")
 				{
 					paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Cjdwmc + "\n" + paramInfo.FrxDataSource.Bl[0].Jcdxmc;
 				}
 				else
 				{
-					bool flag3 = text == "2";
-					if (flag3)
+					if (text == "2")
 					{
 						paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Jcdxmc;
 					}
 					else
 					{
-						bool flag4 = text == "1";
-						if (flag4)
+						if (text == "1")
 						{
 							paramInfo.FrxDataSource.Bl[0].A1 = paramInfo.FrxDataSource.Bl[0].Cjdwmc;
 						}
 					}
 				}
 			}
-			bool flag5 = paramInfo.FrxDataSource.Ry != null;
-			if (flag5)
+			if (paramInfo.FrxDataSource.Ry != null)
 			{
 				// Only Ry[0] is converted, in place.
 				paramInfo.FrxDataSource.Ry[0].Mz = DmDataTrans.GetMZName(paramInfo.FrxDataSource.Ry[0].Mz);
@@ -91,56 +86,47 @@ namespace Talrilix.Report.ReportExport.Bilu.Frx.TranslateItem
 				paramInfo.FrxDataSource.Ry[0].Whcd = DmDataTrans.GetWHCDName(paramInfo.FrxDataSource.Ry[0].Whcd);
 				// Only a 14-character value is formatted; anything else, including null, prints
 				// blank.
-				bool flag6 = paramInfo.FrxDataSource.Ry[0].Csrq != null && paramInfo.FrxDataSource.Ry[0].Csrq.Length == 14;
-				if (flag6)
+				if (paramInfo.FrxDataSource.Ry[0].Csrq != null && paramInfo.FrxDataSource.Ry[0].Csrq.Length == 14)
 				{
-					paramInfo.FrxDataSource.Ry[0].Csrq = DataConvert.TryToDateTime((object)DataConvert.FourtToDate(paramInfo.FrxDataSource.Ry[0].Csrq)).ToString("yyyy年MM月dd日");
+					paramInfo.FrxDataSource.Ry[0].Csrq = DataConvert.TryToDateTime(DataConvert.FourtToDate(paramInfo.FrxDataSource.Ry[0].Csrq)).ToString("yyyy年MM月dd日");
 				}
 				else
 				{
 					paramInfo.FrxDataSource.Ry[0].Csrq = "";
 				}
 				string decodeValue = "";
-				bool flag7 = paramInfo.FrxDataSource.Ry[0].Sfrddb == "1";
-				if (flag7)
+				if (paramInfo.FrxDataSource.Ry[0].Sfrddb == "1")
 				{
 					decodeValue += "人大代表 ";
 				}
-				bool flag8 = paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1";
-				if (flag8)
+				if (paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1")
 				{
 					decodeValue += "政协委员 ";
 				}
-				bool flag9 = paramInfo.FrxDataSource.Ry[0].Sfddb == "1";
-				if (flag9)
+				if (paramInfo.FrxDataSource.Ry[0].Sfddb == "1")
 				{
 					decodeValue += "党代表 ";
 				}
-				bool flag10 = string.IsNullOrEmpty(decodeValue);
-				if (flag10)
+				if (string.IsNullOrEmpty(decodeValue))
 				{
 					decodeValue = " 否 ";
 				}
 				paramInfo.FrxDataSource.Ry[0].Zzsf = decodeValue;
 				// A2 starts with 党代表; Zzsf starts with 人大代表.
 				decodeValue = "";
-				bool flag11 = paramInfo.FrxDataSource.Ry[0].Sfddb == "1";
-				if (flag11)
+				if (paramInfo.FrxDataSource.Ry[0].Sfddb == "1")
 				{
 					decodeValue += " 党代表 ";
 				}
-				bool flag12 = paramInfo.FrxDataSource.Ry[0].Sfrddb == "1";
-				if (flag12)
+				if (paramInfo.FrxDataSource.Ry[0].Sfrddb == "1")
 				{
 					decodeValue += "人大代表 ";
 				}
-				bool flag13 = paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1";
-				if (flag13)
+				if (paramInfo.FrxDataSource.Ry[0].Sfzxwy == "1")
 				{
 					decodeValue += "政协委员 ";
 				}
-				bool flag14 = string.IsNullOrEmpty(decodeValue);
-				if (flag14)
+				if (string.IsNullOrEmpty(decodeValue))
 				{
 					decodeValue = " 否 ";
 				}
