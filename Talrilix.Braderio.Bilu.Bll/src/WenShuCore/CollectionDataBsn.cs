@@ -607,8 +607,7 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
             try {
                 if (json.StartsWith("{")) {
                     Dictionary<string, object> dicJson = JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
-                    foreach (KeyValuePair<string, object> kvp_loopVariable in dicJson) {
-                        KeyValuePair<string, object> kvp = kvp_loopVariable;
+                    foreach (KeyValuePair<string, object> kvp in dicJson) {
                         string strKey = kvp.Key;
                         if ((kvp.Value == null)) {
                             dic.Add(strKey, kvp.Value);
@@ -643,8 +642,7 @@ namespace Talrilix.Braderio.Bilu.Bll.WenShuCore {
             List<object> list = new List<object>();
             if (json.StartsWith("[")) {
                 List<object> ary = JsonConvert.DeserializeObject<List<object>>(json);
-                foreach (object value_loopVariable in ary) {
-                    object value = value_loopVariable;
+                foreach (object value in ary) {
                     string strValue = value.ToString();
                     if ((value is JObject)) {
                         list.Add(jsonToDictionary(strValue));
