@@ -302,34 +302,34 @@ namespace TalriLix.BaseControl
                     // Counts visible buttons passed so far, and the second visible one gets focus.
                     // For YesNo (left hidden), the centre button raises the count to 1 and the
                     // right button is focused. A break inside these ifs leaves the whole switch.
-                    int code1 = 0;
+                    int passedToSecond = 0;
                     if (this.btnLeft.Visible)
                     {
-                        if (code1 == 1)
+                        if (passedToSecond == 1)
                         {
                             this.ActiveControl = this.btnLeft;
                             break;
                         }
                         else
                         {
-                            code1++;
+                            passedToSecond++;
                         }
                     }
                     if (this.btnCenter.Visible)
                     {
-                        if (code1 == 1)
+                        if (passedToSecond == 1)
                         {
                             this.ActiveControl = this.btnCenter;
                             break;
                         }
                         else
                         {
-                            code1++;
+                            passedToSecond++;
                         }
                     }
                     if (this.btnRight.Visible)
                     {
-                        if (code1 == 1)
+                        if (passedToSecond == 1)
                         {
                             this.ActiveControl = this.btnRight;
                             break;
@@ -340,34 +340,34 @@ namespace TalriLix.BaseControl
                 case MessageBoxDefaultButton.Button3:
                     // Same counting, with focus at the third visible button, which exists only for
                     // YesNoCancel and AbortRetryIgnore.
-                    int code2 = 0;
+                    int passedToThird = 0;
                     if (this.btnLeft.Visible)
                     {
-                        if (code2 == 2)
+                        if (passedToThird == 2)
                         {
                             this.ActiveControl = this.btnLeft;
                             break;
                         }
                         else
                         {
-                            code2++;
+                            passedToThird++;
                         }
                     }
                     if (this.btnCenter.Visible)
                     {
-                        if (code2 == 2)
+                        if (passedToThird == 2)
                         {
                             this.ActiveControl = this.btnCenter;
                             break;
                         }
                         else
                         {
-                            code2++;
+                            passedToThird++;
                         }
                     }
                     if (this.btnRight.Visible)
                     {
-                        if (code2 == 2)
+                        if (passedToThird == 2)
                         {
                             this.ActiveControl = this.btnRight;
                             break;

@@ -33,22 +33,22 @@ namespace TalriLix.BaseUI
         {
             if (this._container.Count > 0)
             {
-                foreach (TabMeunInfo item1 in this._container)
+                foreach (TabMeunInfo tab in this._container)
                 {
-                    if (item1.IndexKey == keyWord)
+                    if (tab.IndexKey == keyWord)
                     {
-                        item1.IsSelected = true;
-                        item1.TabMenuCtl.MenuSelected(true);
-                        item1.Clicknumber = this.GetMostNumber() + 1;
-                        if (item1.TagFrom.IsDisposed && item1.FormType != null)
+                        tab.IsSelected = true;
+                        tab.TabMenuCtl.MenuSelected(true);
+                        tab.Clicknumber = this.GetMostNumber() + 1;
+                        if (tab.TagFrom.IsDisposed && tab.FormType != null)
                         {
-                            item1.TagFrom = (BaseForm)Activator.CreateInstance(item1.FormType);
+                            tab.TagFrom = (BaseForm)Activator.CreateInstance(tab.FormType);
                         }
                     }
                     else
                     {
-                        item1.IsSelected = false;
-                        item1.TabMenuCtl.MenuSelected(false);
+                        tab.IsSelected = false;
+                        tab.TabMenuCtl.MenuSelected(false);
                     }
                 }
             }

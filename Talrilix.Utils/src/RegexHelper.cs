@@ -79,9 +79,9 @@ namespace Talrilix.Utils
         {
             string excute_path = "\"" + filePath + "\" \"%1\"";
             string protocal = productName;
-            string str3 = protocal + @"\shell\open\command";
+            string commandKey = protocal + @"\shell\open\command";
             Registry.ClassesRoot.CreateSubKey(protocal).SetValue("URL Protocol", "1");
-            Registry.ClassesRoot.CreateSubKey(str3).SetValue(null, excute_path);
+            Registry.ClassesRoot.CreateSubKey(commandKey).SetValue(null, excute_path);
         }
     }
 }

@@ -109,17 +109,17 @@ namespace TalriLix.BaseBLL.LocalRequest
 
                     if (fieldType)
                     {
-                        var p1 = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
-                        p1.Value = i.Value;
-                        parameters.Add(p1);
+                        var parameter = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
+                        parameter.Value = i.Value;
+                        parameters.Add(parameter);
                     }
                     else
                     {
                         // The raw string from the JSON is bound as text; the column's affinity
                         // converts it on insert.
-                        var p1 = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
-                        p1.Value = i.Value;
-                        parameters.Add(p1);
+                        var parameter = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
+                        parameter.Value = i.Value;
+                        parameters.Add(parameter);
                     }
                 }
             }
@@ -131,12 +131,12 @@ namespace TalriLix.BaseBLL.LocalRequest
 
         public BaseResponse UpdateLocalData(Model.Entity.SysTable.ConfigSyncResponseItem datas)
         {
-            List<Dictionary<string, string>> case1;
+            List<Dictionary<string, string>> rows;
             try
             {
                 // Content must be a JSON array of objects whose values map to strings. A null or
                 // malformed Content returns error 901 before anything is written.
-                case1 =
+                rows =
                     JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(
                         datas.Content);
             }
@@ -145,7 +145,7 @@ namespace TalriLix.BaseBLL.LocalRequest
                 const string message = "数据反序列化失败";
                 return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message + ":" + e };
             }
-            if (case1 == null)
+            if (rows == null)
             {
                 const string message = "数据反序列化失败";
                 return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message };
@@ -161,7 +161,7 @@ namespace TalriLix.BaseBLL.LocalRequest
             //先清除
             insertSqlList.Add(new KeyValuePair<string, SQLiteParameter[]>($"delete from {QuoteIdentifier(tableName)};", sqliteParameters));
 
-            foreach (var item in case1)
+            foreach (var item in rows)
             {
                 var insertResult = BuildInsertSql(tableName, item);
                 if (insertResult.Value.Length == 0)

@@ -95,10 +95,10 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                     // Rewrites the question and answer labels, in both full-width and ASCII colon
                     // forms, into the "W~" and "D~" markers used in stored content. For example,
                     // "问：姓名" becomes "W~姓名".
-                    string str13 = search.TName.Replace("问：", "W~").Replace("问:", "W~").Replace("答：", "D~").Replace("答:", "D~");
+                    string keyWord = search.TName.Replace("问：", "W~").Replace("问:", "W~").Replace("答：", "D~").Replace("答:", "D~");
                   
                     // The same keyword is searched in both the template name and its content.
-                    sql += " and (mbmc   like'%" + SqlQuote(this.sqliteEscape(str13)) + "%' or  nr   like'%" + SqlQuote(this.sqliteEscape(str13)) + "%'  )";
+                    sql += " and (mbmc   like'%" + SqlQuote(this.sqliteEscape(keyWord)) + "%' or  nr   like'%" + SqlQuote(this.sqliteEscape(keyWord)) + "%'  )";
                 }
                 // Newest templates come first. Paging depends on this order staying the same
                 // between pages.

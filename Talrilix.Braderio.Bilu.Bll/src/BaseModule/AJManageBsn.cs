@@ -622,18 +622,18 @@ namespace Talrilix.Braderio.Bilu.Bll.BaseModule
                 // the front, so the root category comes first.
                 do
                 {
-                    DataRow[] dr2 = DataCache.dm_aylb.Select(string.Format(" dm = '{0}'",aylb));
+                    DataRow[] aylbRows = DataCache.dm_aylb.Select(string.Format(" dm = '{0}'",aylb));
                     // A code not found in dm_aylb ends the walk; a root whose ph is empty ends it
                     // too.
-                    if (dr2 == null || dr2.Length == 0)
+                    if (aylbRows == null || aylbRows.Length == 0)
                     {
                         aylb = string.Empty;
                     }
                     else
                     {
                         // Example: leaf "X" under parent "Y" gives "[X]-", then "[Y]-[X]-".
-                        aylbStr = string.Format("[{0}]-{1}",dr2[0]["mc"].ToString(),aylbStr);
-                        aylb = dr2[0]["ph"].ToString();
+                        aylbStr = string.Format("[{0}]-{1}",aylbRows[0]["mc"].ToString(),aylbStr);
+                        aylb = aylbRows[0]["ph"].ToString();
                     }
                 }while (!string.IsNullOrEmpty(aylb));
                 // The final trailing '-' is cut off, so "[Y]-[X]-" shows as "[Y]-[X]"; an unknown

@@ -211,22 +211,22 @@ namespace Talrilix.Braderio.Bilu.Bll.Common
 
             // Lookup tables load from SQLite after the user data. Tables missing from the DataSet
             // are left null.
-            DataSet ds2 = GetDmDataSet();
-            dm_aylb = ds2.Tables["DM_AYLB"];
-            dm_rygx = ds2.Tables["DM_RYGX"];
-            dm_bldlx = ds2.Tables["DM_BLDLX"];
-            dm_bllx = ds2.Tables["DM_BLLX"];
-            dm_xwdxlx = ds2.Tables["DM_XWDXLX"];
-            dm_xsly = ds2.Tables["DM_XSLY"];
-            dm_rylx = ds2.Tables["DM_RYLX"];
-            dm_zylx = ds2.Tables["DM_ZYLB"];
-            dm_zj = ds2.Tables["DM_ZJ"];
-            dm_rddb = ds2.Tables["DM_RDDB"];
-            dm_zxwy = ds2.Tables["DM_ZXWY"];
-            dm_cclx = ds2.Tables["DM_CCLX"];
-            dm_provinace = ds2.Tables["DM_PROVINACE"];
-            dm_city = ds2.Tables["DM_CITY"];
-            dm_country = ds2.Tables["DM_COUNTRY"];
+            DataSet dmDataSet = GetDmDataSet();
+            dm_aylb = dmDataSet.Tables["DM_AYLB"];
+            dm_rygx = dmDataSet.Tables["DM_RYGX"];
+            dm_bldlx = dmDataSet.Tables["DM_BLDLX"];
+            dm_bllx = dmDataSet.Tables["DM_BLLX"];
+            dm_xwdxlx = dmDataSet.Tables["DM_XWDXLX"];
+            dm_xsly = dmDataSet.Tables["DM_XSLY"];
+            dm_rylx = dmDataSet.Tables["DM_RYLX"];
+            dm_zylx = dmDataSet.Tables["DM_ZYLB"];
+            dm_zj = dmDataSet.Tables["DM_ZJ"];
+            dm_rddb = dmDataSet.Tables["DM_RDDB"];
+            dm_zxwy = dmDataSet.Tables["DM_ZXWY"];
+            dm_cclx = dmDataSet.Tables["DM_CCLX"];
+            dm_provinace = dmDataSet.Tables["DM_PROVINACE"];
+            dm_city = dmDataSet.Tables["DM_CITY"];
+            dm_country = dmDataSet.Tables["DM_COUNTRY"];
             // Combo lists and userTable are built on a background thread, so they can still be
             // null right after InitCache returns.
             new Thread(ToModel) { IsBackground = true }.Start();

@@ -115,9 +115,9 @@ namespace Talrilix.Braderio.Bilu.Bll.Common
             }
             TemplateStr tempStr = new TemplateStr();
             int xwbh = 1;
-            foreach (string p4 in paraList)
+            foreach (string para in paraList)
             {
-                if (Regex.IsMatch(p4, wreg))
+                if (Regex.IsMatch(para, wreg))
                 {
                     if (!string.IsNullOrEmpty(tempStr.StrContent))
                     {
@@ -125,12 +125,12 @@ namespace Talrilix.Braderio.Bilu.Bll.Common
                         xwbh++;
                     }
                     tempStr = new TemplateStr();
-                    tempStr.StrContent = p4;
+                    tempStr.StrContent = para;
                     tempStr.Xwbh = xwbh.ToString();
                 }
-                if (Regex.IsMatch(p4, areg))
+                if (Regex.IsMatch(para, areg))
                 {
-                    tempStr.AnswerList.Add(p4);
+                    tempStr.AnswerList.Add(para);
                 }
             }
             if (!string.IsNullOrEmpty(tempStr.StrContent))

@@ -117,17 +117,17 @@ namespace Talrilix.Report.DataAdapter4BusinessConfig
         /// <returns></returns>
         public List<string> GetNewTableNamesFromEntityTypeField()
         {
-            var result1 = new List<string>();
+            var tableNames = new List<string>();
             var dal = new AdapterDal();
             var datas=dal.GetAdapterTable();
             // Report table names are returned once each, in first-seen order of the stored
             // mappings.
-            if (datas == null || datas.Count <= 0) return result1;
+            if (datas == null || datas.Count <= 0) return tableNames;
             foreach (var data in datas)
             {
-                if(!result1.Contains(data.ReportTableName))result1.Add(data.ReportTableName);
+                if(!tableNames.Contains(data.ReportTableName))tableNames.Add(data.ReportTableName);
             }
-            return result1;
+            return tableNames;
          }
         /// <summary>
         /// 获得实体字段的适配项
@@ -530,16 +530,16 @@ namespace Talrilix.Report.DataAdapter4BusinessConfig
         /// <returns></returns>
         public  List<string> GetNewTableNamesFromWordAdapterField()
         {
-            var result1 = new List<string>();
+            var tableNames = new List<string>();
             var dal = new AdapterDal();
             var datas = dal.GetAdapterWenshuWordTable(null);
-            if (datas == null || datas.Count <= 0) return result1;
+            if (datas == null || datas.Count <= 0) return tableNames;
             foreach (var data in datas)
             {
-                if (!result1.Contains(data.ReportTableName))
-                    result1.Add(data.ReportTableName);
+                if (!tableNames.Contains(data.ReportTableName))
+                    tableNames.Add(data.ReportTableName);
             }
-            return result1;
+            return tableNames;
         }
 
 
