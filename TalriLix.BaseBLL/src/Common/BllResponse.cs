@@ -1,6 +1,7 @@
 using System.Resources;
 using System.Runtime.CompilerServices;
 using TalriLix.BaseDAL.InnerApi;
+using TalriLix.BaseBLL.Model.Constant;
 using TalriLix.BaseUtils;
 
 namespace TalriLix.BaseBLL.Common
@@ -33,7 +34,7 @@ namespace TalriLix.BaseBLL.Common
         /// <summary>
         /// 是否有错误
         /// </summary>
-        public bool IsError => ErrorCode != "0";
+        public bool IsError => ErrorCode != TalrilixErrorCode.Success;
 
         /// <summary>
         /// 描述信息

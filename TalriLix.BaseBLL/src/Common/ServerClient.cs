@@ -175,7 +175,7 @@ namespace TalriLix.BaseBLL.Common
                 {
                     //无网络
                     var response = Activator.CreateInstance<T>();
-                    response.ErrorCode = "996";
+                    response.ErrorCode = TalrilixErrorCode.WebError;
                     response.ErrorMsg = "服务没有正常响应，请检查网络或联系系统管理员！";
                     response.ErrorFulMsg = $"{"服务没有正常响应，请检查网络或联系系统管理员！"}{Environment.NewLine}{_url}";
                     return response;
@@ -226,7 +226,7 @@ namespace TalriLix.BaseBLL.Common
             {
                 // Replaces the message for code "996" from the server so it matches the locally
                 // built offline message.
-                if (result.ErrorCode == "996")
+                if (result.ErrorCode == TalrilixErrorCode.WebError)
                 {
                     result.ErrorMsg = "服务没有正常响应，请检查网络或联系系统管理员！";
                 }
@@ -400,7 +400,7 @@ namespace TalriLix.BaseBLL.Common
                     //无网络
                     var response = new ResultResponse<JObject>()
                     {
-                        ErrorCode = "996",
+                        ErrorCode = TalrilixErrorCode.WebError,
                         ErrorMsg = "服务没有正常响应，请检查网络或联系系统管理员！",
                         ErrorFulMsg = $"{"服务没有正常响应，请检查网络或联系系统管理员！"}{Environment.NewLine}{_url}"
                     };
@@ -449,7 +449,7 @@ namespace TalriLix.BaseBLL.Common
             }
             if (result.IsError)
             {
-                if (result.ErrorCode == "996")
+                if (result.ErrorCode == TalrilixErrorCode.WebError)
                 {
                     result.ErrorMsg = "服务没有正常响应，请检查网络或联系系统管理员！";
                 }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Text;
 using TalriLix.BaseBLL.Model.Entity;
+using TalriLix.BaseBLL.Model.Constant;
 using TalriLix.BaseDAL;
 using TalriLix.BaseDAL.InnerApi;
 using TalriLix.BaseUtils;
@@ -143,12 +144,12 @@ namespace TalriLix.BaseBLL.LocalRequest
             catch (Exception e)
             {
                 const string message = "数据反序列化失败";
-                return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message + ":" + e };
+                return new BaseResponse() { ErrorCode = TalrilixErrorCode.ResponseDataError, ErrorMsg = message, ErrorFulMsg = message + ":" + e };
             }
             if (rows == null)
             {
                 const string message = "数据反序列化失败";
-                return new BaseResponse() { ErrorCode = "901", ErrorMsg = message, ErrorFulMsg = message };
+                return new BaseResponse() { ErrorCode = TalrilixErrorCode.ResponseDataError, ErrorMsg = message, ErrorFulMsg = message };
             }
 
 

@@ -3,6 +3,7 @@ using TalriLix.BaseBLL.Common;
 using TalriLix.BaseBLL.LocalRequest;
 using TalriLix.BaseBLL.Model;
 using TalriLix.BaseBLL.Model.Entity;
+using TalriLix.BaseBLL.Model.Constant;
 using TalriLix.BaseBLL.Model.Enum;
 using TalriLix.BaseBLL.ServRequest.LoginModule;
 using TalriLix.BaseDAL.InnerApi;
@@ -119,7 +120,7 @@ namespace TalriLix.BaseBLL.LoginModule
             userInfo.JZ = ds.Rows[0]["JZ"]?.ToString();
             userInfo.Question = ds.Rows[0]["TSWT"]?.ToString();
             userInfo.Answer = ds.Rows[0]["TSDA"]?.ToString();
-            result.ErrorCode = "0";
+            result.ErrorCode = TalrilixErrorCode.Success;
             result.Result = userInfo;
             return result;
         }

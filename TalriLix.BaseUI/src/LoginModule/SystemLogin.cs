@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using TalriLix.BaseBLL.Common;
 using TalriLix.BaseBLL.LoginModule;
+using TalriLix.BaseBLL.Model.Constant;
 using TalriLix.BaseBLL.Model.Entity;
 using TalriLix.BaseBLL.SysTableSync;
 using TalriLix.BaseControl;
@@ -120,7 +121,7 @@ namespace TalriLix.BaseUI.LoginModule
                 return;
             }
             var response = LoginPwd();
-            if (response.ErrorCode=="103")
+            if (response.ErrorCode==TalrilixErrorCode.KickOutStatus)
             {
                 if (!SecondLoginPwd(response))
                 {
