@@ -104,24 +104,14 @@ namespace TalriLix.BaseBLL.LocalRequest
             {
                 if (fieldTypeDic.ContainsKey(i.Key.ToUpper()))
                 {
-                    var fieldType = fieldTypeDic[i.Key.ToUpper()];
                     fields.Append(i.Key.ToUpper() + ",");
                     fieldValues.AppendFormat("@" + i.Key.ToUpper() + ",");
 
-                    if (fieldType)
-                    {
-                        var parameter = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
-                        parameter.Value = i.Value;
-                        parameters.Add(parameter);
-                    }
-                    else
-                    {
-                        // The raw string from the JSON is bound as text; the column's affinity
-                        // converts it on insert.
-                        var parameter = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
-                        parameter.Value = i.Value;
-                        parameters.Add(parameter);
-                    }
+                    // The raw string from the JSON is bound as text for every column; a numeric
+                    // column's affinity converts it on insert.
+                    var parameter = new SQLiteParameter("@" + i.Key.ToUpper(), DbType.String);
+                    parameter.Value = i.Value;
+                    parameters.Add(parameter);
                 }
             }
 
