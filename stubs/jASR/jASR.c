@@ -5,7 +5,7 @@
  * one sentence whose text is the low bytes of the samples (UTF-8), a zero sample is silence and ends
  * the sentence. A finished sentence sets bit 2 of the stream status and is fetched by
  * jASR_GetRecogResult with its start time in milliseconds (16 kHz).
- * Session handles are malloc'ed and left for the caller to free after jASR_SessionStop.
+ * Session handles point into the engine's own table; jASR_SessionStop releases them.
  */
 #include <stdlib.h>
 #include <string.h>
@@ -21,6 +21,7 @@ enum { ERR_NONE = 0, ERR_ALREADY_INIT = 1, ERR_NOT_INIT = 2, ERR_ACTIVE_SESSION_
 
 #define MAX_TEXT 4096
 #define MAX_PENDING 16
+#define MAX_SESSIONS 8
 
 typedef struct { char *pszText; } Sentence;
 typedef struct { int nStartTime; Sentence *pSentenceResults; } Segment;
@@ -38,6 +39,7 @@ typedef struct {
     char *pendingText[MAX_PENDING];
 } Session;
 
+static Session g_table[MAX_SESSIONS];
 static int g_init = 0;
 static int g_sessions = 0;
 
@@ -90,7 +92,10 @@ int jASR_SessionStart(const char *capabilityName, void **session)
 {
     if (!g_init) return ERR_NOT_INIT;
     if (session == NULL || capabilityName == NULL) return ERR_INVALID_PARAM;
-    Session *s = (Session *)calloc(1, sizeof(Session));
+    Session *s = NULL;
+    for (int i = 0; i < MAX_SESSIONS && s == NULL; i++) if (!g_table[i].active) s = &g_table[i];
+    if (s == NULL) return ERR_ACTIVE_SESSION_EXIST;
+    memset(s, 0, sizeof(Session));
     s->active = 1;
     g_sessions++;
     *session = s;

@@ -217,9 +217,6 @@ namespace Talrilix.SpeechPlatform.Service
                     Logger.Info("结束会话正常：" + session);
                     errMsg = "";
                 }
-                // The session handle is passed to FreeHGlobal after stopping, whether or not the
-                // stop succeeded.
-                Marshal.FreeHGlobal(session);
             }
             catch (Exception ex)
             {
