@@ -96,8 +96,8 @@ namespace Talrilix.SpeechPlatform.Service
         List<ChannelInfo> _channelInfo = new List<ChannelInfo>();
         
         /// <summary>
-        /// Audio chunks handed from the timer thread to the worker threads. These are plain
-        /// Queue&lt;T&gt; instances, shared between threads without any lock.
+        /// Audio chunks handed from the timer thread to the worker threads. Each queue is locked
+        /// on itself for every Enqueue and Dequeue.
         /// </summary>
         private Queue<MemoryStreamInfo> _leftChannelInfo = new Queue<MemoryStreamInfo>();
         private Queue<MemoryStreamInfo> _rightChannelInfo = new Queue<MemoryStreamInfo>();
@@ -219,8 +219,8 @@ namespace Talrilix.SpeechPlatform.Service
                 _isLast = true;
                 requestTimer.Stop();
 
-                leftChanelQueue?.Abort();
-                rightChanelQueue?.Abort();
+                // The workers end their loops after the chunk in hand, so none is cut off midway.
+                _isLeftStart = _isRightStart = false;
                 leftChanelQueue?.Join();
                 rightChanelQueue?.Join();
                 requestSpeechRecognition(null, null);
@@ -228,7 +228,8 @@ namespace Talrilix.SpeechPlatform.Service
                 {
                     while (queue.Count > 0)
                     {
-                        MemoryStreamInfo memory = queue.Dequeue();
+                        MemoryStreamInfo memory;
+                        lock (queue) memory = queue.Dequeue();
                         if (dicRequestData[memory.Num].IsGetSession)
                         {
                             DoServicePost(memory);
@@ -390,12 +391,12 @@ namespace Talrilix.SpeechPlatform.Service
                     // respondent). Any other value is dropped.
                     if (streamList[i].Num == 0)//左边声道
                     {
-                        _leftChannelInfo.Enqueue(streamList[i]);
+                        lock (_leftChannelInfo) _leftChannelInfo.Enqueue(streamList[i]);
                         Logger.Info($"左声道：{streamList[i].stream.ToArray().Length }");
                     }
                     else if (streamList[i].Num == 1)//右边声道
                     {
-                        _rightChannelInfo.Enqueue(streamList[i]);
+                        lock (_rightChannelInfo) _rightChannelInfo.Enqueue(streamList[i]);
                         Logger.Info($"右声道：{streamList[i].stream.ToArray().Length}");
                     }
                 }
@@ -414,7 +415,8 @@ namespace Talrilix.SpeechPlatform.Service
                 {
                     if (_leftChannelInfo.Count > 0)
                     {
-                        MemoryStreamInfo memory = _leftChannelInfo.Dequeue();
+                        MemoryStreamInfo memory;
+                        lock (_leftChannelInfo) memory = _leftChannelInfo.Dequeue();
                         DoServicePost(memory);
                     }
                     else
@@ -455,7 +457,8 @@ namespace Talrilix.SpeechPlatform.Service
                 {
                     if (_rightChannelInfo.Count > 0)
                     {
-                        MemoryStreamInfo memory = _rightChannelInfo.Dequeue();
+                        MemoryStreamInfo memory;
+                        lock (_rightChannelInfo) memory = _rightChannelInfo.Dequeue();
                         DoServicePost(memory);
                     }
                     else
