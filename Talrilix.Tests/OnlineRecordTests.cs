@@ -59,6 +59,7 @@ namespace Talrilix.Tests
             Assert.Equal("AJ001", page.Rows[0]["Ajbh"]);
             Assert.Equal("盗窃案", bsn.GetAjInfo("a1").Ajmc);
             Assert.Equal("a1", new NetBiluRecordListBsn().GetAjMsgListForAJselectForm(new T_AJ_Search { Ajmc = "盗窃" }).Result.Single().Id);
+            Assert.Equal("AJ001", new NetBiluRecordListBsn().GetAjInfoByAjid("a1").Result.Ajbh);
         }
 
         [Fact]

@@ -175,6 +175,7 @@ namespace Talrilix.Braderio.Bilu.Bll.BiluCore.BiluRecordListManage
 
             GetAjDataListRequest request = new GetAjDataListRequest
             {
+                Id = search.Id,
                 Ajbh = search.Ajbh,
                 AfsjBegin = search.AfsjBegin,
                 AfsjEnd = search.AfsjEnd,
