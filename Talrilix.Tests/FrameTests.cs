@@ -90,6 +90,7 @@ namespace Talrilix.Tests
                 {
                     Assert.Equal("管理员", login.Response.Result.Name);
                     Assert.Equal("男", DmDataTrans.GetXbName("1"));
+                    Assert.Equal("管理员", ((TalriLix.BaseBLL.LoginModule.ISystemLoginBsn)new TalriLix.BaseBLL.LoginModule.SystemLoginBsn()).UserLogionLocal(user, pwd).Result.Name);
                 }
                 else
                 {

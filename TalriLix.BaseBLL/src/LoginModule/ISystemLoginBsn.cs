@@ -22,7 +22,7 @@ namespace TalriLix.BaseBLL.LoginModule
         /// <summary>
         /// 用户登录（本地模式）
         /// </summary>
-        ResultBllResponse<Userinfo> UserLogionLocal(string userName, string pwd, EncryptType encryptType = EncryptType.DES);
+        ResultBllResponse<Userinfo> UserLogionLocal(string userName, string pwd, EncryptType encryptType = EncryptType.MD5);
 
         /// <summary>
         /// 退出登录
