@@ -71,6 +71,7 @@ namespace Talrilix.Tests
             var local = new LocalAskTemplateBsn();
             var questions = local.AnalysisTemplateByMbbh(mbbh, "").Result;
             Assert.Equal(new[] { "问：姓名？", "问：年龄？" }, questions.Select(q => q.StrContent));
+            Assert.Equal(2, local.AnalysisTemplateByMbbh(mbbh, "-1").Result.Count);
             Assert.Equal(new[] { "答：张三", "答：李四" }, questions[0].AnswerList);
             Assert.Empty(questions[1].AnswerList);
             Assert.Equal("问：年龄？", Assert.Single(local.AnalysisTemplateByMbbh(mbbh, "问：年龄").Result).StrContent);

@@ -105,7 +105,7 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
 
         /// <summary>
         /// Returns the template's questions, turning "W~" into "问：" and attaching each question's
-        /// answers; an empty or null keyWord returns all questions.
+        /// answers; an empty or null keyWord, "0" or "-1" returns all questions.
         /// </summary>
         public ResultBllResponse<List<TemplateStr>> AnalysisTemplateByMbbh(string mbbh,string keyWord)
         {
@@ -125,7 +125,7 @@ namespace Talrilix.Braderio.Bilu.Bll.AskTemplate
                         // repeating it inside the loop has no further effect.
                         keyWord= keyWord?.Replace("问:", "W~");
                         keyWord = keyWord?.Replace("问：", "W~");
-                        if (string.IsNullOrEmpty(keyWord) || question.nr.Contains(keyWord))
+                        if (string.IsNullOrEmpty(keyWord) || keyWord == "0" || keyWord == "-1" || question.nr.Contains(keyWord))
                         {
                             var model = new TemplateStr();
                             model.Mbbh = mbbh;
