@@ -763,7 +763,13 @@ namespace TalriLix.BaseDAL.InnerApi
                 return new BaseResponse { ErrorCode = "901", ErrorMsg = "初始化秘钥异常：" + resultRsaPub.ResponseString };
             }
 
-            var secret = Guid.NewGuid().ToString().Substring(0, 8);
+            // The DES key is the secret's 8 bytes: each a printable ASCII character from a cryptographic generator.
+            var secretBytes = new byte[8];
+            using (var rng = new RNGCryptoServiceProvider())
+            {
+                rng.GetBytes(secretBytes);
+            }
+            var secret = new string(Array.ConvertAll(secretBytes, b => (char)('!' + b % 94)));
             var encSecret = RSACoderHelper.RSAEncrypt(secret, rsaPublicKey);
 
             //提交DES秘钥并获取会话Id
