@@ -36,6 +36,7 @@ namespace Talrilix.IM.UI
         /// </summary>
         private int timeOutSecond = 5000;
         private string groupId = "";
+        private Thread joinThread;
 
         private System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
 
@@ -419,7 +420,8 @@ namespace Talrilix.IM.UI
                         {
                             // Clearing groupId first matters because JoinGroup waits for it to
                             // become non-empty. A leftover id from an earlier request would make
-                            // members join the wrong group.
+                            // members join the wrong group, so that request's join ends first.
+                            joinThread?.Join();
                             groupId = "";
                             this.clickTimes = 0;
 
@@ -481,7 +483,7 @@ namespace Talrilix.IM.UI
                             // Joining runs on a background thread because it may wait for the
                             // create-group reply. Blocking here would stall the window procedure
                             // that has to keep pumping messages.
-                            Thread t2 = new Thread(JoinGroup);
+                            Thread t2 = joinThread = new Thread(JoinGroup);
                             t2.IsBackground = true;
                             t2.Start(createGroupModel.userIds);
                         }
