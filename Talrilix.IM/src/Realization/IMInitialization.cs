@@ -95,6 +95,7 @@ namespace Talrilix.IM.Realization
         /// 建群回复信号
         /// </summary>
         private readonly ManualResetEvent createGroupEvent = new ManualResetEvent(false);
+        private Thread joinThread;
 
         public Dictionary<string, string> userSignDic = new Dictionary<string, string>();
 
@@ -415,10 +416,11 @@ namespace Talrilix.IM.Realization
             groupId = "";
             if (queryResult.Result == null || queryResult.Result.groupList.Count <= 0)//不存在，创建群
             {
+                joinThread?.Join();//上一个建群请求的加群先结束
                 createdGroupId = "";
                 createGroupEvent.Reset();
                 CreateGroup(groupModel);
-                new Thread(JoinGroup) { IsBackground = true }.Start(groupModel.userIds);
+                (joinThread = new Thread(JoinGroup) { IsBackground = true }).Start(groupModel.userIds);
                 return;
             }
             //存在，修改用户
