@@ -185,7 +185,7 @@ namespace Talrilix.SpeechPlatform.Service
             catch (System.Threading.ThreadAbortException)
             {
                 // A thread abort during streaming returns an empty result with no error text, so
-                // shutdown does not show as a failure.
+                // an aborted caller does not show a failure (JT stop ends its workers without one).
                 errMsg = String.Empty;
                 return new Dictionary<string, string>();
             }
